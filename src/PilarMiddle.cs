@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Tag-only level prefab; its type comes from PrefabType.
+/// </summary>
+public class PilarMiddle : LevelPrefab
+{
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+using System.Collections.Generic;
+using GameEnum;
+
+/// <summary>
+/// Serializable room record: a name plus prefab types and their positions.
+/// </summary>
+public class RoomData
+{
+    public string Name;
+    public List<SpawnType> ObjectsToSpawn = new List<SpawnType>();
+
+    public void AddNewPrefab(GameObject newObj, PrefabEnum prefabEnum)
+    {
+        var transform = newObj.transform.position;
+        ObjectsToSpawn.Add(new SpawnType(prefabEnum, transform));
+    }
+}
+
+public class SpawnType
+{
+    public PrefabEnum PrefabType;
+
+    public float PosX;
+    public float PosY;
+    public float PosZ;
+
+    /// <summary>
+    /// The parameterless constructor lets serializers create instances before filling fields.
+    /// </summary>
+    public SpawnType()
+    {
+    }
+
+    public SpawnType(PrefabEnum prefabEnum, Vector3 _transformVector)
+    {
+        PrefabType = prefabEnum;
+        PosX = _transformVector.x;
+        PosY = _transformVector.y;
+        PosZ = _transformVector.z;
+    }
+
+    public Vector3 GetVector3()
+    {
+        return new Vector3(PosX, PosY, PosZ);
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using GameEnum;
+
+/// <summary>
+/// Tags a scene object with the room it belongs to.
+/// </summary>
+public class RoomInfo : MonoBehaviour
+{
+    public RoomEnum Room;
+}
