@@ -266,7 +266,7 @@ public class Player : MonoBehaviour
     private void CheatCodeListner_CheatCodeHandlerEvent(CheatCodeListner.Cheat cheat)
     {
         // Every accepted cheat adds one to the persistent "Cheat" counter.
-        if (cheat == CheatCodeListner.Cheat.HEART)
+        if (cheat == CheatCodeListner.Cheat.GOD)
         {
             PlayerPrefs.SetInt("Cheat", PlayerPrefs.GetInt("Cheat") + 1);
             Heart = HeartCap;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameEnum;
+using static GameEnum;
 
 /// <summary>
 /// Serializable room record: a name plus prefab types and their positions.

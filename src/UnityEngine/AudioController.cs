@@ -40,7 +40,7 @@ public class AudioController : MonoBehaviour {
         return true;
     }
 
-    public bool FadeinAudio(MusicEnum _musicEnum , float _timeOut , float _timeIn , bool _shouldChangePitch , bool _shouldLoop , bool _forceRestart)
+    public bool FadeinAudio(MusicEnum _musicEnum , float _timeOut , float _timeIn , bool _shouldChangePitch , bool _shouldLoop = false, bool _forceRestart = false)
     {
         // With no clip yet, music starts without a fade-out step.
         if(audio.clip == null)

@@ -1,0 +1,292 @@
+// Stand-in for the engine's physics (UnityEngine), plain: rigidbodies move under gravity each fixed
+// step, colliders are boxes in the game's x-y plane, solid boxes stop moving bodies, and
+// overlapping pairs get the trigger and collision messages. Raycasts test the same boxes.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public Vector3 angularVelocity;
+        public float mass = 1;
+        public float drag;
+        public bool isKinematic;
+        public bool useGravity = true;
+        public bool freezeRotation;
+        [NonSerialized] internal bool sleeping;
+        [NonSerialized] Vector3 pendingAcceleration;
+
+        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+        public void AddForce(Vector3 force, ForceMode mode)
+        {
+            sleeping = false;
+            switch (mode)
+            {
+                case ForceMode.Force: pendingAcceleration += force / mass; break;
+                case ForceMode.Acceleration: pendingAcceleration += force; break;
+                case ForceMode.Impulse: velocity += force / mass; break;
+                default: velocity += force; break;
+            }
+        }
+        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
+        public void MovePosition(Vector3 p) { transform.position = p; }
+        public void Sleep() { sleeping = true; velocity = Vector3.zero; }
+        public void WakeUp() { sleeping = false; }
+        public bool IsSleeping() { return sleeping; }
+
+        internal void Integrate(float dt)
+        {
+            if (isKinematic || sleeping) { pendingAcceleration = Vector3.zero; return; }
+            if (useGravity) velocity += Physics.gravity * dt;
+            velocity += pendingAcceleration * dt;
+            pendingAcceleration = Vector3.zero;
+            if (drag > 0) velocity = velocity * Math.Max(0, 1 - drag * dt);
+            transform.position += velocity * dt;
+        }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+        public Vector3 center;
+
+        public Rigidbody attachedRigidbody
+        {
+            get
+            {
+                for (Transform t = transform; t != null; t = t.parent)
+                {
+                    Rigidbody r = t.gameObject.rigidbody;
+                    if (r != null) return r;
+                }
+                return null;
+            }
+        }
+        internal virtual Vector3 Size { get { return Vector3.one; } }
+        /// <summary>Centre and half size of the box in the world.</summary>
+        internal void Box(out Vector2 c, out Vector2 half)
+        {
+            Vector3 s = transform.lossyScale;
+            c = transform.TransformPoint(center);
+            Vector3 sz = Size;
+            half = new Vector2(Math.Abs(sz.x * s.x) / 2, Math.Abs(sz.y * s.y) / 2);
+        }
+        public Bounds bounds
+        {
+            get { Vector2 c, h; Box(out c, out h); return new Bounds(c, new Vector3(h.x * 2, h.y * 2, 0)); }
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 size = Vector3.one;
+        internal override Vector3 Size { get { return size; } }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public float radius = 0.5f;
+        internal override Vector3 Size { get { return Vector3.one * radius * 2; } }
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        public float radius = 0.5f;
+        public float height = 2;
+        internal override Vector3 Size { get { return new Vector3(radius * 2, height, radius * 2); } }
+    }
+
+    public struct Bounds
+    {
+        public Vector3 center, size;
+        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+        public Vector3 extents { get { return size / 2; } }
+        public Vector3 min { get { return center - extents; } }
+        public Vector3 max { get { return center + extents; } }
+    }
+
+    public struct ContactPoint
+    {
+        public Vector3 point, normal;
+    }
+
+    public class Collision
+    {
+        public Collider collider;
+        public Vector3 relativeVelocity;
+        public ContactPoint[] contacts;
+        public GameObject gameObject { get { return collider.gameObject; } }
+        public Transform transform { get { return collider.transform; } }
+        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+    }
+
+    public struct RaycastHit
+    {
+        public Vector3 point, normal;
+        public float distance;
+        public Collider collider;
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+    }
+
+    public struct LayerMask
+    {
+        /// <summary>Layer names by index, as the project's settings would hold them; the host may add its own.</summary>
+        public static readonly string[] names = new string[32];
+        static LayerMask() { names[0] = "Default"; names[1] = "TransparentFX"; names[2] = "Ignore Raycast"; names[4] = "Water"; }
+        public int value;
+        public static implicit operator int(LayerMask m) { return m.value; }
+        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+        public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
+        public static string LayerToName(int layer) { return names[layer] ?? ""; }
+    }
+
+    public static class Physics
+    {
+        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        public const int DefaultRaycastLayers = ~(1 << 2);
+        static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
+        static Dictionary<(Collider, Collider), bool> contacts = new Dictionary<(Collider, Collider), bool>();
+
+        public static void IgnoreLayerCollision(int a, int b, bool ignore = true)
+        {
+            if (ignore) { ignoredLayers.Add((a, b)); ignoredLayers.Add((b, a)); }
+            else { ignoredLayers.Remove((a, b)); ignoredLayers.Remove((b, a)); }
+        }
+        public static bool GetIgnoreLayerCollision(int a, int b) { return ignoredLayers.Contains((a, b)); }
+
+        internal static void Reset() { gravity = new Vector3(0, -9.81f, 0); ignoredLayers.Clear(); contacts.Clear(); }
+
+        static List<Collider> LiveColliders()
+        {
+            return Host.LiveComponents(typeof(Collider)).Cast<Collider>().Where(c => c.enabled).ToList();
+        }
+
+        static bool Overlap(Collider a, Collider b, float slack, out Vector2 push)
+        {
+            Vector2 ca, ha, cb, hb;
+            a.Box(out ca, out ha); b.Box(out cb, out hb);
+            float dx = ha.x + hb.x - Math.Abs(ca.x - cb.x), dy = ha.y + hb.y - Math.Abs(ca.y - cb.y);
+            push = dx < dy ? new Vector2(ca.x < cb.x ? -dx : dx, 0) : new Vector2(0, ca.y < cb.y ? -dy : dy);
+            return dx > -slack && dy > -slack;
+        }
+
+        static bool SameBody(Collider a, Collider b)
+        {
+            if (a.gameObject == b.gameObject) return true;
+            Rigidbody ra = a.attachedRigidbody;
+            return ra != null && ra == b.attachedRigidbody;
+        }
+
+        /// <summary>One fixed step: move the bodies, stop them at solid boxes, then send the contact messages.</summary>
+        internal static void Step(float dt)
+        {
+            List<Rigidbody> bodies = Host.LiveComponents(typeof(Rigidbody)).Cast<Rigidbody>().ToList();
+            foreach (Rigidbody r in bodies) r.Integrate(dt);
+            List<Collider> all = LiveColliders();
+            foreach (Rigidbody r in bodies)
+            {
+                if (r.isKinematic || r.destroyed) continue;
+                Collider own = r.gameObject.collider;
+                if (own == null || !own.enabled || own.isTrigger) continue;
+                foreach (Collider other in all)
+                {
+                    if (other.isTrigger || SameBody(own, other) || ignoredLayers.Contains((own.gameObject.layer, other.gameObject.layer))) continue;
+                    Rigidbody or = other.attachedRigidbody;
+                    if (or != null && !or.isKinematic) continue;
+                    Vector2 push;
+                    if (!Overlap(own, other, 0, out push) || push.magnitude < 1e-5f) continue;
+                    r.transform.position += new Vector3(push.x, push.y, 0);
+                    if (push.x != 0 && Math.Sign(r.velocity.x) == -Math.Sign(push.x)) r.velocity.x = 0;
+                    if (push.y != 0 && Math.Sign(r.velocity.y) == -Math.Sign(push.y)) r.velocity.y = 0;
+                }
+            }
+
+            var now = new Dictionary<(Collider, Collider), bool>();
+            for (int i = 0; i < all.Count; i++)
+                for (int j = i + 1; j < all.Count; j++)
+                {
+                    Collider a = all[i], b = all[j];
+                    if (SameBody(a, b) || a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
+                    if (ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
+                    Vector2 push;
+                    if (!Overlap(a, b, 0.01f, out push)) continue;
+                    var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
+                    now[key] = a.isTrigger || b.isTrigger;
+                }
+            foreach (var pair in now)
+            {
+                bool was = contacts.ContainsKey(pair.Key);
+                if (pair.Value) Send(pair.Key, was ? "OnTriggerStay" : "OnTriggerEnter", true);
+                else if (!was) Send(pair.Key, "OnCollisionEnter", false);
+            }
+            foreach (var pair in contacts)
+                if (!now.ContainsKey(pair.Key) && pair.Value) Send(pair.Key, "OnTriggerExit", true);
+            contacts = now;
+        }
+
+        static void Send((Collider, Collider) pair, string message, bool trigger)
+        {
+            Deliver(pair.Item1, pair.Item2, message, trigger);
+            Deliver(pair.Item2, pair.Item1, message, trigger);
+        }
+        static void Deliver(Collider self, Collider other, string message, bool trigger)
+        {
+            if (self.destroyed || other.destroyed || self.gameObject.destroyed || !self.gameObject.active) return;
+            object arg = other;
+            if (!trigger)
+            {
+                Rigidbody ra = self.attachedRigidbody, rb = other.attachedRigidbody;
+                arg = new Collision
+                {
+                    collider = other,
+                    relativeVelocity = (rb != null ? rb.velocity : Vector3.zero) - (ra != null ? ra.velocity : Vector3.zero),
+                    contacts = new[] { new ContactPoint { point = other.transform.position, normal = (self.transform.position - other.transform.position).normalized } }
+                };
+            }
+            foreach (Component c in self.gameObject.components.ToList())
+                if (c is MonoBehaviour && !c.destroyed && ((MonoBehaviour)c).enabled) Messages.Call(c, message, arg);
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(origin, direction, out h, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(origin, direction, out h, distance, DefaultRaycastLayers); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(origin, direction, out hit, distance, DefaultRaycastLayers); }
+        /// <summary>The nearest box in the x-y plane that the ray enters within the distance; boxes holding the origin are passed over.</summary>
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask)
+        {
+            hit = new RaycastHit();
+            Vector2 d = ((Vector2)direction).normalized;
+            float best = distance;
+            foreach (Collider c in LiveColliders())
+            {
+                if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                Vector2 cc, h;
+                c.Box(out cc, out h);
+                float tmin = 0, tmax = best;
+                bool miss = false;
+                for (int axis = 0; axis < 2 && !miss; axis++)
+                {
+                    float o = axis == 0 ? origin.x : origin.y, dir = axis == 0 ? d.x : d.y;
+                    float lo = (axis == 0 ? cc.x : cc.y) - (axis == 0 ? h.x : h.y), hi = (axis == 0 ? cc.x : cc.y) + (axis == 0 ? h.x : h.y);
+                    if (Math.Abs(dir) < 1e-7f) { if (o < lo || o > hi) miss = true; continue; }
+                    float t1 = (lo - o) / dir, t2 = (hi - o) / dir;
+                    if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+                    tmin = Math.Max(tmin, t1); tmax = Math.Min(tmax, t2);
+                    if (tmin > tmax) miss = true;
+                }
+                if (miss || tmin <= 0 || tmin > best) continue;
+                best = tmin;
+                hit = new RaycastHit { collider = c, distance = tmin, point = origin + (Vector3)(d * tmin), normal = -(Vector3)d };
+            }
+            return hit.collider != null;
+        }
+    }
+}
