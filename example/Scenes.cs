@@ -17,6 +17,8 @@ public static partial class Scenes
         Host.Scene("Logos", Logos);
         Host.Scene("Menu", Menu);
         RegisterGeneralPrefabs();
+        RegisterLevelPrefabs();
+        RegisterGameScenes();
     }
 
     // ---- helpers ----
@@ -156,7 +158,7 @@ public static partial class Scenes
         MainMenuScroll scroll = Obj("MenuScroll").Add<MainMenuScroll>();
         scroll.BG = bg;
         scroll.Layer1Speed = 5;
-        Play play = Obj("Play").Add<Play>().Blank();
+        Play play = Obj("Play").Add<Play>().Blank().CharacterStats();
         foreach (PackedSprite s in new[] { play.MajorSprite, play.HunterSprite, play.DragonSprite })
             s.animations = new[] { new SpriteAnimation("Locked"), new SpriteAnimation("Unlocked") };
         Obj("SubMenuMusic").Add<SubMenuMusic>();

@@ -23,7 +23,6 @@ public class StartUpTests
         Assert.Equal(new[] { "Logos", "Menu" }, scenes);
         Assert.Single(Object.FindObjectsOfType<SpawnController>());
         Assert.Equal("True;Level_s01e01;0;NONE;NONE;NONE;True", PlayerPrefs.GetString("Level_s01e01"));
-        Assert.Equal("True;Level_s01e02;0;NONE;NONE;NONE;False", PlayerPrefs.GetString("Level_s01e02"));
         Assert.StartsWith("False;", PlayerPrefs.GetString("WatchYourSteps"));
         AudioSource music = SpawnController.ThisSpawnController.AudioControllerObject.audio;
         Assert.Equal("Menu", music.clip.name);

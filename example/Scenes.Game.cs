@@ -1,0 +1,101 @@
+// The host's playing scenes: SelectDungeon, TheGame, QuickStart and GameComplete, with the player,
+// the camera and the HUD that they share.
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void RegisterGameScenes()
+    {
+        Host.Scene("SelectDungeon", SelectDungeon);
+        Host.Scene("TheGame", TheGame);
+        Host.Scene("QuickStart", TheGame);
+        Host.Scene("GameComplete", GameComplete);
+    }
+
+    /// <summary>The camera that follows the player, with its motion blur off until a cheat turns it on.</summary>
+    static GameObject GameCamera()
+    {
+        GameObject cam = Camera();
+        cam.Add<MotionBlur>().enabled = false;
+        cam.Add<CameraScrolling>();
+        return cam;
+    }
+
+    /// <summary>The HUD and the score keeper; both register with the SpawnController, making it if the scene is the first.</summary>
+    static GuiController Hud()
+    {
+        GameObject hud = Obj("GUI");
+        GuiController gui = hud.Add<GuiController>().Blank();
+        gui.MyGameAudio = hud.Add<GameAudio>().Blank();
+        Obj("ScoreController").Add<ScoreController>().MyGameAudio = gui.MyGameAudio;
+        Obj("CheatCodeListner").Add<CheatCodeListner>();
+        return gui;
+    }
+
+    public const float PlayerWidth = 4, PlayerHeight = 6;
+
+    /// <summary>The player: body sprites, gun, lights and sounds, as its prefab in the editor holds them.</summary>
+    public static Player PlayerRig(float x, float y)
+    {
+        GameObject p = Obj("Player", x, y);
+        p.tag = "Player";
+        p.layer = LayerMask.NameToLayer("Player");
+        Rigidbody body = p.Add<Rigidbody>();
+        body.freezeRotation = true;
+        p.Box(PlayerWidth, PlayerHeight, false);
+        GameAudio audio = p.Add<GameAudio>().Blank();
+        AnimationController ani = p.Add<AnimationController>();
+        string[] bodyAnims = System.Enum.GetNames(typeof(GameEnums.PlayerAnimEnum));
+        ani.MagicianSpriteBody = Sprite("MagicianBody", p.transform, bodyAnims);
+        ani.MajorSpriteBody = Sprite("MajorBody", p.transform, bodyAnims);
+        ani.HunterSpriteBody = Sprite("HunterBody", p.transform, bodyAnims);
+        ani.DragonSpriteBody = Sprite("DragonBody", p.transform, bodyAnims);
+        ani.KingSpriteBody = Sprite("KingBody", p.transform, bodyAnims);
+        ani.SpriteBody = ani.MagicianSpriteBody;
+        ani.SpriteTransform = ani.MagicianSpriteBody.transform;
+        PlatformerController control = p.Add<PlatformerController>();
+        GameObject gun = Obj("Gun", x, y, p.transform);
+        WeaponSelected weapon = gun.Add<WeaponSelected>();
+        Weapons(weapon);
+        weapon.Blank();
+        Player player = p.Add<Player>();
+        player.myPlatformerController = control;
+        player.AniCon = ani;
+        player.Weapon = weapon;
+        player.MyGameAudio = audio;
+        player.TimeTillOverTime = 60;
+        player.Blank();
+        return player;
+    }
+
+    /// <summary>The weapons' bullets and inspector values; combat fills them in.</summary>
+    static partial void Weapons(WeaponSelected weapon);
+
+    static void SelectDungeon()
+    {
+        GameCamera();
+        Hud();
+        PlayerRig(0, 5);
+        SelectDungeonPieces();
+    }
+
+    /// <summary>The doors, books and cages of the dungeon select; the menus fill them in.</summary>
+    static partial void SelectDungeonPieces();
+
+    static void TheGame()
+    {
+        GameCamera();
+        Hud();
+        Player player = PlayerRig(0, 5);
+        Room(player);
+    }
+
+    /// <summary>The room loader and what the room's scripts need; the rooms fill it in.</summary>
+    static partial void Room(Player player);
+
+    static void GameComplete()
+    {
+        Camera();
+    }
+}

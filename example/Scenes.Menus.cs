@@ -1,0 +1,73 @@
+// The host's menu pieces: the characters' starting stats that Play and Restart hold in the editor,
+// and the doors, books, cages and map of the dungeon select.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    /// <summary>Each character's inspector values: hearts, bombs, weapon, gold, protector, flashlight, upgrades, symbol.</summary>
+    static readonly object[][] characters =
+    {
+        new object[] { "Magician", 3, 3, 3, "BlueStaff", 0, "", 0, 1, 0, 0, 1, "", 0f },
+        new object[] { "Major", 4, 4, 2, "RedStaff", 0, "", 0, 1, 0, 0, 1, "", 0f },
+        new object[] { "Hunter", 3, 3, 4, "CrossBow", 10, "", 1, 1, 0, 0, 1, "", 0f },
+        new object[] { "Dragon", 5, 5, 1, "Canon", 0, "", 0, 1, 1, 0, 1, "", 0f },
+    };
+    static readonly string[] statFields =
+    {
+        "HeartCap", "Heart", "Bombs", "Weapon", "Gold", "Protector", "FlashLight", "BulletSize", "BulletDmg", "BulletRange", "WeaponLevel", "Symbol", "SymbolCharge"
+    };
+
+    /// <summary>Sets the starting stats on Play or Restart, whose fields are named character + stat.</summary>
+    public static T CharacterStats<T>(this T c) where T : Component
+    {
+        foreach (object[] ch in characters)
+            for (int i = 0; i < statFields.Length; i++)
+                c.GetType().GetField((string)ch[0] + statFields[i]).SetValue(c, ch[i + 1]);
+        return c;
+    }
+
+    static Type GameType(string name) { return typeof(Player).Assembly.GetType(name); }
+
+    static partial void SelectDungeonPieces()
+    {
+        Obj("Floor", 50, -5).Box(400, 10, false);
+        GameObject tutorial = Obj("TutorialDoor", 20, 4);
+        tutorial.Box(6, 8, true);
+        tutorial.Add<TutorialSel>().Blank();
+        for (int i = 1; i <= 10; i++)
+        {
+            GameObject door = Obj("Dungeon" + i.ToString("00"), 20 + 20 * i, 4);
+            door.Box(6, 8, true);
+            ((Component)door.AddComponent(GameType("Dungeon" + i.ToString("00")))).Blank();
+        }
+        for (int i = 0; i <= 11; i++)
+        {
+            GameObject book = Obj("BookStand" + i.ToString("00"), -20 - 20 * i, 4);
+            book.Box(6, 8, true);
+            Component stand = book.AddComponent(GameType("BookStand" + i.ToString("00"))).Blank();
+            stand.GetType().GetField("AudioTime").SetValue(stand, 2f);
+        }
+        string[] cages = { "CageMajor", "CageHunter", "CageDragon" };
+        for (int i = 0; i < cages.Length; i++)
+        {
+            GameObject cage = Obj(cages[i], 250 + 20 * i, 4);
+            cage.Box(6, 8, true);
+            Component c = cage.AddComponent(GameType(cages[i])).Blank();
+            c.GetType().GetField("UnlockText").SetValue(c, Host.Prefab("Placeholders/UnlockText", g => g.Add<SpriteText>()));
+        }
+        GameObject yesNo = Obj("TutorialYesNo");
+        GameObject tutorialSign = Obj("TutorialDoneSign", 20, 14);
+        tutorialSign.active = false;
+        yesNo.Add<TutorialYesNo>().ObjectsToEnable = new[] { tutorialSign };
+        GameObject map = Obj("LevelMap");
+        map.Add<LevelMapInputController>().MapTransform = map.transform;
+        CameraZoom zoom = Obj("CameraZoom").Add<CameraZoom>();
+        zoom.myCam = UnityEngine.Camera.main;
+        zoom.StartSize = 40; zoom.EndSize = 60; zoom.speed = 10;
+        GameObject levelName = Obj("LevelName");
+        levelName.Add<Renderer>();
+        levelName.Add<LevelNameWriter>().Blank();
+        Obj("SetController").Add<SetController>().Blank();
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Checks single achievements against the game state. An achievement that is met is shown in the
+/// achievement panel and saved by Achievement.CheckAchievement itself; the platform's achievement
+/// service is not part of this build.
+/// </summary>
+public static class GameCenterController
+{
+	/// <summary>
+	/// Finds the achievement in the LevelContainer and checks it. levelState may be null for
+	/// achievements that only read the game state, as the hit counts do.
+	/// </summary>
+	public static void CheckSpecificAchievement(Achievement.AchievementNameEnum achievementEnum, LevelContainer levelContainer, GameState gameState, LevelState levelState)
+	{
+		if (levelContainer == null || gameState == null)
+		{
+			Debug.Log("No level container or game state to check " + achievementEnum + " against");
+			return;
+		}
+		// GetAchievement returns null for an achievement that was never added.
+		Achievement achievement = levelContainer.GetAchievement(achievementEnum);
+		if (achievement == null)
+		{
+			Debug.Log("Achievement " + achievementEnum + " is not in the level container");
+			return;
+		}
+		achievement.CheckAchievement(gameState, levelState);
+	}
+}
