@@ -86,13 +86,21 @@ public static partial class Scenes
     static void TheGame()
     {
         GameCamera();
-        Hud();
+        GuiController gui = Hud();
         Player player = PlayerRig(0, 5);
         Room(player);
+        MusicAndBackground(player);
+        GameExtras(player, gui);
     }
 
     /// <summary>The room loader and what the room's scripts need; the rooms fill it in.</summary>
     static partial void Room(Player player);
+
+    /// <summary>The level's music changer and background layers.</summary>
+    static partial void MusicAndBackground(Player player);
+
+    /// <summary>Overtime, story, pause-menu buttons and the other pieces of the running game.</summary>
+    static partial void GameExtras(Player player, GuiController gui);
 
     static void GameComplete()
     {

@@ -27,6 +27,22 @@ public static partial class Scenes
         return c;
     }
 
+    static void Menu()
+    {
+        Camera();
+        Obj("Menu").Add<Menu>();
+        GameObject bg = Obj("MenuBackground");
+        bg.Add<Renderer>().sharedMaterial = new Material { name = "MenuBackground" };
+        MainMenuScroll scroll = Obj("MenuScroll").Add<MainMenuScroll>();
+        scroll.BG = bg;
+        scroll.Layer1Speed = 5;
+        Play play = Obj("Play").Add<Play>().Blank().CharacterStats();
+        foreach (PackedSprite s in new[] { play.MajorSprite, play.HunterSprite, play.DragonSprite })
+            s.animations = new[] { new SpriteAnimation("Locked"), new SpriteAnimation("Unlocked") };
+        Obj("SubMenuMusic").Add<SubMenuMusic>();
+        Obj("VolumeControl").Add<VolumeControl>().Blank();
+    }
+
     static Type GameType(string name) { return typeof(Player).Assembly.GetType(name); }
 
     static partial void SelectDungeonPieces()

@@ -148,20 +148,4 @@ public static partial class Scenes
         movie.Add<Renderer>().sharedMaterial = new Material { name = "intro" };
         movie.Add<PlaylogoMovie>().Blank();
     }
-
-    static void Menu()
-    {
-        Camera();
-        Obj("Menu").Add<Menu>();
-        GameObject bg = Obj("MenuBackground");
-        bg.Add<Renderer>().sharedMaterial = new Material { name = "MenuBackground" };
-        MainMenuScroll scroll = Obj("MenuScroll").Add<MainMenuScroll>();
-        scroll.BG = bg;
-        scroll.Layer1Speed = 5;
-        Play play = Obj("Play").Add<Play>().Blank().CharacterStats();
-        foreach (PackedSprite s in new[] { play.MajorSprite, play.HunterSprite, play.DragonSprite })
-            s.animations = new[] { new SpriteAnimation("Locked"), new SpriteAnimation("Unlocked") };
-        Obj("SubMenuMusic").Add<SubMenuMusic>();
-        Obj("VolumeControl").Add<VolumeControl>().Blank();
-    }
 }
