@@ -57,6 +57,7 @@ public static partial class Scenes
         PlatformerController control = p.Add<PlatformerController>();
         GameObject gun = Obj("Gun", x, y, p.transform);
         WeaponSelected weapon = gun.Add<WeaponSelected>();
+        weapon.ReloadAtKillInt = 10;
         Weapons(weapon);
         weapon.Blank();
         Player player = p.Add<Player>();

@@ -174,8 +174,8 @@ public class Player : MonoBehaviour
         CheatCodeListner.CheatCodeHandlerEvent += CheatCodeListner_CheatCodeHandlerEvent;
 		//set the gravity so we can spawn off a platform
 		Physics.gravity = new Vector3(0,-30,0);
-        // Ten enemy kills fill the symbol; SetPlayerPrefs saves the charge in tenths of it.
-        PlayerPrefs.SetInt("SymbolEnemyChargeMax", 10);
+        // The weapon's ReloadAtKillInt kills fill the symbol.
+        PlayerPrefs.SetInt("SymbolEnemyChargeMax", Weapon.ReloadAtKillInt);
         //reference all scripts
         thisSpawnController = SpawnController.ThisSpawnController;
 

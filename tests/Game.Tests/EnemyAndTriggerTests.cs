@@ -23,6 +23,11 @@ public class EnemyAndTriggerTests
         Host.Start("T");
     }
 
+    static void NothingThrew()
+    {
+        Assert.DoesNotContain(Log, l => l.StartsWith("[exception]") || l.StartsWith("[error]"));
+    }
+
     static GameObject Body(string name, float x, float y, float w, float h, bool trigger)
     {
         GameObject g = Scenes.Obj(name, x, y);
@@ -53,6 +58,7 @@ public class EnemyAndTriggerTests
         Host.Run(1f);
         Assert.Null(GameObject.Find("Enemy"));
         Assert.Null(GameObject.Find("Bullet"));
+        NothingThrew();
     }
 
     [Fact]
@@ -80,6 +86,7 @@ public class EnemyAndTriggerTests
         Assert.Equal(3, player.Heart);
         Host.Run(1.5f);
         Assert.Equal(2, player.Heart);
+        NothingThrew();
     }
 
     [Fact]
@@ -115,6 +122,7 @@ public class EnemyAndTriggerTests
         Host.Run(1.5f);
         Assert.Null(GameObject.Find("Door"));
         Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Collectable>().Length);
+        NothingThrew();
     }
 
     [Fact]
@@ -133,5 +141,6 @@ public class EnemyAndTriggerTests
         Host.Run(0.2f);
         Assert.Null(GameObject.Find("EarthWall"));
         Assert.NotNull(GameObject.Find("RockWall"));
+        NothingThrew();
     }
 }
