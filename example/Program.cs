@@ -85,7 +85,9 @@ public static class Program
         if (c == null) return "no live " + type.Name + " in " + Application.loadedLevelName;
         var method = type.GetMethod(target.Substring(dot + 1), Type.EmptyTypes);
         if (method == null) return "no public handler " + target;
-        method.Invoke(c, null);
+        // As in the engine, a handler that throws is logged and play goes on.
+        try { method.Invoke(c, null); }
+        catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
         Host.Step(Frame);
         return null;
     }

@@ -11,6 +11,20 @@ public static partial class Scenes
         Host.Scene("TheGame", TheGame);
         Host.Scene("QuickStart", TheGame);
         Host.Scene("GameComplete", GameComplete);
+        // The player's effects: the blood of a hit, and the bang of its death.
+        PlayerEffect("Blood", 1f);
+        PlayerEffect("BloodHit", 0.5f);
+        PlayerEffect("Bang", 0.5f);
+    }
+
+    static GameObject PlayerEffect(string name, float life)
+    {
+        return Host.Prefab("Prefabs/Player/" + name, g =>
+        {
+            g.Add<Renderer>().sharedMaterial = new Material { name = name };
+            g.Add<PackedSprite>().animations = new[] { new SpriteAnimation("Idle") };
+            g.Add<DestroyOverTime>().myTime = life;
+        });
     }
 
     /// <summary>The camera that follows the player, with its motion blur off until a cheat turns it on.</summary>
@@ -27,6 +41,8 @@ public static partial class Scenes
     {
         GameObject hud = Obj("GUI");
         GuiController gui = hud.Add<GuiController>().Blank();
+        // The key icon shows once the key is found.
+        gui.GUIKey.enabled = false;
         gui.MyGameAudio = hud.Add<GameAudio>().Blank();
         Obj("ScoreController").Add<ScoreController>().MyGameAudio = gui.MyGameAudio;
         Obj("CheatCodeListner").Add<CheatCodeListner>();
@@ -55,6 +71,8 @@ public static partial class Scenes
         ani.SpriteBody = ani.MagicianSpriteBody;
         ani.SpriteTransform = ani.MagicianSpriteBody.transform;
         PlatformerController control = p.Add<PlatformerController>();
+        // No control until the spawn animation ends.
+        control.canControl = false;
         GameObject gun = Obj("Gun", x, y, p.transform);
         WeaponSelected weapon = gun.Add<WeaponSelected>();
         weapon.ReloadAtKillInt = 10;
@@ -66,6 +84,9 @@ public static partial class Scenes
         player.Weapon = weapon;
         player.MyGameAudio = audio;
         player.TimeTillOverTime = 60;
+        player.blood = (GameObject)Resources.Load("Prefabs/Player/Blood");
+        player.bloodhit = (GameObject)Resources.Load("Prefabs/Player/BloodHit");
+        player.bang = (GameObject)Resources.Load("Prefabs/Player/Bang");
         player.Blank();
         return player;
     }

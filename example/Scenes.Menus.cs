@@ -39,6 +39,9 @@ public static partial class Scenes
         Play play = Obj("Play").Add<Play>().Blank().CharacterStats();
         foreach (PackedSprite s in new[] { play.MajorSprite, play.HunterSprite, play.DragonSprite })
             s.animations = new[] { new SpriteAnimation("Locked"), new SpriteAnimation("Unlocked") };
+        // The play buttons take clicks through their colliders, which a locked character loses.
+        foreach (Renderer button in new[] { play.MajorPlay, play.HunterPlay, play.DragonPlay })
+            button.gameObject.Box(4, 2, true);
         Obj("SubMenuMusic").Add<SubMenuMusic>();
         Obj("VolumeControl").Add<VolumeControl>().Blank();
     }

@@ -18,7 +18,9 @@ public static partial class Scenes
         Host.Scene("Menu", Menu);
         RegisterGeneralPrefabs();
         RegisterLevelPrefabs();
+        RegisterCombatPrefabs();
         RegisterGameScenes();
+        RegisterExtras();
     }
 
     // ---- helpers ----

@@ -106,7 +106,9 @@ public class iTween : MonoBehaviour
         }
         if (!begun) { begun = true; Begin(); if (done) return; }
         elapsed += dt;
-        float raw = time > 0 ? Math.Min(elapsed / time, 1f) : 1f;
+        // Summed frame times fall a hair short of the time: the tween ends within the tolerance
+        // that WaitForSeconds allows, so it ends in the frame that a wait of its time ends.
+        float raw = time > 0 && elapsed < time - 1e-5f ? elapsed / time : 1f;
         Apply(backwards ? 1 - raw : raw, raw >= 1);
         if (raw < 1) return;
 

@@ -37,7 +37,7 @@ namespace UnityEngine
         /// <summary>Empties the world, the registries and the clock, for a fresh start.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in scene.ToList()) g.destroyed = true;
+            foreach (GameObject g in scene.ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
             scene.Clear(); builders.Clear(); sceneOrder.Clear(); assets.Clear();
             pendingDestroys.Clear(); deferredAwake.Clear();
             pendingScene = null; loadingScene = false; fixedAccumulator = 0; QuitRequested = false;

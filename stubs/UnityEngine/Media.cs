@@ -45,8 +45,16 @@ namespace UnityEngine
         public void Pause() { playing = false; }
         public void PlayOneShot(AudioClip c) { }
         public void PlayOneShot(AudioClip c, float volumeScale) { }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { PlayClipAtPoint(c, position, 1); }
+        /// <summary>Plays the clip on a new "One shot audio" object at the position, removed when the clip ends.</summary>
+        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume)
+        {
+            GameObject g = new GameObject("One shot audio");
+            g.transform.position = position;
+            AudioSource s = g.AddComponent<AudioSource>();
+            s.clip = c; s.volume = volume; s.Play();
+            Destroy(g, c.length);
+        }
     }
 
     public class AudioListener : Behaviour

@@ -33,6 +33,7 @@ public class PlayerControlAndAchievementTests
     static Level Build(bool spikes)
     {
         Host.Reset();
+        errors.Clear();
         PlayerPrefs.FilePath = null;
         GameStateController.myGameState = new GameState();
         LayerMask.names[8] = "Player"; LayerMask.names[9] = "PlayerInvulnerable";
@@ -98,13 +99,23 @@ public class PlayerControlAndAchievementTests
             level.Control = control;
             level.Ani = ani;
         };
-        Host.Scene("T", build);
-        // Where Player goes after a death.
+        // The first scene brings the SpawnController, which outlives the loads; then, where Player
+        // goes after a death, the same level again.
+        Host.Scene("T", () => { Scenes.Obj("SpawnController").AddComponent<SpawnController>(); build(); });
         Host.Scene("QuickStart", build);
         return level;
     }
 
-    static void Run(float seconds) { Host.Run(seconds, 1f / 60f); }
+    static readonly System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+    static void KeepErrors(string line) { if (line.StartsWith("[exception]") || line.StartsWith("[error]")) errors.Add(line); }
+
+    static void Run(float seconds)
+    {
+        Debug.Logged -= KeepErrors;
+        Debug.Logged += KeepErrors;
+        Host.Run(seconds, 1f / 60f);
+        Assert.Empty(errors);
+    }
 
     [Fact]
     public void PlayerWalksRightAndJumpsUnderInputWithTheMatchingAnimation()
