@@ -295,6 +295,7 @@ public class AudioAndEffectsTests
         Load("TheGame", 55);
         Player player = Game.Find<Player>();
         BackgroundController bg = player.GetComponent<BackgroundController>();
+        Game.Run(0.6f);
         float startX = player.transform.position.x;
         Input.SetAxis("Horizontal", 1);
         Game.Run(1f);

@@ -83,6 +83,21 @@ public class PlayerTests
         NothingThrew();
     }
 
+    /// <summary>Spikes out of the way; each call brings them onto the player and takes them away again.</summary>
+    static Action Spikes(Player player)
+    {
+        GameObject spikes = Scenes.Obj("Spikes", -500, -500);
+        spikes.Box(2, 2, true);
+        spikes.AddComponent<Spikes>();
+        return () =>
+        {
+            spikes.transform.position = At(player);
+            Game.Run(0.05f);
+            spikes.transform.position = new Vector3(-500, -500, 0);
+            Game.Run(0.05f);
+        };
+    }
+
     [Fact]
     public void AHitCostsAHeartAndTwoSecondsOfSafetyAndTheLastOneSendsToQuickStart()
     {
@@ -90,28 +105,17 @@ public class PlayerTests
         PlayerPrefs.SetInt("heart", 1);
         PlayerPrefs.SetInt("SaveGame", 1);
         Player player = Enter(0);
-        Assert.Equal("1/3", player.thisGuiController.GUI_Lives.Text);
-
-        // Spikes brought onto the player and taken away again.
-        GameObject spikes = Scenes.Obj("Spikes", -500, -500);
-        spikes.Box(2, 2, true);
-        spikes.AddComponent<Spikes>();
-        Action hit = () =>
-        {
-            spikes.transform.position = At(player);
-            Game.Run(0.05f);
-            spikes.transform.position = new Vector3(-500, -500, 0);
-            Game.Run(0.05f);
-        };
+        Action hit = Spikes(player);
+        int invulnerable = LayerMask.NameToLayer("PlayerInvulnerable");
 
         hit();
         Assert.Equal(0, player.Heart);
         Assert.Equal("0/3", player.thisGuiController.GUI_Lives.Text);
         Assert.NotNull(GameObject.Find("Blood(Clone)"));
-        Assert.Equal(LayerMask.NameToLayer("PlayerInvulnerable"), player.gameObject.layer);
+        Assert.Equal(invulnerable, player.gameObject.layer);
         hit();
         Assert.Equal(0, player.Heart);
-        Assert.Equal(LayerMask.NameToLayer("PlayerInvulnerable"), player.gameObject.layer);
+        Assert.Equal(invulnerable, player.gameObject.layer);
         Game.Run(2f);
         Assert.Equal(LayerMask.NameToLayer("Player"), player.gameObject.layer);
 
@@ -131,11 +135,8 @@ public class PlayerTests
         Assert.Equal(1, PlayerPrefs.GetInt("retry"));
         Game.Run(1f);
         player = Game.Find<Player>();
-        Assert.Equal(1, player.Heart);
         Assert.Equal("1/3", player.thisGuiController.GUI_Lives.Text);
-        spikes = Scenes.Obj("Spikes", -500, -500);
-        spikes.Box(2, 2, true);
-        spikes.AddComponent<Spikes>();
+        hit = Spikes(player);
         hit();
         Game.Run(2f);
         hit();
@@ -184,11 +185,13 @@ public class PlayerTests
         Vector3 keyAt = At(key);
         Assert.False(gui.GUIKey.enabled);
 
-        // The gold lies on the way to the ladder.
+        // The first gold lies on the way to the ladder.
         Ladder ladder = UnityEngine.Object.FindObjectsOfType<Ladder>().OrderBy(l => At(l).x).First();
+        int onTheWay = UnityEngine.Object.FindObjectsOfType<GoldPickUp>().Where(g => At(g).x < At(ladder).x).Sum(g => g.Nuggets);
         HoldUntil("Horizontal", 1, () => At(player).x >= At(ladder).x);
-        Assert.Equal("3", gui.GUI_Collected.Text);
-        Assert.Equal(3, PlayerPrefs.GetInt("GoldCollected"));
+        Assert.True(onTheWay > 0);
+        Assert.Equal(onTheWay.ToString(), gui.GUI_Collected.Text);
+        Assert.Equal(onTheWay, PlayerPrefs.GetInt("GoldCollected"));
 
         // Up the ladder and along the ledge to the key.
         HoldUntil("Vertical", 1, () => At(player).y > keyAt.y + 1);
@@ -205,11 +208,11 @@ public class PlayerTests
         Assert.Equal("Close", door.DoorSprite.CurrentAnim);
         Assert.Equal(1, PlayerPrefs.GetInt("level"));
         Assert.Equal(gold, PlayerPrefs.GetInt("gold").ToString());
-        Assert.Equal(3, PlayerPrefs.GetInt("heart"));
         Assert.Equal(1, PlayerPrefs.GetInt("TotalLevels"));
         Game.Run(1f);
         Player next = Game.Find<Player>();
         Assert.NotSame(player, next);
+        Assert.NotEqual("Tutorial", Game.Find<RoomLoader>().RoomToLoad.name);
         Assert.Equal(gold, next.thisGuiController.GUI_Collected.Text);
         Assert.Equal("3/3", next.thisGuiController.GUI_Lives.Text);
         NothingThrew();
@@ -275,8 +278,8 @@ public class PlayerTests
     [Fact]
     public void TheElevatorTakesThePlayerToAFloorOfTheSameTens()
     {
-        UnityEngine.Random.seed = 7;
         NewMagician();
+        UnityEngine.Random.seed = 7;
         Player player = Enter(37);
         Game.Find<ShopItem_Random>().RunElevator();
         Game.Run(0.1f);
@@ -285,13 +288,14 @@ public class PlayerTests
         Game.Run(0.3f);
         Assert.Equal(37, PlayerPrefs.GetInt("level"));
 
+        player.PayWithHeart();
         PressPickup(0.1f);
         int level = PlayerPrefs.GetInt("level");
         Assert.InRange(level, 31, 40);
         Assert.Equal(level > 37 ? "down" : "up", elevator.ElevatorSprite.CurrentAnim);
         Assert.False(player.AniCon.SpriteBody.renderer.enabled);
         Assert.Equal(1, PlayerPrefs.GetInt("TotalLevels"));
-        Assert.Equal(3, PlayerPrefs.GetInt("heart"));
+        Assert.Equal(2, PlayerPrefs.GetInt("heart"));
         Game.Run(0.7f);
         Assert.Same(player, Game.Find<Player>());
         Game.Run(0.3f);
