@@ -1,7 +1,8 @@
 // The host's rooms for TheGame: the RoomLoader with its background, materials and the room JSON
 // (src/Rooms, copied beside the program into Rooms/), the shop's far end that a ShopDoor leads to,
 // and the level prefabs that RoomLoader instantiates from Prefabs/LevelPrefabs/<PrefabEnum name>,
-// with the small enemy, trap and treasure prefabs that the random spawners pick from.
+// with the trap and treasure prefabs that the random spawners pick from (the enemies and bosses
+// are in Scenes.Combat.cs).
 using System;
 using System.IO;
 using System.Linq;
@@ -115,19 +116,6 @@ public static partial class Scenes
     static void RegisterLevelPrefabs()
     {
         // The things the random spawners pick from.
-        GameObject walker = Host.Prefab("Prefabs/Enemies/Walker", g =>
-        {
-            g.tag = "Enemy";
-            Rigidbody body = g.Add<Rigidbody>();
-            body.useGravity = false;
-            body.freezeRotation = true;
-            g.Box(5, 5, true);
-            RootSprite(g, "Idle", "Walk", "Hurt", "Death");
-            SimpleMoveScript patrol = g.Add<SimpleMoveScript>();
-            patrol.LeftRight = true;
-            patrol.Speed = 8;
-            g.Add<SimpleEnemy>().Blank().Health = 3;
-        });
         GameObject spikes = Host.Prefab("Prefabs/Traps/Spikes", g =>
         {
             g.tag = "Enemy";
@@ -179,6 +167,7 @@ public static partial class Scenes
         Level(PrefabEnum.StartDoor, g => RootSprite(g, "Idle", "Open"));
         Level(PrefabEnum.EndDoor, g =>
         {
+            g.layer = LayerMask.NameToLayer("NoCollision");
             g.Box(8, Tile, true);
             LevelComplete door = g.Piece<LevelComplete>(PrefabEnum.EndDoor);
             door.DoorSprite = RootSprite(g, "Idle", "Free", "Close");
@@ -186,8 +175,9 @@ public static partial class Scenes
             door.AnimTime = 1;
             door.Blank();
         });
-        GameObject key = Level(PrefabEnum.Key, g =>
+        Level(PrefabEnum.Key, g =>
         {
+            g.layer = LayerMask.NameToLayer("NoCollision");
             g.tag = "Key";
             g.Box(4, 4, true);
             Key k = g.Piece<Key>(PrefabEnum.Key);
@@ -197,6 +187,7 @@ public static partial class Scenes
         });
         Level(PrefabEnum.Ladder, g =>
         {
+            g.layer = LayerMask.NameToLayer("NoCollision");
             g.tag = "Ladder";
             g.Box(4, Tile, true);
             RootSprite(g, FloorAnims);
@@ -204,6 +195,7 @@ public static partial class Scenes
         });
         Level(PrefabEnum.ShopDoor, g =>
         {
+            g.layer = LayerMask.NameToLayer("NoCollision");
             g.tag = "ShopDoor";
             g.Box(8, Tile, true);
             g.Add<AudioSource>();
@@ -251,24 +243,10 @@ public static partial class Scenes
         // Gold, and the random spawners that replace themselves with one of their prefabs.
         GameObject gold = Level(PrefabEnum.Pickup_Gold, g =>
         {
+            g.layer = LayerMask.NameToLayer("NoCollision");
             g.Box(4, 4, true);
             RootSprite(g, "Idle");
             g.Piece<GoldPickUp>(PrefabEnum.Pickup_Gold).Blank().Nuggets = 1;
-        });
-        Level(PrefabEnum.Enemy_Ran1, g =>
-        {
-            Enemy1_10_Random s = g.Piece<Enemy1_10_Random>(PrefabEnum.Enemy_Ran1);
-            GameObject[] pool = { walker };
-            s.SpawnEnemyD01 = new Enemy1_10_Random.Enemies01 { Enemy01 = pool };
-            s.SpawnEnemyD02 = new Enemy1_10_Random.Enemies02 { Enemy02 = pool };
-            s.SpawnEnemyD03 = new Enemy1_10_Random.Enemies03 { Enemy03 = pool };
-            s.SpawnEnemyD04 = new Enemy1_10_Random.Enemies04 { Enemy04 = pool };
-            s.SpawnEnemyD05 = new Enemy1_10_Random.Enemies05 { Enemy05 = pool };
-            s.SpawnEnemyD06 = new Enemy1_10_Random.Enemies06 { Enemy06 = pool };
-            s.SpawnEnemyD07 = new Enemy1_10_Random.Enemies07 { Enemy07 = pool };
-            s.SpawnEnemyD08 = new Enemy1_10_Random.Enemies08 { Enemy08 = pool };
-            s.SpawnEnemyD09 = new Enemy1_10_Random.Enemies09 { Enemy09 = pool };
-            s.SpawnEnemyD10 = new Enemy1_10_Random.Enemies10 { Enemy10 = pool };
         });
         Level(PrefabEnum.Wall_Trap, g =>
         {
@@ -301,24 +279,5 @@ public static partial class Scenes
             p.Blank();
         });
 
-        // The bosses, one a floor; the key they drop opens the end door.
-        foreach (PrefabEnum boss in new[] { PrefabEnum.Enemy_Boss01, PrefabEnum.Enemy_Boss02, PrefabEnum.Enemy_Boss03,
-            PrefabEnum.Enemy_Boss04, PrefabEnum.Enemy_Boss05, PrefabEnum.Enemy_Boss06, PrefabEnum.Enemy_Boss07,
-            PrefabEnum.Enemy_Boss08A, PrefabEnum.Enemy_Boss09, PrefabEnum.Enemy_Boss10 })
-        {
-            int floor = int.Parse(new string(boss.ToString().Where(char.IsDigit).ToArray()));
-            Level(boss, g =>
-            {
-                g.tag = "Enemy";
-                g.Box(12, 12, true);
-                RootSprite(g, "Idle", "Attack", "Hurt");
-                BossScriptNoMovement b = g.Piece<BossScriptNoMovement>(boss);
-                b.Health = 100 * floor;
-                b.KeyDrop = key;
-                b.Taunt01 = "You shall not pass!";
-                b.Taunt02 = "Come closer...";
-                b.Blank();
-            });
-        }
     }
 }
