@@ -44,6 +44,8 @@ public static partial class Scenes
             button.gameObject.Box(4, 2, true);
         Obj("SubMenuMusic").Add<SubMenuMusic>();
         Obj("VolumeControl").Add<VolumeControl>().Blank();
+        // A load-scene button left at Self, which reloads the menu.
+        Obj("ReloadButton").AddComponent(GameType("UIBtnLoadSceneInherited"));
     }
 
     static Type GameType(string name) { return typeof(Player).Assembly.GetType(name); }

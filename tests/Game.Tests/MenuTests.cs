@@ -89,7 +89,12 @@ public class MenuTests
         Game.Run(0.1f);
         Assert.True(music.isPlaying);
 
-        play.PlayGameMagician();
+        Game.Find<UIBtnLoadScene>().Click();
+        Game.Run(0.1f);
+        Assert.NotSame(play, Game.Find<Play>());
+        Assert.Equal("Menu", Application.loadedLevelName);
+
+        Game.Find<Play>().PlayGameMagician();
         Game.Run(0.5f);
         Assert.Equal("SelectDungeon", Application.loadedLevelName);
         Assert.Equal(1, PlayerPrefs.GetInt("Character"));
