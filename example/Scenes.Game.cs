@@ -28,7 +28,7 @@ public static partial class Scenes
     }
 
     /// <summary>The camera that follows the player, with its motion blur off until a cheat turns it on.</summary>
-    static GameObject GameCamera()
+    public static GameObject GameCamera()
     {
         GameObject cam = Camera();
         cam.Add<MotionBlur>().enabled = false;
@@ -37,7 +37,7 @@ public static partial class Scenes
     }
 
     /// <summary>The HUD and the score keeper; both register with the SpawnController, making it if the scene is the first.</summary>
-    static GuiController Hud()
+    public static GuiController Hud()
     {
         GameObject hud = Obj("GUI");
         GuiController gui = hud.Add<GuiController>().Blank();

@@ -48,15 +48,8 @@ public class CombatTests
         Save(1, weapon);
         Host.Scene("Arena", () =>
         {
-            GameObject cam = Scenes.Obj("Main Camera");
-            cam.transform.position = new Vector3(0, 0, -10);
-            cam.tag = "MainCamera";
-            cam.Add<Camera>();
-            cam.Add<MotionBlur>().enabled = false;
-            GameObject hud = Scenes.Obj("GUI");
-            GuiController gui = hud.Add<GuiController>().Blank();
-            gui.MyGameAudio = hud.Add<GameAudio>().Blank();
-            Scenes.Obj("ScoreController").Add<ScoreController>().MyGameAudio = gui.MyGameAudio;
+            Scenes.GameCamera();
+            Scenes.Hud();
             Scenes.PlayerRig(0, 3);
             Scenes.Obj("Floor", 0, -5).Box(300, 10, false);
             if (add != null) add();

@@ -69,14 +69,8 @@ public class EnemyAndTriggerTests
         {
             PlayerPrefs.SetInt("heart", 3);
             PlayerPrefs.SetInt("heartCap", 3);
-            GameObject cam = Scenes.Obj("Main Camera");
-            cam.tag = "MainCamera";
-            cam.Add<Camera>();
-            cam.Add<MotionBlur>().enabled = false;
-            GameObject hud = Scenes.Obj("GUI");
-            GuiController gui = hud.Add<GuiController>().Blank();
-            gui.MyGameAudio = hud.Add<GameAudio>().Blank();
-            Scenes.Obj("ScoreController").Add<ScoreController>().MyGameAudio = gui.MyGameAudio;
+            Scenes.GameCamera();
+            Scenes.Hud();
             // The player spawns above the spikes and lands on them after the spawn wait.
             player = Scenes.PlayerRig(0, 12);
             Body("Floor", 0, -1, 40, 2, false);
