@@ -80,6 +80,8 @@ namespace UnityEngine
         public static void Step(float frame = 1f / 60f)
         {
             Time.BeginFrame(frame);
+            foreach (AudioSource a in LiveComponents(typeof(AudioSource)))
+                if (!a.awoken) { a.awoken = true; if (a.playOnAwake && a.enabled && a.clip != null) a.Play(); }
             foreach (MonoBehaviour b in Behaviours()) if (!b.started && b.enabled) { b.started = true; RunMessage(b, "Start"); }
             fixedAccumulator += Time.deltaTime;
             float fixedStep = Time.fixedDeltaTime;

@@ -23,7 +23,8 @@ namespace UnityEngine
         public float pitch = 1;
         public bool loop;
         public bool mute;
-        public bool playOnAwake;
+        public bool playOnAwake = true;
+        [NonSerialized] internal bool awoken;
         public float minDistance = 1, maxDistance = 500;
         public AudioRolloffMode rolloffMode;
         [NonSerialized] bool playing;
