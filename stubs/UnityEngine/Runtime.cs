@@ -200,7 +200,7 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static int frameCount { get; private set; }
-        public static float deltaTime { get { return inFixed ? fixedDeltaTime * timeScale : frameDelta; } }
+        public static float deltaTime { get { return inFixed ? fixedDeltaTime : frameDelta; } }
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
         public static float timeSinceLevelLoad { get { return time - levelStart; } }
