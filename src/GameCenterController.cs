@@ -13,18 +13,6 @@ public static class GameCenterController
 	/// </summary>
 	public static void CheckSpecificAchievement(Achievement.AchievementNameEnum achievementEnum, LevelContainer levelContainer, GameState gameState, LevelState levelState)
 	{
-		if (levelContainer == null || gameState == null)
-		{
-			Debug.Log("No level container or game state to check " + achievementEnum + " against");
-			return;
-		}
-		// GetAchievement returns null for an achievement that was never added.
-		Achievement achievement = levelContainer.GetAchievement(achievementEnum);
-		if (achievement == null)
-		{
-			Debug.Log("Achievement " + achievementEnum + " is not in the level container");
-			return;
-		}
-		achievement.CheckAchievement(gameState, levelState);
+		levelContainer.GetAchievement(achievementEnum).CheckAchievement(gameState, levelState);
 	}
 }
