@@ -1,7 +1,7 @@
 // Stand-in for the iTween plug-in: tweens that move, shake, rotate and fade an object over frames.
 // Each tween is an iTween component on its target whose Update advances in scaled time after its
 // delay, applies the eased value, and at the end calls its "oncomplete" method and removes itself,
-// or loops / ping-pongs for ever. Hash keys match whatever their case. Only what the game calls.
+// or loops for ever. Hash keys match whatever their case. Only what the game calls.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -9,21 +9,8 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType
-    {
-        linear, spring,
-        easeInQuad, easeOutQuad, easeInOutQuad,
-        easeInCubic, easeOutCubic, easeInOutCubic,
-        easeInQuart, easeOutQuart, easeInOutQuart,
-        easeInQuint, easeOutQuint, easeInOutQuint,
-        easeInSine, easeOutSine, easeInOutSine,
-        easeInExpo, easeOutExpo, easeInOutExpo,
-        easeInCirc, easeOutCirc, easeInOutCirc,
-        easeInBack, easeOutBack, easeInOutBack,
-        easeInBounce, easeOutBounce, easeInOutBounce,
-        easeInElastic, easeOutElastic, easeInOutElastic
-    }
-    public enum LoopType { none, loop, pingPong }
+    public enum EaseType { linear, easeOutExpo }
+    public enum LoopType { none, loop }
 
     enum Kind { Move, Shake, Rotate, Audio }
 
@@ -64,8 +51,7 @@ public class iTween : MonoBehaviour
     float time, delayLeft, elapsed;
     EaseType ease;
     LoopType loopType;
-    Func<float, float> curve;
-    bool begun, done, backwards;
+    bool begun, done;
     float lastEased;          // Rotate: eased share already added
     Vector3 from, to;         // Move: positions; Shake, Rotate: "to" is the amount
     Vector3 offset;           // Shake: offset applied now
@@ -88,9 +74,8 @@ public class iTween : MonoBehaviour
         tw.args = clean;
         tw.time = clean.ContainsKey("time") ? Float(clean["time"]) : 1;
         tw.delayLeft = clean.ContainsKey("delay") ? Float(clean["delay"]) : 0;
-        tw.ease = clean.ContainsKey("easetype") ? ToEnum<EaseType>(clean["easetype"]) : EaseType.easeOutExpo;
-        tw.loopType = clean.ContainsKey("looptype") ? ToEnum<LoopType>(clean["looptype"]) : LoopType.none;
-        tw.curve = Curve(tw.ease);
+        tw.ease = clean.ContainsKey("easetype") ? (EaseType)clean["easetype"] : EaseType.easeOutExpo;
+        tw.loopType = clean.ContainsKey("looptype") ? (LoopType)clean["looptype"] : LoopType.none;
     }
 
     void Update()
@@ -109,13 +94,12 @@ public class iTween : MonoBehaviour
         // Summed frame times fall a hair short of the time: the tween ends within the tolerance
         // that WaitForSeconds allows, so it ends in the frame that a wait of its time ends.
         float raw = time > 0 && elapsed < time - 1e-5f ? elapsed / time : 1f;
-        Apply(backwards ? 1 - raw : raw, raw >= 1);
+        Apply(raw, raw >= 1);
         if (raw < 1) return;
 
         if (loopType == LoopType.none) { Finish(); return; }
         elapsed = time > 0 ? elapsed - time : 0;
-        if (loopType == LoopType.pingPong) backwards = !backwards;
-        else if (kind == Kind.Rotate) lastEased = 0;   // each loop adds the amount again
+        if (kind == Kind.Rotate) lastEased = 0;   // each loop adds the amount again
     }
 
     /// <summary>Reads the starting values when the tween starts, after its delay.</summary>
@@ -159,7 +143,8 @@ public class iTween : MonoBehaviour
     /// <summary>Sets the object at fraction t (0..1) of the tween.</summary>
     void Apply(float t, bool cycleEnd)
     {
-        float e = curve(t);
+        // linear, or iTween's default easeOutExpo
+        float e = ease == EaseType.linear || t >= 1 ? t : 1 - (float)Math.Pow(2, -10 * t);
         switch (kind)
         {
             case Kind.Move:
@@ -188,10 +173,7 @@ public class iTween : MonoBehaviour
     {
         Halt();
         if (!args.ContainsKey("oncomplete") || args["oncomplete"] == null) return;
-        GameObject receiver = args.ContainsKey("oncompletetarget") ? args["oncompletetarget"] as GameObject : gameObject;
-        if (receiver == null) return;
-        object param = args.ContainsKey("oncompleteparams") ? args["oncompleteparams"] : null;
-        receiver.SendMessage(args["oncomplete"].ToString(), param, SendMessageOptions.DontRequireReceiver);
+        SendMessage(args["oncomplete"].ToString(), null, SendMessageOptions.DontRequireReceiver);
     }
 
     /// <summary>Stops the tween where it is (a shake puts the object back) and removes the component.</summary>
@@ -205,51 +187,6 @@ public class iTween : MonoBehaviour
     // ---- helpers ----
 
     static float Float(object o) { return Convert.ToSingle(o, CultureInfo.InvariantCulture); }
-    static T ToEnum<T>(object o) where T : struct
-    {
-        if (o is T) return (T)o;
-        if (o is string) return (T)Enum.Parse(typeof(T), (string)o, true);
-        return (T)Enum.ToObject(typeof(T), Convert.ToInt32(o, CultureInfo.InvariantCulture));
-    }
-
-    /// <summary>The ease curve: 0 at 0, 1 at 1; the In form of each family gives Out and InOut by symmetry.</summary>
-    static Func<float, float> Curve(EaseType type)
-    {
-        string n = type.ToString();
-        if (type == EaseType.linear) return t => t;
-        if (type == EaseType.spring) return t => 1 - (1 - t) * (1 - t) * (float)Math.Cos(t * 3.5 * Math.PI);
-        string family = n.StartsWith("easeInOut") ? n.Substring(9) : n.Substring(n.StartsWith("easeIn") ? 6 : 7);
-        Func<float, float> f = EaseIn(family);
-        if (n.StartsWith("easeInOut")) return t => t < 0.5f ? f(2 * t) / 2 : 1 - f(2 - 2 * t) / 2;
-        if (n.StartsWith("easeOut")) return t => 1 - f(1 - t);
-        return f;
-    }
-    static Func<float, float> EaseIn(string family)
-    {
-        switch (family)
-        {
-            case "Quad": return t => t * t;
-            case "Cubic": return t => t * t * t;
-            case "Quart": return t => t * t * t * t;
-            case "Quint": return t => t * t * t * t * t;
-            case "Sine": return t => 1 - (float)Math.Cos(t * Math.PI / 2);
-            case "Expo": return t => t <= 0 ? 0 : (float)Math.Pow(2, 10 * (t - 1));
-            case "Circ": return t => 1 - (float)Math.Sqrt(Math.Max(0, 1 - t * t));
-            case "Back": return t => t * t * (2.70158f * t - 1.70158f);
-            case "Bounce": return t => 1 - BounceOut(1 - t);
-            case "Elastic": return t => t <= 0 || t >= 1 ? t : -(float)(Math.Pow(2, 10 * t - 10) * Math.Sin((10 * t - 10.75) * 2 * Math.PI / 3));
-            default: return t => t;
-        }
-    }
-    static float BounceOut(float t)
-    {
-        const float k = 7.5625f, d = 2.75f;
-        if (t < 1 / d) return k * t * t;
-        if (t < 2 / d) { t -= 1.5f / d; return k * t * t + 0.75f; }
-        if (t < 2.5f / d) { t -= 2.25f / d; return k * t * t + 0.9375f; }
-        t -= 2.625f / d;
-        return k * t * t + 0.984375f;
-    }
 
     /// <summary>Catmull-Rom through the points, the ends doubled, each segment an equal share of percent.</summary>
     static Vector3 PointOnPath(Transform[] path, float percent)
