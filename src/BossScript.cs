@@ -146,7 +146,7 @@ public class BossScript : EnemyObject
 				Instantiate(OneUpDrop, transform.position, transform.rotation);//1up spawn drop
 				Instantiate(KeyDrop, transform.position, transform.rotation);//key spawn drop
 				Instantiate(DeathSpawn, transform.position, transform.rotation);//destroy spawn
-				// Kill count kept across sessions; a missing key reads as 0.
+				// Kill count kept across runs; a missing key reads as 0.
 				int BossCount = PlayerPrefs.GetInt("BossKilled");
 				PlayerPrefs.SetInt("BossKilled", BossCount + 1);
 				// Stops FixedUpdate from dropping twice before the destroy takes effect.
