@@ -45,6 +45,16 @@ public static class Program
             case "wait":
                 Host.Run(Number(w, 1, 1), Frame);
                 return null;
+            case "touch":
+                // One finger at x y in the given phase for a frame; it stays down, Stationary, until Ended or Canceled.
+                TouchPhase phase;
+                if (w.Length < 4 || !Enum.TryParse(w[1], out phase)) return "touch names a phase (Began, Moved, Stationary, Ended, Canceled) and x y";
+                Touch touch = new Touch { phase = phase, position = new Vector2(Number(w, 2, 0), Number(w, 3, 0)) };
+                Input.SetTouches(touch);
+                Host.Step(Frame);
+                touch.phase = TouchPhase.Stationary;
+                if (phase == TouchPhase.Ended || phase == TouchPhase.Canceled) Input.SetTouches(); else Input.SetTouches(touch);
+                return null;
             case "hold":
             case "press":
                 if (w.Length < 2) return "hold and press name a key, button or axis";

@@ -1,7 +1,6 @@
 // The host's music, backgrounds and effects for the playing scenes: the level's MusicChangerLevel,
 // the BackgroundController's parallax layers, the room background's scroll and the heat shimmer;
-// and the news board (Webtext), which no scene of the example holds, since its url would be an
-// outside address: tests place it with the url they serve.
+// and the Menu's news board (Webtext).
 using UnityEngine;
 
 public static partial class Scenes
@@ -56,7 +55,7 @@ public static partial class Scenes
     }
 
     /// <summary>The news board: a Webtext that shows the text downloaded from url on its label, in the running scene.</summary>
-    public static Webtext NewsBoard(string url)
+    static Webtext NewsBoard(string url)
     {
         GameObject board = Obj("News");
         Webtext news = board.Add<Webtext>();

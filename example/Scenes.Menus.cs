@@ -6,11 +6,12 @@ using UnityEngine;
 public static partial class Scenes
 {
     /// <summary>Each character's inspector values: hearts, bombs, weapon, gold, protector, flashlight, upgrades, symbol.</summary>
+    // The Major starts with the Orb (Prefabs/Protector/Orb), the Hunter with the Eye symbol half charged.
     static readonly object[][] characters =
     {
         new object[] { "Magician", 3, 3, 3, "BlueStaff", 0, "", 0, 1, 0, 0, 1, "", 0f },
-        new object[] { "Major", 4, 4, 2, "RedStaff", 0, "", 0, 1, 0, 0, 1, "", 0f },
-        new object[] { "Hunter", 3, 3, 4, "CrossBow", 10, "", 1, 1, 0, 0, 1, "", 0f },
+        new object[] { "Major", 4, 4, 2, "RedStaff", 0, "Orb", 0, 1, 0, 0, 1, "", 0f },
+        new object[] { "Hunter", 3, 3, 4, "CrossBow", 10, "", 1, 1, 0, 0, 1, "Eye", 0.5f },
         new object[] { "Dragon", 5, 5, 1, "Canon", 0, "", 0, 1, 1, 0, 1, "", 0f },
     };
     static readonly string[] statFields =
@@ -33,6 +34,10 @@ public static partial class Scenes
         Obj("Menu").Add<Menu>();
         GameObject bg = Obj("MenuBackground");
         bg.Add<Renderer>().sharedMaterial = new Material { name = "MenuBackground" };
+        // Once StartStory has saved Completed, the background shows the win picture.
+        ChangeBG change = bg.Add<ChangeBG>();
+        change.thisMaterial = bg.renderer;
+        change.win = new Material { name = "Win" };
         MainMenuScroll scroll = Obj("MenuScroll").Add<MainMenuScroll>();
         scroll.BG = bg;
         scroll.Layer1Speed = 5;
@@ -46,13 +51,16 @@ public static partial class Scenes
         Obj("VolumeControl").Add<VolumeControl>().Blank();
         // A load-scene button left at Self, which reloads the menu.
         Obj("ReloadButton").AddComponent(GameType("UIBtnLoadSceneInherited"));
+        // The news board's url is the setting NEWS_URL (an environment variable); unset, nothing answers.
+        NewsBoard(Environment.GetEnvironmentVariable("NEWS_URL"));
     }
 
     static Type GameType(string name) { return typeof(Player).Assembly.GetType(name); }
 
     static partial void SelectDungeonPieces()
     {
-        Obj("Floor", 50, -5).Box(400, 10, false);
+        // From past the last book (-240) to past the last cage (290).
+        Obj("Floor", 25, -5).Box(570, 10, false);
         GameObject tutorial = Obj("TutorialDoor", 20, 4);
         tutorial.Box(6, 8, true);
         tutorial.Add<TutorialSel>().Blank();

@@ -259,7 +259,9 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            task = client.GetStringAsync(url);
+            // As in the engine, a url that cannot be asked for (none set) is a failed download.
+            try { task = client.GetStringAsync(url); }
+            catch (Exception e) { task = Task.FromException<string>(e); }
         }
         public bool isDone { get { return task.IsCompleted; } }
         public string text { get { return task.IsCompletedSuccessfully ? task.Result : ""; } }
