@@ -334,24 +334,16 @@ public class AudioAndEffectsTests
     public void TheMenuBackgroundScrollsAndShowsTheWinPictureOnceTheGameIsComplete()
     {
         Game.Start("Menu");
-        GameObject before = Scenes.Obj("Picture");
-        before.Add<Renderer>().sharedMaterial = new Material { name = "Start" };
-        ChangeBG unchanged = before.Add<ChangeBG>();
-        unchanged.thisMaterial = before.renderer;
-        unchanged.win = new Material { name = "Win" };
         Game.Run(2f);
         Material menu = Game.Find<MainMenuScroll>().BG.renderer.material;
         Assert.Equal(0.05f * 2, menu.mainTextureOffset.x, 2);
-        Assert.Equal("Start", before.renderer.material.name);
+        Assert.Equal("MenuBackground", Game.Find<ChangeBG>().thisMaterial.material.name);
 
         PlayerPrefs.SetInt("Completed", 1);
-        GameObject after = Scenes.Obj("Picture");
-        after.Add<Renderer>().sharedMaterial = new Material { name = "Start" };
-        ChangeBG change = after.Add<ChangeBG>();
-        change.thisMaterial = after.renderer;
-        change.win = unchanged.win;
-        Game.Run(Program.Frame);
-        Assert.Same(change.win, after.renderer.material);
+        Application.LoadLevel("Menu");
+        Game.Run(0.1f);
+        ChangeBG change = Game.Find<ChangeBG>();
+        Assert.Same(change.win, Game.Find<MainMenuScroll>().BG.renderer.material);
         NothingThrew();
     }
 
@@ -437,20 +429,27 @@ public class AudioAndEffectsTests
 
         try
         {
-            Game.Start("Menu");
-            SpriteText news = Scenes.NewsBoard("http://127.0.0.1:" + port + "/news.txt").guiText1;
-            SpriteText failed = Scenes.NewsBoard("http://127.0.0.1:" + deadPort + "/news.txt").guiText1;
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while ((news.Text == "" || failed.Text == "") && clock.Elapsed.TotalSeconds < 15)
+            // The Menu's news board takes its url from the setting NEWS_URL.
+            System.Func<string, string> menuNews = url =>
             {
-                Game.Run(Program.Frame);
-                Thread.Sleep(5);
-            }
-            Assert.Equal("The devil waits on floor 100", news.Text);
-            Assert.Equal(" ", failed.Text);
+                System.Environment.SetEnvironmentVariable("NEWS_URL", url);
+                Game.Start("Menu");
+                SpriteText text = Game.Find<Webtext>().guiText1;
+                var clock = System.Diagnostics.Stopwatch.StartNew();
+                while (text.Text == "" && clock.Elapsed.TotalSeconds < 15)
+                {
+                    Game.Run(Program.Frame);
+                    Thread.Sleep(5);
+                }
+                return text.Text;
+            };
+            string news = menuNews("http://127.0.0.1:" + port + "/news.txt");
+            string failed = menuNews("http://127.0.0.1:" + deadPort + "/news.txt");
+            Assert.Equal("The devil waits on floor 100", news);
+            Assert.Equal(" ", failed);
             Assert.Equal("GET /news.txt HTTP/1.1", served.Result);
         }
-        finally { server.Stop(); }
+        finally { server.Stop(); System.Environment.SetEnvironmentVariable("NEWS_URL", null); }
         NothingThrew();
     }
 }
