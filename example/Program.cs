@@ -3,6 +3,7 @@
 // log line. Commands on standard input play the game as a player would, one a line:
 //   wait 1.5                 play 1.5 s of game time
 //   hold Horizontal=1 2      hold an axis at a value for 2 s (a button or key name holds it)
+//   touch Moved 120 40       one finger at (120, 40) in a phase for a frame; it stays down until Ended
 //   press Z                  press a key or button for one frame
 //   click Play.PlayGameMagician   call a button's handler, as its EZ GUI button would
 // With no commands it runs the start-up for a span of game time (the first argument, 6 s by default).

@@ -6,12 +6,12 @@ using UnityEngine;
 public static partial class Scenes
 {
     /// <summary>Each character's inspector values: hearts, bombs, weapon, gold, protector, flashlight, upgrades, symbol.</summary>
-    // The Major starts with the Orb (Prefabs/Protector/Orb), the Hunter with the Eye symbol half charged.
+    // The Major starts with the Orb (Prefabs/Protector/Orb), the Hunter with the Eye symbol, which kills charge.
     static readonly object[][] characters =
     {
         new object[] { "Magician", 3, 3, 3, "BlueStaff", 0, "", 0, 1, 0, 0, 1, "", 0f },
         new object[] { "Major", 4, 4, 2, "RedStaff", 0, "Orb", 0, 1, 0, 0, 1, "", 0f },
-        new object[] { "Hunter", 3, 3, 4, "CrossBow", 10, "", 1, 1, 0, 0, 1, "Eye", 0.5f },
+        new object[] { "Hunter", 3, 3, 4, "CrossBow", 10, "", 1, 1, 0, 0, 1, "Eye", 0f },
         new object[] { "Dragon", 5, 5, 1, "Canon", 0, "", 0, 1, 1, 0, 1, "", 0f },
     };
     static readonly string[] statFields =
