@@ -3,6 +3,7 @@
 // log line. Commands on standard input play the game as a player would, one a line:
 //   wait 1.5                 play 1.5 s of game time
 //   hold Horizontal=1 2      hold an axis at a value for 2 s (a button or key name holds it)
+//   touch Moved 120 40       one finger at (120, 40) in a phase for a frame; it stays down until Ended
 //   press Z                  press a key or button for one frame
 //   click Play.PlayGameMagician   call a button's handler, as its EZ GUI button would
 // With no commands it runs the start-up for a span of game time (the first argument, 6 s by default).
@@ -44,6 +45,16 @@ public static class Program
         {
             case "wait":
                 Host.Run(Number(w, 1, 1), Frame);
+                return null;
+            case "touch":
+                // One finger at x y in the given phase for a frame; it stays down, Stationary, until Ended or Canceled.
+                TouchPhase phase;
+                if (w.Length < 4 || !Enum.TryParse(w[1], out phase)) return "touch names a phase (Began, Moved, Stationary, Ended, Canceled) and x y";
+                Touch touch = new Touch { phase = phase, position = new Vector2(Number(w, 2, 0), Number(w, 3, 0)) };
+                Input.SetTouches(touch);
+                Host.Step(Frame);
+                touch.phase = TouchPhase.Stationary;
+                if (phase == TouchPhase.Ended || phase == TouchPhase.Canceled) Input.SetTouches(); else Input.SetTouches(touch);
                 return null;
             case "hold":
             case "press":
