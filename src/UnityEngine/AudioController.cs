@@ -75,6 +75,8 @@ public class AudioController : MonoBehaviour {
     }
     void stopAudioInstantly()
     {
+        // A fade still waiting to swap in its clip would start that music again after the stop.
+        StopAllCoroutines();
         audio.Stop();
     }
 
