@@ -130,6 +130,25 @@ public static partial class Scenes
             g.Add<GoldPickUp>().Blank().Nuggets = 10;
         });
 
+        // A wall's crumble: eight bits of rubble flung out round it (the spray is turned a quarter
+        // round, so they fly across the room), with the pointer drawn for the moment it lasts.
+        GameObject rubble = Host.Prefab("Prefabs/Effects/Rubble", g =>
+        {
+            g.Add<Rigidbody>();
+            RootSprite(g, "Idle");
+            g.Add<DestroyOverTime>().myTime = 1;
+        });
+        GameObject crumble = Host.Prefab("Prefabs/Effects/Crumble", g =>
+        {
+            g.Add<DestroyOverTime>().myTime = 1;
+            g.Add<Curser>().cursorImage = new Texture2D { name = "Cursor" };
+            GameObject spray = Obj("Spray", 0, 0, g.transform);
+            spray.transform.localRotation = Quaternion.Euler(0, 90, 0);
+            DebriExplosion debris = spray.Add<DebriExplosion>();
+            debris.TheExtraBullet = rubble.rigidbody;
+            debris.bulletforce = 20;
+        });
+
         // Tiles and walls: solid ten-unit blocks.
         Level(PrefabEnum.Wall_Casttle, g =>
         {
@@ -143,7 +162,7 @@ public static partial class Scenes
             g.Box(Tile, Tile, false);
             RootSprite(g, FloorAnims);
             g.Add<GameAudio>().Blank();
-            WithAudio(g.Piece<Earth>(PrefabEnum.Wall_Earth)).Blank();
+            WithAudio(g.Piece<Earth>(PrefabEnum.Wall_Earth)).Explosion = crumble;
         });
         Level(PrefabEnum.Wall_Rock, g =>
         {
@@ -151,7 +170,7 @@ public static partial class Scenes
             g.Box(Tile, Tile, false);
             RootSprite(g, FloorAnims);
             g.Add<GameAudio>().Blank();
-            WithAudio(g.Piece<Rock>(PrefabEnum.Wall_Rock)).Blank();
+            WithAudio(g.Piece<Rock>(PrefabEnum.Wall_Rock)).Explosion = crumble;
         });
         Level(PrefabEnum.Wall_DisW, g =>
         {
@@ -160,6 +179,7 @@ public static partial class Scenes
             RootSprite(g, FloorAnims);
             DisWall wall = g.Piece<DisWall>(PrefabEnum.Wall_DisW);
             wall.MyGameAudio = g.Add<GameAudio>().Blank();
+            wall.Explosion = crumble;
             wall.Blank();
         });
 
