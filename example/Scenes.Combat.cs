@@ -526,6 +526,7 @@ public static partial class Scenes
 
     static GameObject KeyPrefab { get { return (GameObject)Resources.Load(LevelPath(PrefabEnum.Key)); } }
     static GameObject GoldPrefab { get { return (GameObject)Resources.Load(LevelPath(PrefabEnum.Pickup_Gold)); } }
+    static GameObject HitTextPrefab { get { return (GameObject)Resources.Load("Prefabs/General/HitText"); } }
 
     /// <summary>A boss's body: a trigger box, sprite and the bar and text of its health.</summary>
     static void BossBody(GameObject g, float size)
@@ -581,7 +582,12 @@ public static partial class Scenes
     static void RegisterBosses()
     {
         EnemyShot("BossShot", 80);
-        Effect("BossHit", 0.3f);
+        // A boss's hit shows a number that rises and goes.
+        Host.Prefab("Prefabs/General/HitText", g =>
+        {
+            g.Add<SpriteText>().Text = "1";
+            g.Add<HitText>();
+        });
         // A boss's end: time runs at half speed for a moment, with the music's pitch lowered.
         GameObject bossDeath = CombatThing("BossDeath", g =>
         {
@@ -633,7 +639,7 @@ public static partial class Scenes
             b.KeyDrop = KeyPrefab;
             b.OneUpDrop = GoldPrefab;
             b.DeathSpawn = bossDeath;
-            b.HitSpawn = CombatPrefab("BossHit");
+            b.HitSpawn = HitTextPrefab;
             b.Blank();
         });
 
@@ -677,7 +683,7 @@ public static partial class Scenes
             b.KeyDrop = KeyPrefab;
             b.OneUpDrop = GoldPrefab;
             b.DeathSpawn = bossDeath;
-            b.HitSpawn = CombatPrefab("BossHit");
+            b.HitSpawn = HitTextPrefab;
             b.Blank();
         });
 
@@ -697,7 +703,7 @@ public static partial class Scenes
             b.KeyDrop = KeyPrefab;
             b.OneUpDrop = GoldPrefab;
             b.DeathSpawn = bossDeath;
-            b.HitSpawn = CombatPrefab("BossHit");
+            b.HitSpawn = HitTextPrefab;
             b.Blank();
         });
 
@@ -711,7 +717,7 @@ public static partial class Scenes
         b.KeyDrop = KeyPrefab;
         b.OneUpDrop = GoldPrefab;
         b.DeathSpawn = bossDeath;
-        b.HitSpawn = CombatPrefab("BossHit");
+        b.HitSpawn = HitTextPrefab;
         b.Blank();
     }
 
@@ -740,7 +746,7 @@ public static partial class Scenes
         b.KeyDrop = KeyPrefab;
         b.OneUpDrop = GoldPrefab;
         b.DeathSpawn = bossDeath;
-        b.HitSpawn = CombatPrefab("BossHit");
+        b.HitSpawn = HitTextPrefab;
         b.Blank();
     }
 
@@ -759,7 +765,7 @@ public static partial class Scenes
         b.KeyDrop = KeyPrefab;
         b.OneUpDrop = GoldPrefab;
         b.DeathSpawn = bossDeath;
-        b.HitSpawn = CombatPrefab("BossHit");
+        b.HitSpawn = HitTextPrefab;
         b.Blank();
     }
 

@@ -57,11 +57,6 @@ public static partial class Scenes
             drift.Speed = 6;
             g.Add<SimpleEnemy>().Blank().Health = 10;
         });
-        Host.Prefab("Prefabs/General/HitText", g =>
-        {
-            g.Add<SpriteText>().Text = "1";
-            g.Add<HitText>();
-        });
         // What the spawners launch: a runner that follows a path, and a gem the player collects.
         Host.Prefab("Prefabs/General/Runner", g =>
         {
