@@ -526,6 +526,8 @@ public static partial class Scenes
 
     static GameObject KeyPrefab { get { return (GameObject)Resources.Load(LevelPath(PrefabEnum.Key)); } }
     static GameObject GoldPrefab { get { return (GameObject)Resources.Load(LevelPath(PrefabEnum.Pickup_Gold)); } }
+    /// <summary>The camera size that the zooming bosses pull TheGame's camera back to.</summary>
+    public const int BossZoom = 60;
     static GameObject HitTextPrefab { get { return (GameObject)Resources.Load("Prefabs/General/HitText"); } }
 
     /// <summary>A boss's body: a trigger box, sprite and the bar and text of its health.</summary>
@@ -714,6 +716,8 @@ public static partial class Scenes
 
     static void NoMovementDrops(BossScriptNoMovement b, GameObject bossDeath)
     {
+        b.Zoom = true;
+        b.ZoomValue = BossZoom;
         b.KeyDrop = KeyPrefab;
         b.OneUpDrop = GoldPrefab;
         b.DeathSpawn = bossDeath;
@@ -724,7 +728,7 @@ public static partial class Scenes
     /// <summary>Path01, Path02, ... under the prefab, at these offsets from it, as the path scripts find them by name.</summary>
     static Transform[] PathPoints(GameObject g, params Vector2[] at)
     {
-        return at.Select((p, i) => Child(g, "Path0" + (i + 1), p.x, p.y).transform).ToArray();
+        return at.Select((p, i) => Child(g, "Path0" + (i + 1), p.x, p.y).Add<GizmoDraw>().transform).ToArray();
     }
 
     static void GunBoss02(GameObject g, GameObject bossDeath, GameObject minion, int health, int guns)
@@ -735,6 +739,8 @@ public static partial class Scenes
         walk.Speed = 10;
         walk.enabled = false;
         BossScriptVersion02 b = g.Add<BossScriptVersion02>();
+        b.Zoom = true;
+        b.ZoomValue = BossZoom;
         b.Health = health;
         b.Speed = 10;
         b.Minions = 2;
@@ -754,6 +760,8 @@ public static partial class Scenes
     {
         BossBody(g, 12);
         BossScriptVersion05 b = g.Add<BossScriptVersion05>();
+        b.Zoom = true;
+        b.ZoomValue = BossZoom;
         b.Health = health;
         b.Speed = 10;
         b.Minions = 2;

@@ -96,6 +96,7 @@ public static partial class Scenes
         over.Ghost = (GameObject)Resources.Load("Prefabs/OverTime/Ghost");
         Transform[] spawns = new Transform[GhostSpawns.Length];
         for (int i = 0; i < spawns.Length; i++) spawns[i] = Obj("GhostSpawn0" + (i + 1), GhostSpawns[i].x, GhostSpawns[i].y, overTime.transform).transform;
+        foreach (Transform spawn in spawns) spawn.gameObject.Add<Disable>();
         over.SpawnPoint01 = spawns[0]; over.SpawnPoint02 = spawns[1]; over.SpawnPoint03 = spawns[2]; over.SpawnPoint04 = spawns[3];
 
         // The ShopItem_Random at the shop's end (built with the room) picks from these.

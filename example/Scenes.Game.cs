@@ -27,12 +27,19 @@ public static partial class Scenes
         });
     }
 
-    /// <summary>The camera that follows the player, with its motion blur off until a cheat turns it on.</summary>
+    /// <summary>
+    /// The camera that follows the player, with its motion blur off until a cheat turns it on, and
+    /// its zoom, which a boss pulls back to its own end size (the dungeon select skips it).
+    /// </summary>
     public static GameObject GameCamera()
     {
         GameObject cam = Camera();
         cam.Add<MotionBlur>().enabled = false;
         cam.Add<CameraScrolling>();
+        CameraZoom zoom = cam.Add<CameraZoom>();
+        zoom.myCam = cam.camera;
+        zoom.StartSize = zoom.EndSize = 40;
+        zoom.speed = 10;
         return cam;
     }
 

@@ -83,12 +83,14 @@ public static partial class Scenes
         yesNo.Add<TutorialYesNo>().ObjectsToEnable = new[] { tutorialSign };
         GameObject map = Obj("LevelMap");
         map.Add<LevelMapInputController>().MapTransform = map.transform;
-        CameraZoom zoom = Obj("CameraZoom").Add<CameraZoom>();
-        zoom.myCam = UnityEngine.Camera.main;
-        zoom.StartSize = 40; zoom.EndSize = 60; zoom.speed = 10;
         GameObject levelName = Obj("LevelName");
         levelName.Add<Renderer>();
         levelName.Add<LevelNameWriter>().Blank();
         Obj("SetController").Add<SetController>().Blank();
+        SoundChanger music = Obj("SelectMusic").Add<SoundChanger>();
+        music.Music = MusicEnum.MainTheme;
+        music.FadeOutTime = 1;
+        music.FadeInTime = 1;
+        music.ShouldInitiallyPlay = true;
     }
 }

@@ -253,6 +253,17 @@ public static partial class Scenes
             g.Piece<FirePlace>(PrefabEnum.FirePlace);
             RootSprite(g, FloorAnims);
             ChildLight(g, FlameOrange, false);
+            // Its crackle fades in while the player is by it; what comes near has its sounds and
+            // sparks turned on.
+            g.Box(10, 10, true);
+            GameAudio audio = g.Add<GameAudio>().Blank();
+            audio.IsInitiallyActive = false;
+            SoundArea area = g.Add<SoundArea>();
+            area.myGameAudio = audio;
+            area.Sound = MusicEnum.CasinoInferno;
+            area.FadeInTime = 1;
+            area.FadeOutTime = 1;
+            g.Add<SoundTriggerCollider>();
         });
         Level(PrefabEnum.Cell, g => { g.Piece<Cell>(PrefabEnum.Cell); RootSprite(g, FloorAnims); });
         Level(PrefabEnum.PilarTop, g => { g.Piece<PilarTop>(PrefabEnum.PilarTop); RootSprite(g, FloorAnims); });

@@ -75,6 +75,7 @@ public static partial class Scenes
 
     static object Placeholder(Type t, string name, Transform parent)
     {
+        if (t == typeof(GameObject) && name == "S") return Resources.Load("Prefabs/General/S");
         if (t == typeof(GameObject)) return Host.Prefab("Placeholders/" + name, g => { });
         if (t == typeof(Rigidbody)) return Host.Prefab("Placeholders/" + name, g => g.Add<Rigidbody>().useGravity = false).rigidbody;
         if (!t.IsValueType && !t.IsArray && !typeof(UnityEngine.Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
@@ -131,6 +132,19 @@ public static partial class Scenes
             audio.MusicClips = Enum.GetValues(typeof(MusicEnum)).Cast<MusicEnum>()
                 .Select(m => new MusicClip { ClipType = m, Clip = new AudioClip(m.ToString()) { length = 60 } }).ToArray();
             g.Add<LevelContainer>();
+            g.Add<SoundController>();
+            g.Add<AudioSourceSuspendHack>();
+        });
+        // The prompt that a door, book or cage shows over itself: the Pickup button's letter, E on
+        // the keyboard or A on the pad, in particles that go after a moment.
+        Host.Prefab("Prefabs/General/S", g =>
+        {
+            g.Add<ParticleEmitter>();
+            g.Add<ParticleRenderer>().sharedMaterial = new Material { name = "S" };
+            EorA prompt = g.Add<EorA>();
+            prompt.Ematerial = new Material { name = "E" };
+            prompt.Amaterial = new Material { name = "A" };
+            g.Add<DestroyOverTime>().myTime = 1;
         });
     }
 
