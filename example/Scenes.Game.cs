@@ -29,7 +29,8 @@ public static partial class Scenes
 
     /// <summary>
     /// The camera that follows the player, with its motion blur off until a cheat turns it on, and
-    /// its zoom, which a boss pulls back to its own end size (the dungeon select skips it).
+    /// its zoom, pulling back as a level starts, further when a boss sets its own end size (the
+    /// dungeon select skips it).
     /// </summary>
     public static GameObject GameCamera()
     {
@@ -38,7 +39,8 @@ public static partial class Scenes
         cam.Add<CameraScrolling>();
         CameraZoom zoom = cam.Add<CameraZoom>();
         zoom.myCam = cam.camera;
-        zoom.StartSize = zoom.EndSize = 40;
+        zoom.StartSize = 40;
+        zoom.EndSize = 50;
         zoom.speed = 10;
         return cam;
     }

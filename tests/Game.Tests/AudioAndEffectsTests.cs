@@ -164,16 +164,8 @@ public class AudioAndEffectsTests
 
         // A ledge high above the doors, for the areas the player is put in.
         Scenes.Obj("Ledge", 0, 44).Box(240, 2, false);
-        // A sound area: its source is off until the player walks in.
-        GameObject fire = Scenes.Obj("FireArea", -100, 50);
-        fire.Box(10, 10, true);
-        GameAudio fireAudio = fire.Add<GameAudio>().Blank();
-        fireAudio.IsInitiallyActive = false;
-        SoundArea area = fire.Add<SoundArea>();
-        area.myGameAudio = fireAudio;
-        area.Sound = MusicEnum.CasinoInferno;
-        area.FadeInTime = 1;
-        area.FadeOutTime = 1;
+        // The fireplace's sound area: its source is off until the player walks in.
+        GameObject fire = (GameObject)Object.Instantiate(Resources.Load("Prefabs/LevelPrefabs/FirePlace"), new Vector3(-100, 50, 0), Quaternion.identity);
         // A music changer that any collider switches.
         GameObject shop = Scenes.Obj("ShopArea", 100, 50);
         shop.Box(10, 10, true);
@@ -181,10 +173,7 @@ public class AudioAndEffectsTests
         changer.Music = MusicEnum.ShopTheme;
         changer.FadeOutTime = 0.5f;
         changer.FadeInTime = 0.5f;
-        // A zone that turns on the sources under an emitter's AudioParent, and its particles.
-        GameObject zone = Scenes.Obj("SoundZone", 200, 50);
-        zone.Box(10, 10, true);
-        zone.Add<SoundTriggerCollider>();
+        // The fireplace is also a zone that turns on the sources under an emitter's AudioParent, and its particles.
         GameObject emitter = Scenes.Obj("Emitter", 260, 50);
         emitter.Box(2, 2, false);
         emitter.Add<Rigidbody>().useGravity = false;
@@ -218,7 +207,7 @@ public class AudioAndEffectsTests
         Assert.Equal("ShopTheme", Music.clip.name);
         Assert.True(Music.isPlaying);
 
-        emitter.transform.position = new Vector3(200, 50, 0);
+        emitter.transform.position = new Vector3(-100, 50, 0);
         Game.Run(0.1f);
         Assert.True(hum.enabled);
         Assert.True(sparks.emit && emitter.collider.isTrigger);
@@ -240,9 +229,9 @@ public class AudioAndEffectsTests
         shot.clip = new AudioClip("Shot");
         shot.Play();
         gunShot.Add<GunSound>().thisAudioSource = shot;
-        // These two hold nothing and do nothing.
-        Scenes.Obj("SoundController").Add<SoundController>();
-        Scenes.Obj("Suspender").Add<AudioSourceSuspendHack>();
+        // These two, on the persistent audio object, hold nothing and do nothing.
+        Assert.NotNull(Game.Find<SoundController>());
+        Assert.NotNull(Game.Find<AudioSourceSuspendHack>());
         Game.Run(Program.Frame);
         Assert.NotNull(GameObject.Find("GunShot"));
         AudioSource own = sounds.audio;
@@ -363,29 +352,24 @@ public class AudioAndEffectsTests
         Game.Run(1f);
         Assert.Equal(5f, UnityEngine.Camera.main.orthographicSize);
 
-        Game.Start("Menu");
-        CameraZoom zoom = Scenes.Obj("Zoom").Add<CameraZoom>();
-        zoom.myCam = UnityEngine.Camera.main;
-        zoom.StartSize = 40; zoom.EndSize = 60; zoom.speed = 10;
+        // On the fourth boss's floor the camera zooms from 40 to the boss's 60; the ghosts' spawn
+        // markers are off, and the boss's path points carry their gizmo.
+        Load("TheGame", 40);
+        Game.Run(Program.Frame);
         GameObject smoke = Scenes.Obj("Smoke");
         smoke.Add<DestroyOverTime>().myTime = 1;
-        GameObject hint = Scenes.Obj("Hint");
-        hint.Add<Disable>();
-        GameObject marker = Scenes.Obj("PathMarker", 2, 3);
-        marker.Add<GizmoDraw>();
-        Material e = new Material { name = "E" }, a = new Material { name = "A" };
+        GameObject hint = Game.Find<StartOverTime>().SpawnPoint01.gameObject;
+        GameObject marker = Game.Find<GizmoDraw>().gameObject;
+        Vector3 at = marker.transform.position;
+        // The Pickup prompt that doors show picks E, A, or keeps its own material.
         EorA[] prompts = new EorA[3];
         for (int controller = 0; controller < 3; controller++)
         {
             PlayerPrefs.SetInt("Controller", controller);
-            GameObject prompt = Scenes.Obj("Prompt" + controller);
-            prompt.Add<ParticleRenderer>().sharedMaterial = new Material { name = "None" };
-            prompts[controller] = prompt.Add<EorA>();
-            prompts[controller].Ematerial = e;
-            prompts[controller].Amaterial = a;
+            prompts[controller] = ((GameObject)Object.Instantiate(Resources.Load("Prefabs/General/S"))).GetComponent<EorA>();
             Game.Run(Program.Frame);
         }
-        Assert.Equal(new[] { "E", "A", "None" }, prompts.Select(p => p.GetComponent<ParticleRenderer>().sharedMaterial.name));
+        Assert.Equal(new[] { "E", "A", "S" }, prompts.Select(p => p.GetComponent<ParticleRenderer>().sharedMaterial.name));
         Assert.False(hint.active);
 
         Game.Run(0.8f);
@@ -396,7 +380,7 @@ public class AudioAndEffectsTests
         Game.Run(1.5f);
         Assert.Equal(60f, UnityEngine.Camera.main.orthographicSize);
         // The gizmo is drawn only in the editor; in play its marker stays as it is.
-        Assert.Equal(new Vector3(2, 3, 0), marker.transform.position);
+        Assert.Equal(at, marker.transform.position);
         NothingThrew();
     }
 
