@@ -526,6 +526,9 @@ public static partial class Scenes
 
     static GameObject KeyPrefab { get { return (GameObject)Resources.Load(LevelPath(PrefabEnum.Key)); } }
     static GameObject GoldPrefab { get { return (GameObject)Resources.Load(LevelPath(PrefabEnum.Pickup_Gold)); } }
+    /// <summary>The camera size that the zooming bosses pull TheGame's camera back to.</summary>
+    public const int BossZoom = 60;
+    static GameObject HitTextPrefab { get { return (GameObject)Resources.Load("Prefabs/General/HitText"); } }
 
     /// <summary>A boss's body: a trigger box, sprite and the bar and text of its health.</summary>
     static void BossBody(GameObject g, float size)
@@ -581,7 +584,12 @@ public static partial class Scenes
     static void RegisterBosses()
     {
         EnemyShot("BossShot", 80);
-        Effect("BossHit", 0.3f);
+        // A boss's hit shows a number that rises and goes.
+        Host.Prefab("Prefabs/General/HitText", g =>
+        {
+            g.Add<SpriteText>().Text = "1";
+            g.Add<HitText>();
+        });
         // A boss's end: time runs at half speed for a moment, with the music's pitch lowered.
         GameObject bossDeath = CombatThing("BossDeath", g =>
         {
@@ -633,7 +641,7 @@ public static partial class Scenes
             b.KeyDrop = KeyPrefab;
             b.OneUpDrop = GoldPrefab;
             b.DeathSpawn = bossDeath;
-            b.HitSpawn = CombatPrefab("BossHit");
+            b.HitSpawn = HitTextPrefab;
             b.Blank();
         });
 
@@ -677,7 +685,7 @@ public static partial class Scenes
             b.KeyDrop = KeyPrefab;
             b.OneUpDrop = GoldPrefab;
             b.DeathSpawn = bossDeath;
-            b.HitSpawn = CombatPrefab("BossHit");
+            b.HitSpawn = HitTextPrefab;
             b.Blank();
         });
 
@@ -697,7 +705,7 @@ public static partial class Scenes
             b.KeyDrop = KeyPrefab;
             b.OneUpDrop = GoldPrefab;
             b.DeathSpawn = bossDeath;
-            b.HitSpawn = CombatPrefab("BossHit");
+            b.HitSpawn = HitTextPrefab;
             b.Blank();
         });
 
@@ -708,17 +716,19 @@ public static partial class Scenes
 
     static void NoMovementDrops(BossScriptNoMovement b, GameObject bossDeath)
     {
+        b.Zoom = true;
+        b.ZoomValue = BossZoom;
         b.KeyDrop = KeyPrefab;
         b.OneUpDrop = GoldPrefab;
         b.DeathSpawn = bossDeath;
-        b.HitSpawn = CombatPrefab("BossHit");
+        b.HitSpawn = HitTextPrefab;
         b.Blank();
     }
 
     /// <summary>Path01, Path02, ... under the prefab, at these offsets from it, as the path scripts find them by name.</summary>
     static Transform[] PathPoints(GameObject g, params Vector2[] at)
     {
-        return at.Select((p, i) => Child(g, "Path0" + (i + 1), p.x, p.y).transform).ToArray();
+        return at.Select((p, i) => Child(g, "Path0" + (i + 1), p.x, p.y).Add<GizmoDraw>().transform).ToArray();
     }
 
     static void GunBoss02(GameObject g, GameObject bossDeath, GameObject minion, int health, int guns)
@@ -729,6 +739,8 @@ public static partial class Scenes
         walk.Speed = 10;
         walk.enabled = false;
         BossScriptVersion02 b = g.Add<BossScriptVersion02>();
+        b.Zoom = true;
+        b.ZoomValue = BossZoom;
         b.Health = health;
         b.Speed = 10;
         b.Minions = 2;
@@ -740,7 +752,7 @@ public static partial class Scenes
         b.KeyDrop = KeyPrefab;
         b.OneUpDrop = GoldPrefab;
         b.DeathSpawn = bossDeath;
-        b.HitSpawn = CombatPrefab("BossHit");
+        b.HitSpawn = HitTextPrefab;
         b.Blank();
     }
 
@@ -748,6 +760,8 @@ public static partial class Scenes
     {
         BossBody(g, 12);
         BossScriptVersion05 b = g.Add<BossScriptVersion05>();
+        b.Zoom = true;
+        b.ZoomValue = BossZoom;
         b.Health = health;
         b.Speed = 10;
         b.Minions = 2;
@@ -759,7 +773,7 @@ public static partial class Scenes
         b.KeyDrop = KeyPrefab;
         b.OneUpDrop = GoldPrefab;
         b.DeathSpawn = bossDeath;
-        b.HitSpawn = CombatPrefab("BossHit");
+        b.HitSpawn = HitTextPrefab;
         b.Blank();
     }
 
