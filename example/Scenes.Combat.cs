@@ -249,8 +249,10 @@ public static partial class Scenes
         CombatThing("BombExplosion", g =>
         {
             g.tag = "bomb";
-            g.Add<Rigidbody>().isKinematic = true;
-            g.Box(16, 16, false);
+            // A body that is not kinematic, so the engine sends the blast its collisions with walls
+            // and enemies; it reaches as deep as it is wide.
+            g.Add<Rigidbody>().useGravity = false;
+            g.Add<BoxCollider>().size = new Vector3(16, 16, 16);
             Explosion e = g.Add<Explosion>();
             e.Earth = true;
             e.ExplosioAni = CombatPrefab("ExplosionAni").GetComponent<PackedSprite>();
@@ -321,14 +323,32 @@ public static partial class Scenes
 
     // ---- enemies ----
 
-    /// <summary>A plain enemy body: a trigger box carried by a weightless rigidbody, tagged Enemy.</summary>
-    static SimpleEnemy EnemyBody(GameObject g, float size, int health)
+    /// <summary>An enemy's trigger box, which shots and the player's touch meet, on the layer the sniper's sight sees.</summary>
+    static void EnemyBox(GameObject g, float size)
     {
         g.tag = "Enemy";
+        g.layer = LayerMask.NameToLayer("Enemy");
+        g.Box(size, size, true);
+    }
+
+    /// <summary>
+    /// An enemy's boxes: its trigger box, and the solid box that the bomb's blast collides with.
+    /// The solid box lies behind the trigger box, past the depth of the shots and the player
+    /// (z = 0), which so meet the trigger box alone.
+    /// </summary>
+    static void EnemyBoxes(GameObject g, float size)
+    {
+        EnemyBox(g, size);
+        g.Box(size, size, false).center = new Vector3(0, 0, 2);
+    }
+
+    /// <summary>A plain enemy body: its boxes carried by a weightless rigidbody, tagged Enemy.</summary>
+    static SimpleEnemy EnemyBody(GameObject g, float size, int health)
+    {
         Rigidbody body = g.Add<Rigidbody>();
         body.useGravity = false;
         body.freezeRotation = true;
-        g.Box(size, size, true);
+        EnemyBoxes(g, size);
         Look(g, "Idle", "Walk", "Hurt", "Death");
         SimpleEnemy e = g.Add<SimpleEnemy>();
         e.Health = health;
@@ -527,11 +547,10 @@ public static partial class Scenes
     static GameObject KeyPrefab { get { return (GameObject)Resources.Load(LevelPath(PrefabEnum.Key)); } }
     static GameObject GoldPrefab { get { return (GameObject)Resources.Load(LevelPath(PrefabEnum.Pickup_Gold)); } }
 
-    /// <summary>A boss's body: a trigger box, sprite and the bar and text of its health.</summary>
+    /// <summary>A boss's body: an enemy's boxes, sprite and the bar and text of its health.</summary>
     static void BossBody(GameObject g, float size)
     {
-        g.tag = "Enemy";
-        g.Box(size, size, true);
+        EnemyBoxes(g, size);
         Look(g, "Idle", "Attack", "attack", "Hurt", "left", "right", "stop");
     }
 
@@ -556,8 +575,8 @@ public static partial class Scenes
     static GameObject ShootingGun(GameObject boss, string name, float x, float y, bool version05)
     {
         GameObject g = Child(boss, name, x, y);
-        g.tag = "Enemy";
-        g.Box(5, 5, true);
+        // It turns to aim, which would swing a box behind it into its own shots: the trigger box alone.
+        EnemyBox(g, 5);
         ShootBoss gun = g.Add<ShootBoss>();
         gun.thisSprite = Look(g, "Wait", "Shoot");
         gun.myAudioSource = g.Add<AudioSource>();

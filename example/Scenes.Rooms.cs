@@ -99,7 +99,7 @@ public static partial class Scenes
         Light light = l.Add<Light>();
         light.color = color;
         light.intensity = 1.5f;
-        if (flicker) { Animation a = l.Add<Animation>(); a.clip = "Flicker"; a.Play(); }
+        if (flicker) l.Add<Animation>().clip = "Flicker";
         return light;
     }
 
@@ -134,12 +134,14 @@ public static partial class Scenes
         Level(PrefabEnum.Wall_Casttle, g =>
         {
             g.tag = "outerwall";
+            g.layer = LayerMask.NameToLayer("Wall");
             g.Box(Tile, Tile, false);
             RootSprite(g, FloorAnims);
         });
         Level(PrefabEnum.Wall_Earth, g =>
         {
             g.tag = "wall";
+            g.layer = LayerMask.NameToLayer("Wall");
             g.Box(Tile, Tile, false);
             RootSprite(g, FloorAnims);
             g.Add<GameAudio>().Blank();
@@ -148,6 +150,7 @@ public static partial class Scenes
         Level(PrefabEnum.Wall_Rock, g =>
         {
             g.tag = "wall";
+            g.layer = LayerMask.NameToLayer("Wall");
             g.Box(Tile, Tile, false);
             RootSprite(g, FloorAnims);
             g.Add<GameAudio>().Blank();
@@ -156,6 +159,7 @@ public static partial class Scenes
         Level(PrefabEnum.Wall_DisW, g =>
         {
             g.tag = "wall";
+            g.layer = LayerMask.NameToLayer("Wall");
             g.Box(Tile, Tile, false);
             RootSprite(g, FloorAnims);
             DisWall wall = g.Piece<DisWall>(PrefabEnum.Wall_DisW);

@@ -11,8 +11,9 @@ public static partial class Scenes
 {
     public static void Register()
     {
-        LayerMask.names[8] = "Player"; LayerMask.names[9] = "PlayerInvulnerable";
-        LayerMask.names[10] = "PlayerDead"; LayerMask.names[11] = "NoCollision";
+        // The sniper's sight (Laser) sees layers 9 and 11: the walls and the enemies.
+        LayerMask.names[8] = "Player"; LayerMask.names[9] = "Wall"; LayerMask.names[10] = "PlayerInvulnerable";
+        LayerMask.names[11] = "Enemy"; LayerMask.names[13] = "PlayerDead"; LayerMask.names[14] = "NoCollision";
         Host.Scene("Preloader", Preloader);
         Host.Scene("Logos", Logos);
         Host.Scene("Menu", Menu);

@@ -24,7 +24,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
         static string pendingScene;
         static bool loadingScene;
-        static readonly List<MonoBehaviour> deferredAwake = new List<MonoBehaviour>();
+        static readonly List<Behaviour> deferredAwake = new List<Behaviour>();
         static float fixedAccumulator;
 
         internal static bool BuildingAsset;
@@ -80,8 +80,6 @@ namespace UnityEngine
         public static void Step(float frame = 1f / 60f)
         {
             Time.BeginFrame(frame);
-            foreach (AudioSource a in LiveComponents(typeof(AudioSource)))
-                if (!a.awoken) { a.awoken = true; if (a.playOnAwake && a.enabled && a.clip != null) a.Play(); }
             foreach (MonoBehaviour b in Behaviours()) if (!b.started && b.enabled) { b.started = true; RunMessage(b, "Start"); }
             fixedAccumulator += Time.deltaTime;
             float fixedStep = Time.fixedDeltaTime;
@@ -141,7 +139,7 @@ namespace UnityEngine
             loadingScene = true;
             try { build(); }
             finally { loadingScene = false; }
-            foreach (MonoBehaviour b in deferredAwake.ToList()) if (Live(b) && !b.awoken) AwakeNow(b);
+            foreach (Behaviour b in deferredAwake.ToList()) if (Live(b) && !b.awoken) AwakeNow(b);
             deferredAwake.Clear();
             if (SceneLoaded != null) SceneLoaded(name);
         }
@@ -167,13 +165,16 @@ namespace UnityEngine
         /// <summary>Awake runs on an active object at once, or after the scene builder has set the inspector values.</summary>
         internal static void ComponentAdded(Component c)
         {
-            MonoBehaviour b = c as MonoBehaviour;
+            Behaviour b = c as Behaviour;
             if (b == null || !c.owner.active) return;
             if (loadingScene) deferredAwake.Add(b); else AwakeNow(b);
         }
-        static void AwakeNow(MonoBehaviour b)
+        /// <summary>Scripts get Awake; the engine's own components (audio sources, animations) do their own part.</summary>
+        static void AwakeNow(Behaviour c)
         {
-            b.awoken = true;
+            c.awoken = true;
+            MonoBehaviour b = c as MonoBehaviour;
+            if (b == null) { c.Awoken(); return; }
             RunMessage(b, "Awake");
             if (Live(b) && b.enabled) Messages.Call(b, "OnEnable", null);
         }
@@ -184,15 +185,15 @@ namespace UnityEngine
             foreach (GameObject g in list) AddToScene(g);
             foreach (GameObject g in list)
                 if (g.active)
-                    foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
+                    foreach (Behaviour b in g.components.OfType<Behaviour>().ToList())
                         if (!b.awoken && Live(b)) { if (loadingScene) deferredAwake.Add(b); else AwakeNow(b); }
         }
         internal static void Activated(GameObject g)
         {
-            foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
+            foreach (Behaviour b in g.components.OfType<Behaviour>().ToList())
             {
                 if (!b.awoken) { if (loadingScene) deferredAwake.Add(b); else AwakeNow(b); }
-                else if (b.enabled) Messages.Call(b, "OnEnable", null);
+                else if (b.enabled && b is MonoBehaviour) Messages.Call(b, "OnEnable", null);
             }
         }
         internal static void Deactivated(GameObject g)

@@ -52,7 +52,8 @@ namespace UnityEngine
         public static bool GetButtonDown(string button) { return buttons.Contains(button) && !lastButtons.Contains(button); }
         public static bool GetButtonUp(string button) { return !buttons.Contains(button) && lastButtons.Contains(button); }
         public static float GetAxis(string axis) { float v; return axes.TryGetValue(axis, out v) ? v : 0; }
-        public static float GetAxisRaw(string axis) { float v = GetAxis(axis); return v > 0 ? (float)System.Math.Ceiling(v) : (float)System.Math.Floor(v); }
+        /// <summary>The value as held: a stick's or trigger's analog value, -1, 0 or 1 for keys.</summary>
+        public static float GetAxisRaw(string axis) { return GetAxis(axis); }
         public static bool anyKey { get { return keys.Count > 0 || buttons.Count > 0; } }
         public static bool anyKeyDown { get { return keys.Any(k => !lastKeys.Contains(k)) || buttons.Any(b => !lastButtons.Contains(b)); } }
         public static int touchCount { get { return touchList.Count; } }

@@ -24,7 +24,6 @@ namespace UnityEngine
         public bool loop;
         public bool mute;
         public bool playOnAwake = true;
-        [NonSerialized] internal bool awoken;
         public float minDistance = 1, maxDistance = 500;
         public AudioRolloffMode rolloffMode;
         [NonSerialized] bool playing;
@@ -41,6 +40,8 @@ namespace UnityEngine
                 return playing;
             }
         }
+        /// <summary>A play-on-awake source plays the clip it has as it awakes.</summary>
+        internal override void Awoken() { if (playOnAwake && enabled && clip != null) Play(); }
         public void Play() { playing = true; startedAt = Time.unscaledTime; startedClip = clip; }
         public void Stop() { playing = false; }
         public void Pause() { playing = false; }
@@ -199,7 +200,7 @@ namespace UnityEngine
         public bool enabled;
     }
 
-    /// <summary>Keeps which clip plays.</summary>
+    /// <summary>Keeps which clip plays; with playAutomatically it plays its clip as it awakes.</summary>
     public class Animation : Behaviour
     {
         public string clip;
@@ -207,6 +208,7 @@ namespace UnityEngine
         [NonSerialized] string playing;
         public bool isPlaying { get { return playing != null; } }
         public string playingClip { get { return playing; } }
+        internal override void Awoken() { if (playAutomatically && enabled && clip != null) Play(); }
         public bool Play() { playing = clip ?? ""; return true; }
         public bool Play(string name) { playing = name; return true; }
         public void CrossFade(string name) { playing = name; }

@@ -241,6 +241,9 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         bool isEnabled = true;
+        [NonSerialized] internal bool awoken;
+        /// <summary>What the engine's own component does as it awakes.</summary>
+        internal virtual void Awoken() { }
         public bool enabled
         {
             get { return isEnabled; }
@@ -256,7 +259,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        [NonSerialized] internal bool awoken, started;
+        [NonSerialized] internal bool started;
         [NonSerialized] internal List<Coroutine> coroutines = new List<Coroutine>();
         [NonSerialized] internal List<Host.Invocation> invokes = new List<Host.Invocation>();
 

@@ -1,6 +1,7 @@
 // Stand-in for the engine's physics (UnityEngine), plain: rigidbodies move under gravity each fixed
-// step, colliders are boxes in the game's x-y plane, solid boxes stop moving bodies, and
-// overlapping pairs get the trigger and collision messages. Raycasts test the same boxes.
+// step, colliders are boxes in the game's x-y plane with a depth along z, solid boxes stop moving
+// bodies, and overlapping pairs get the trigger and collision messages as the engine sends them.
+// Raycasts test the same boxes in the x-y plane.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,17 +71,17 @@ namespace UnityEngine
             }
         }
         internal virtual Vector3 Size { get { return Vector3.one; } }
-        /// <summary>Centre and half size of the box in the world.</summary>
-        internal void Box(out Vector2 c, out Vector2 half)
+        /// <summary>Centre and half size of the box in the world, its depth along z included.</summary>
+        internal void Box(out Vector3 c, out Vector3 half)
         {
             Vector3 s = transform.lossyScale;
             c = transform.TransformPoint(center);
             Vector3 sz = Size;
-            half = new Vector2(Math.Abs(sz.x * s.x) / 2, Math.Abs(sz.y * s.y) / 2);
+            half = new Vector3(Math.Abs(sz.x * s.x) / 2, Math.Abs(sz.y * s.y) / 2, Math.Abs(sz.z * s.z) / 2);
         }
         public Bounds bounds
         {
-            get { Vector2 c, h; Box(out c, out h); return new Bounds(c, new Vector3(h.x * 2, h.y * 2, 0)); }
+            get { Vector3 c, h; Box(out c, out h); return new Bounds(c, h * 2); }
         }
     }
 
@@ -171,11 +172,11 @@ namespace UnityEngine
 
         static bool Overlap(Collider a, Collider b, float slack, out Vector2 push)
         {
-            Vector2 ca, ha, cb, hb;
+            Vector3 ca, ha, cb, hb;
             a.Box(out ca, out ha); b.Box(out cb, out hb);
-            float dx = ha.x + hb.x - Math.Abs(ca.x - cb.x), dy = ha.y + hb.y - Math.Abs(ca.y - cb.y);
+            float dx = ha.x + hb.x - Math.Abs(ca.x - cb.x), dy = ha.y + hb.y - Math.Abs(ca.y - cb.y), dz = ha.z + hb.z - Math.Abs(ca.z - cb.z);
             push = dx < dy ? new Vector2(ca.x < cb.x ? -dx : dx, 0) : new Vector2(0, ca.y < cb.y ? -dy : dy);
-            return dx > -slack && dy > -slack;
+            return dx > -slack && dy > -slack && dz > -slack;
         }
 
         static bool SameBody(Collider a, Collider b)
@@ -185,12 +186,29 @@ namespace UnityEngine
             return ra != null && ra == b.attachedRigidbody;
         }
 
-        /// <summary>One fixed step: move the bodies, stop them at solid boxes, then send the contact messages.</summary>
+        /// <summary>One fixed step: move the bodies, find the boxes that meet, stop the bodies at solid boxes, then send the contact messages.</summary>
         internal static void Step(float dt)
         {
             List<Rigidbody> bodies = Host.LiveComponents(typeof(Rigidbody)).Cast<Rigidbody>().ToList();
             foreach (Rigidbody r in bodies) r.Integrate(dt);
             List<Collider> all = LiveColliders();
+            var now = new Dictionary<(Collider, Collider), bool>();
+            for (int i = 0; i < all.Count; i++)
+                for (int j = i + 1; j < all.Count; j++)
+                {
+                    Collider a = all[i], b = all[j];
+                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    if (SameBody(a, b) || ra == null && rb == null) continue;
+                    if (ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
+                    // Two solid boxes collide only when one of them has a body that is not kinematic.
+                    bool trigger = a.isTrigger || b.isTrigger;
+                    if (!trigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) continue;
+                    Vector2 push;
+                    if (!Overlap(a, b, 0.01f, out push)) continue;
+                    var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
+                    now[key] = trigger;
+                }
+
             foreach (Rigidbody r in bodies)
             {
                 if (r.isKinematic || r.destroyed) continue;
@@ -208,19 +226,6 @@ namespace UnityEngine
                     if (push.y != 0 && Math.Sign(r.velocity.y) == -Math.Sign(push.y)) r.velocity.y = 0;
                 }
             }
-
-            var now = new Dictionary<(Collider, Collider), bool>();
-            for (int i = 0; i < all.Count; i++)
-                for (int j = i + 1; j < all.Count; j++)
-                {
-                    Collider a = all[i], b = all[j];
-                    if (SameBody(a, b) || a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
-                    if (ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
-                    Vector2 push;
-                    if (!Overlap(a, b, 0.01f, out push)) continue;
-                    var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
-                    now[key] = a.isTrigger || b.isTrigger;
-                }
             foreach (var pair in now)
             {
                 bool was = contacts.ContainsKey(pair.Key);
@@ -268,7 +273,7 @@ namespace UnityEngine
             foreach (Collider c in LiveColliders())
             {
                 if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
-                Vector2 cc, h;
+                Vector3 cc, h;
                 c.Box(out cc, out h);
                 float tmin = 0, tmax = best;
                 bool miss = false;

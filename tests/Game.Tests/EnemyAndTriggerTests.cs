@@ -127,7 +127,7 @@ public class EnemyAndTriggerTests
             Body("EarthWall", 0, 0, 4, 4, false).Add<Earth>();
             Body("RockWall", 6, 0, 4, 4, false).Add<Rock>();
             GameObject blast = Body("Blast", 3, 3, 8, 4, false);
-            blast.Add<Rigidbody>().isKinematic = true;
+            blast.Add<Rigidbody>().useGravity = false;
             Explosion explosion = blast.Add<Explosion>();
             explosion.Earth = true;
             explosion.ExplosioAni = Host.Prefab("Boom", g => g.Add<PackedSprite>()).GetComponent<PackedSprite>();
