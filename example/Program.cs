@@ -4,6 +4,7 @@
 //   wait 1.5                 play 1.5 s of game time
 //   hold Horizontal=1 2      hold an axis at a value for 2 s (a button or key name holds it)
 //   press Z                  press a key or button for one frame
+//   click ResumeButton       click a button by its name, as a player would (while its panel is in)
 //   click Play.PlayGameMagician   call a button's handler, as its EZ GUI button would
 // With no commands it runs the start-up for a span of game time (the first argument, 6 s by default).
 using System;
@@ -54,7 +55,7 @@ public static class Program
                 Host.Step(Frame);
                 return null;
             case "click":
-                return w.Length < 2 ? "click names Component.Method" : Click(w[1]);
+                return w.Length < 2 ? "click names a button or Component.Method" : Click(w[1]);
             default:
                 return "unknown command: " + w[0];
         }
@@ -74,11 +75,14 @@ public static class Program
         else Input.SetButton(name, down);
     }
 
-    /// <summary>Calls a public handler on the live component of that type, then plays a frame.</summary>
+    /// <summary>
+    /// Clicks the button of that name as a player's click reaches it (only while its panel is in),
+    /// or calls a public handler (Component.Method) on the live component of that type; then plays a frame.
+    /// </summary>
     public static string Click(string target)
     {
         int dot = target.LastIndexOf('.');
-        if (dot < 0) return "click names Component.Method";
+        if (dot < 0) return ClickButton(target);
         Type type = typeof(Player).Assembly.GetType(target.Substring(0, dot)) ?? typeof(UIButton).Assembly.GetType(target.Substring(0, dot));
         if (type == null) return "no component type " + target.Substring(0, dot);
         UnityEngine.Object c = UnityEngine.Object.FindObjectOfType(type);
@@ -87,6 +91,21 @@ public static class Program
         if (method == null) return "no public handler " + target;
         // As in the engine, a handler that throws is logged and play goes on.
         try { method.Invoke(c, null); }
+        catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
+        Host.Step(Frame);
+        return null;
+    }
+
+    static string ClickButton(string name)
+    {
+        GameObject g = GameObject.Find(name);
+        UIButton button = g != null ? g.GetComponent<UIButton>() : null;
+        if (button == null) return "no live button " + name + " in " + Application.loadedLevelName;
+        for (Transform t = g.transform; t != null; t = t.parent)
+            if (t.GetComponent<UIPanel>() != null && !t.GetComponent<UIPanel>().IsShowing) return name + " is on a panel that is not in";
+        var click = button.GetType().GetMethod("Click", Type.EmptyTypes);
+        if (click == null) return name + " takes no clicks";
+        try { click.Invoke(button, null); }
         catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
         Host.Step(Frame);
         return null;

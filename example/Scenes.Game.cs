@@ -44,6 +44,12 @@ public static partial class Scenes
         // The key icon shows once the key is found.
         gui.GUIKey.enabled = false;
         gui.MyGameAudio = hud.Add<GameAudio>().Blank();
+        // The pause panel's resume button takes the panel out and calls BtnResumePressed.
+        UIBtnChangePanel resume = gui.ResumeButton;
+        resume.transform.parent = gui.PausePanel.transform;
+        resume.panelManager = gui.GameOverPanelManager;
+        resume.handlerScript = gui;
+        resume.handlerMethod = "BtnResumePressed";
         Obj("ScoreController").Add<ScoreController>().MyGameAudio = gui.MyGameAudio;
         Obj("CheatCodeListner").Add<CheatCodeListner>();
         return gui;

@@ -88,9 +88,23 @@ public class UIButton : MonoBehaviour
     public void SetState(int s) { state = s; }
 }
 
+/// <summary>
+/// A button that, when clicked, changes its panel manager's panel (with no panel to change to, as
+/// the pause panel's resume button has it, it takes the panel out) and calls its handler, a
+/// method of a script named in the inspector.
+/// </summary>
 public class UIBtnChangePanel : UIButton
 {
     public string changeTo;
+    public UIPanelManager panelManager;
+    public MonoBehaviour handlerScript;
+    public string handlerMethod;
+    public void Click()
+    {
+        if (!controlIsEnabled) return;
+        panelManager.Dismiss();
+        handlerScript.SendMessage(handlerMethod);
+    }
 }
 
 /// <summary>A button that loads its scene when clicked.</summary>
