@@ -4,6 +4,7 @@
 // story that GameComplete plays, and the trigger pieces that a scene may hold.
 using UnityEngine;
 using static GameEnum;
+using static ItemPickUp;
 
 public static partial class Scenes
 {
@@ -16,14 +17,10 @@ public static partial class Scenes
 
     static void RegisterExtras()
     {
-        // Goods of the shop and the casino's heart and bomb prizes: their pickup scripts are not
-        // in the game's code, so they are a sprite in a trigger box.
-        foreach (string goods in new[] { "Heart", "Bombs" })
-            Host.Prefab(ShopPath(goods), g =>
-            {
-                g.Box(4, 4, true);
-                RootSprite(g, "Idle");
-            });
+        // Goods of the shop, each with its price in gold.
+        Host.Prefab(ShopPath("Heart"), g => Item(g, ItemEnum.Heart, 1, 5));
+        Host.Prefab(ShopPath("Bombs"), g => Item(g, ItemEnum.Bomb, 3, 5));
+        Host.Prefab(ShopPath("HeartPlus"), g => Item(g, ItemEnum.HeartPlus, 1, 20));
         Host.Prefab(ShopPath("Casino"), g =>
         {
             g.Box(6, 8, true);
@@ -33,8 +30,8 @@ public static partial class Scenes
             c.myAudio = g.Add<AudioSource>();
             c.Spawn = Obj("Payout", 0, 6, g.transform).transform;
             c.SpawnGoldItem = new CasinoMachine.GoldItems { GoldItem = new[] { (GameObject)Resources.Load(LevelPath(PrefabEnum.Pickup_Gold)) } };
-            c.SpawnHeartItem = new CasinoMachine.HeartItems { HeartItem = new[] { ShopThing("Heart") } };
-            c.SpawnBombItem = new CasinoMachine.BombItems { BombItem = new[] { ShopThing("Bombs") } };
+            c.SpawnHeartItem = new CasinoMachine.HeartItems { HeartItem = new[] { (GameObject)Resources.Load(LevelPath(PrefabEnum.Pickup_Heart)) } };
+            c.SpawnBombItem = new CasinoMachine.BombItems { BombItem = new[] { (GameObject)Resources.Load(LevelPath(PrefabEnum.Pickup_Bomb)) } };
             c.Blank();
         });
         Host.Prefab(ShopPath("Elevator"), g =>
@@ -105,7 +102,7 @@ public static partial class Scenes
 
         // The ShopItem_Random at the shop's end (built with the room) picks from these.
         ShopItem_Random shop = Object.FindObjectOfType<ShopItem_Random>();
-        shop.SpawnShopItem = new ShopItem_Random.ShopPickUp { Items = new[] { ShopThing("Heart"), ShopThing("Bombs") } };
+        shop.SpawnShopItem = new ShopItem_Random.ShopPickUp { Items = new[] { ShopThing("Heart"), ShopThing("Bombs"), ShopThing("HeartPlus") } };
         shop.SpawnCasino = new ShopItem_Random.ShopPickUp { Items = new[] { ShopThing("Casino") } };
         shop.SpawnElevator = new ShopItem_Random.ShopPickUp { Items = new[] { ShopThing("Elevator") } };
         shop.SpawnSecret = new ShopItem_Random.ShopPickUp { Items = new[] { (GameObject)Resources.Load(LevelPath(PrefabEnum.Chest_Random)) } };

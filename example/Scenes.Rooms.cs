@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using static GameEnum;
+using static ItemPickUp;
 
 public static partial class Scenes
 {
@@ -83,6 +84,19 @@ public static partial class Scenes
         return c;
     }
 
+    /// <summary>A heart, bomb, weapon or upgrade the player walks into; a shop's good has its price.</summary>
+    static ItemPickUp Item(GameObject g, ItemEnum item, int amount = 1, int price = 0)
+    {
+        g.layer = LayerMask.NameToLayer("NoCollision");
+        g.Box(4, 4, true);
+        RootSprite(g, "Idle");
+        ItemPickUp i = g.Add<ItemPickUp>();
+        i.Item = item;
+        i.Amount = amount;
+        i.Price = price;
+        return i;
+    }
+
     /// <summary>A sprite on the object itself, as RoomLoader restyles with GetComponent.</summary>
     static PackedSprite RootSprite(GameObject g, params string[] animations)
     {
@@ -123,12 +137,10 @@ public static partial class Scenes
             RootSprite(g, "Idle");
             g.Add<Spikes>().Blank();
         });
-        GameObject goldBag = Host.Prefab("Prefabs/Pickups/GoldBag", g =>
-        {
-            g.Box(5, 5, true);
-            RootSprite(g, "Idle");
-            g.Add<GoldPickUp>().Blank().Nuggets = 10;
-        });
+        // What chests hold: a weapon or an upgrade.
+        GameObject[] weapons = WeaponNames.Select(w => Host.Prefab("Prefabs/Pickups/" + w, g => Item(g, ItemEnum.Weapon).WeaponName = w)).ToArray();
+        GameObject[] upgrades = new[] { ItemEnum.BulletSize, ItemEnum.DamageUp, ItemEnum.RangeUp, ItemEnum.LevelUp }
+            .Select(u => Host.Prefab("Prefabs/Pickups/" + u, g => Item(g, u))).ToArray();
 
         // Tiles and walls: solid ten-unit blocks.
         Level(PrefabEnum.Wall_Casttle, g =>
@@ -248,6 +260,8 @@ public static partial class Scenes
             RootSprite(g, "Idle");
             g.Piece<GoldPickUp>(PrefabEnum.Pickup_Gold).Blank().Nuggets = 1;
         });
+        GameObject heart = Level(PrefabEnum.Pickup_Heart, g => Item(g, ItemEnum.Heart).PrefabType = PrefabEnum.Pickup_Heart);
+        GameObject bomb = Level(PrefabEnum.Pickup_Bomb, g => Item(g, ItemEnum.Bomb).PrefabType = PrefabEnum.Pickup_Bomb);
         Level(PrefabEnum.Wall_Trap, g =>
         {
             Trap t = g.Piece<Trap>(PrefabEnum.Wall_Trap);
@@ -267,7 +281,7 @@ public static partial class Scenes
         {
             Chest_Random c = g.Piece<Chest_Random>(PrefabEnum.Chest_Random);
             c.Chance = 1;
-            c.SpawnWeapon = new Chest_Random.WeaponsPickUp { Chests = new[] { goldBag } };
+            c.SpawnWeapon = new Chest_Random.WeaponsPickUp { Chests = weapons.Concat(upgrades).ToArray() };
         });
         Level(PrefabEnum.Pickup_Random, g =>
         {
@@ -275,7 +289,7 @@ public static partial class Scenes
             Pickup_Random p = g.Piece<Pickup_Random>(PrefabEnum.Pickup_Random);
             p.Vessel = RootSprite(g, "Vase", "Pot", "Jar");
             p.Gold = gold;
-            p.SpawnPickup = new Pickup_Random.PickupPickUp { Pickup = new[] { goldBag } };
+            p.SpawnPickup = new Pickup_Random.PickupPickUp { Pickup = new[] { heart, bomb } };
             p.Blank();
         });
 

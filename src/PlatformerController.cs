@@ -20,8 +20,6 @@ public class PlatformerController : MonoBehaviour
 		public float walkSpeed = 35;
 		// Speed while in the air, so a running jump keeps its pace.
 		public float runSpeed = 35;
-		// Speed up and down a ladder or a web.
-		public float climbSpeed = 20;
 	}
 	/// <summary>
 	/// Web writes both speeds to slow the player and puts 35 back when the player leaves it.
@@ -29,14 +27,12 @@ public class PlatformerController : MonoBehaviour
 	public PlatformerControllerMovement movement = new PlatformerControllerMovement();
 
 	// The upward speed a jump starts with; with the gravity of -30 set by Player, 28 gives about 13
-	// units of height when the button is held.
-	public float jumpSpeed = 28;
-	// Letting go of Jump while rising pulls the player down this many times harder, for short hops.
-	public float jumpCutGravity = 2;
-	// A press this long before landing still jumps on landing.
-	public float jumpTimeout = 0.15f;
+	// units of height.
+	const float jumpSpeed = 28;
+	// Speed up and down a ladder or a web.
+	const float climbSpeed = 20;
 	// How far below the feet the ground is still counted as stood on.
-	public float groundSkin = 0.1f;
+	const float groundSkin = 0.1f;
 
 	/// <summary>
 	/// True while the player hangs on a ladder or a web: no gravity, no jumping, Vertical moves up
@@ -58,9 +54,13 @@ public class PlatformerController : MonoBehaviour
 	bool dead;
 	bool hadControl;
 	float airTime;
-	float lastJumpButtonTime = -10;
+	bool jumpPressed;
 	float h;
 	float v;
+	// The sideways speed the last step gave the body, and whether a push from outside has taken
+	// it over until the player lands.
+	float givenSpeedX;
+	bool pushed;
 
 	// Filled by the trigger messages of one physics step and read by the next FixedUpdate.
 	bool touchingLadder;
@@ -80,11 +80,8 @@ public class PlatformerController : MonoBehaviour
 		{
 			h = Input.GetAxis("Horizontal");
 			v = Input.GetAxis("Vertical");
-			// The press is remembered here, since a frame may run no physics step to read it.
-			if (Input.GetButtonDown("Jump"))
-			{
-				lastJumpButtonTime = Time.time;
-			}
+			// The press is kept for the next physics step, since a frame may run none to read it.
+			jumpPressed = jumpPressed || Input.GetButtonDown("Jump");
 		}
 		else
 		{
@@ -111,6 +108,10 @@ public class PlatformerController : MonoBehaviour
 		Vector3 velocity = thisRigidbody.velocity;
 		grounded = velocity.y <= 0.01f && IsGroundBelow();
 
+		// A sideways speed this controller did not give is a push from outside (an enemy's
+		// knock-back); it carries the player until he lands. A wall's stop at 0 is no push.
+		pushed = !grounded && (pushed || (velocity.x != givenSpeedX && velocity.x != 0));
+
 		if (grounded)
 		{
 			if (!wasGrounded && airTime > 0)
@@ -131,26 +132,26 @@ public class PlatformerController : MonoBehaviour
 			thisRigidbody.useGravity = false;
 			jumping = false;
 			velocity.x = h * movement.walkSpeed;
-			velocity.y = v * movement.climbSpeed;
+			velocity.y = v * climbSpeed;
 		}
 		else
 		{
 			thisRigidbody.useGravity = true;
-			velocity.x = h * (grounded ? movement.walkSpeed : movement.runSpeed);
-
-			if (canControl && grounded && Time.time - lastJumpButtonTime <= jumpTimeout)
+			if (!pushed)
 			{
-				lastJumpButtonTime = -10;
+				velocity.x = h * (grounded ? movement.walkSpeed : movement.runSpeed);
+			}
+
+			if (canControl && grounded && jumpPressed)
+			{
 				velocity.y = jumpSpeed;
 				grounded = false;
 				jumping = true;
 				SendMessage("DidJump");
 			}
-			else if (jumping && velocity.y > 0 && !Input.GetButton("Jump"))
-			{
-				velocity.y += Physics.gravity.y * jumpCutGravity * Time.deltaTime;
-			}
 		}
+		jumpPressed = false;
+		givenSpeedX = velocity.x;
 		thisRigidbody.velocity = velocity;
 	}
 

@@ -315,8 +315,8 @@ public class Player : MonoBehaviour
     /// </summary>
     public void ResetCheat()
     {
-        // The handler is removed on death and on saving, so a reloaded scene's new player doesn't
-        // leave this dead instance still subscribed.
+        // The handler is removed on death, on saving and when the player goes, so a reloaded
+        // scene's new player doesn't leave this dead instance still subscribed.
         CheatCodeListner.CheatCodeHandlerEvent -= CheatCodeListner_CheatCodeHandlerEvent;
     }
 	
@@ -346,6 +346,7 @@ public class Player : MonoBehaviour
     {
         //Call Unregister(this) 
         thisSpawnController.UnRegister(this);
+        ResetCheat();
 
     }
 

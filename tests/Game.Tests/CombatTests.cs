@@ -129,13 +129,13 @@ public class CombatTests
         Assert.Equal(new Vector3(0, 60, 0), bolt.rigidbody.velocity);
         Assert.Equal(1, HoldFire(gun, 0.1f));
 
-        // A bomb thrown left: it breaks the vessel, which leaves gold, and blows up the earth wall.
+        // A bomb thrown left: it breaks the vessel, which leaves its drop, and blows up the earth wall.
         Aim(-1, 0);
         Press("Fire2");
         Assert.Equal("2", hud.GUI_Bombs.Text);
         Game.Run(2.2f);
         Assert.True(wall == null && vessel == null);
-        Assert.Contains(All<GoldPickUp>(), g => Math.Abs(g.transform.position.x + 9) < 0.1f);
+        Assert.Contains(All<Consumable>(), g => Math.Abs(g.transform.position.x + 9) < 0.1f);
 
         // The charged Pentagram reaches both enemies, wherever they are; their deaths charge it again.
         Assert.True(gun.GotSymbol);
@@ -287,15 +287,15 @@ public class CombatTests
         SimpleEnemy walker = All<SimpleEnemy>().Single();
         Assert.Equal("Walker(Clone)", walker.name);
 
-        // Walking into it costs a heart; the player runs on past it.
+        // Walking into it costs a heart, and its push carries the player back away from it.
         Input.SetAxis("Horizontal", -1);
         Game.Run(0.6f);
         Input.SetAxis("Horizontal", 0);
         Assert.Equal(9, player.Heart);
-        Assert.True(player.transform.position.x < walker.transform.position.x);
+        Assert.True(player.transform.position.x > walker.transform.position.x + 10);
 
         // Three bolts take its 20 health; its death charges the symbol.
-        Aim(1, 0);
+        Aim(-1, 0);
         Assert.Equal(20, walker.Health);
         HoldFire(player.Weapon, 1.2f);
         Game.Run(0.3f);

@@ -71,7 +71,7 @@ public class PlayerTests
         Input.SetButton("Jump", false);
         Assert.True(At(player).y > standY + 4);
         Assert.Equal("Jump", player.AniCon.SpriteBody.CurrentAnim);
-        Game.Run(1f);
+        Game.Run(1.7f);
         Assert.Equal(standY, At(player).y, 1);
 
         Ladder ladder = UnityEngine.Object.FindObjectsOfType<Ladder>().OrderBy(l => At(l).x).First();

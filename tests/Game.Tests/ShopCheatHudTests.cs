@@ -51,6 +51,8 @@ public class ShopCheatHudTests
     public void ShopDoorTakesThePlayerIntoTheShopAndBack()
     {
         Player player = Play(12);
+        // The room's walker patrols by the door; away, so that its push does not carry the player off it.
+        Object.Destroy(Game.Find<SimpleEnemy>().gameObject);
         ShopDoor door = Game.Find<ShopDoor>();
         Assert.Equal(ShopDoor.RoomEnum.Shop, door.ChosenRoom);
         Assert.Equal("ThemeDungeon02", Music);
@@ -77,7 +79,7 @@ public class ShopCheatHudTests
     [Fact]
     public void EachRolledRoomGetsItsThingAndMusic()
     {
-        foreach (var (seed, room, music, thing) in new[] { (12, "Casino", "CasinoInferno", "Casino(Clone)"), (4, "Elevator", "Elevator", "Elevator(Clone)"), (3, "SecretRoom", "SecretRoom", "GoldBag(Clone)") })
+        foreach (var (seed, room, music, thing) in new[] { (12, "Casino", "CasinoInferno", "Casino(Clone)"), (4, "Elevator", "Elevator", "Elevator(Clone)"), (3, "SecretRoom", "SecretRoom", "Canon(Clone)") })
         {
             Player player = Play(12, seed);
             ShopDoor door = Game.Find<ShopDoor>();
@@ -141,7 +143,7 @@ public class ShopCheatHudTests
         Random.seed = 18;
         Do("wait 0.1", "hold Pickup 0.1", "wait 2.1");
         Assert.Equal(2, player.Weapon.Bombs);
-        Assert.Equal("Bombs(Clone)", At(bombs.Spawn.position).name);
+        Assert.Equal("Pickup_Bomb(Clone)", At(bombs.Spawn.position).name);
         NothingThrew();
     }
 
