@@ -147,6 +147,29 @@ public class ShopCheatHudTests
         NothingThrew();
     }
 
+    /// <summary>Jobs 7 and 11: the chest's IceStaff changes the gun; 5 gold buy the shop's bombs (price 5) but not its heart container (20).</summary>
+    [Fact]
+    public void AChestGivesAWeaponAndTheShopSellsOnlyForEnoughGold()
+    {
+        Player player = Play(12, saved: () => PlayerPrefs.SetInt("gold", 5));
+        GuiController gui = player.thisGuiController;
+        player.transform.position = new Vector3(-45, 5, 0);
+        Do("wait 0.1");
+        Assert.Equal(WeaponSelected.Weapon.IceStaff, player.Weapon.myWeapon);
+        Assert.Equal("IceStaff", gui.Gun.CurrentAnim);
+
+        Vector3 shop = GameObject.FindWithTag("Shop").transform.position;
+        player.transform.position = shop + new Vector3(8, 0, 0);
+        Do("wait 0.1");
+        Assert.Equal(6, player.Weapon.Bombs);
+        Assert.Equal("0", gui.GUI_Collected.Text);
+        player.transform.position = shop + new Vector3(16, 0, 0);
+        Do("wait 0.1");
+        Assert.Equal("HeartPlus(Clone)", At(shop + new Vector3(16, 0, 0)).name);
+        Assert.Equal("3/3", gui.GUI_Lives.Text);
+        NothingThrew();
+    }
+
     static void Type(string keys)
     {
         foreach (char key in keys) Do("press " + key);
