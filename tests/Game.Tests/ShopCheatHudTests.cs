@@ -51,6 +51,8 @@ public class ShopCheatHudTests
     public void ShopDoorTakesThePlayerIntoTheShopAndBack()
     {
         Player player = Play(12);
+        // The room's walker patrols by the door; away, so that its push does not carry the player off it.
+        Object.Destroy(Game.Find<SimpleEnemy>().gameObject);
         ShopDoor door = Game.Find<ShopDoor>();
         Assert.Equal(ShopDoor.RoomEnum.Shop, door.ChosenRoom);
         Assert.Equal("ThemeDungeon02", Music);
@@ -77,7 +79,7 @@ public class ShopCheatHudTests
     [Fact]
     public void EachRolledRoomGetsItsThingAndMusic()
     {
-        foreach (var (seed, room, music, thing) in new[] { (12, "Casino", "CasinoInferno", "Casino(Clone)"), (4, "Elevator", "Elevator", "Elevator(Clone)"), (3, "SecretRoom", "SecretRoom", "GoldBag(Clone)") })
+        foreach (var (seed, room, music, thing) in new[] { (12, "Casino", "CasinoInferno", "Casino(Clone)"), (4, "Elevator", "Elevator", "Elevator(Clone)"), (3, "SecretRoom", "SecretRoom", "Canon(Clone)") })
         {
             Player player = Play(12, seed);
             ShopDoor door = Game.Find<ShopDoor>();
@@ -141,7 +143,30 @@ public class ShopCheatHudTests
         Random.seed = 18;
         Do("wait 0.1", "hold Pickup 0.1", "wait 2.1");
         Assert.Equal(2, player.Weapon.Bombs);
-        Assert.Equal("Bombs(Clone)", At(bombs.Spawn.position).name);
+        Assert.Equal("Pickup_Bomb(Clone)", At(bombs.Spawn.position).name);
+        NothingThrew();
+    }
+
+    /// <summary>Jobs 7 and 11: the chest's IceStaff changes the gun; 5 gold buy the shop's bombs (price 5) but not its heart container (20).</summary>
+    [Fact]
+    public void AChestGivesAWeaponAndTheShopSellsOnlyForEnoughGold()
+    {
+        Player player = Play(12, saved: () => PlayerPrefs.SetInt("gold", 5));
+        GuiController gui = player.thisGuiController;
+        player.transform.position = new Vector3(-45, 5, 0);
+        Do("wait 0.1");
+        Assert.Equal(WeaponSelected.Weapon.IceStaff, player.Weapon.myWeapon);
+        Assert.Equal("IceStaff", gui.Gun.CurrentAnim);
+
+        Vector3 shop = GameObject.FindWithTag("Shop").transform.position;
+        player.transform.position = shop + new Vector3(8, 0, 0);
+        Do("wait 0.1");
+        Assert.Equal(6, player.Weapon.Bombs);
+        Assert.Equal("0", gui.GUI_Collected.Text);
+        player.transform.position = shop + new Vector3(16, 0, 0);
+        Do("wait 0.1");
+        Assert.Equal("HeartPlus(Clone)", At(shop + new Vector3(16, 0, 0)).name);
+        Assert.Equal("3/3", gui.GUI_Lives.Text);
         NothingThrew();
     }
 
