@@ -520,6 +520,25 @@ public static partial class Scenes
             Web web = g.Add<Web>();
             web.slowSpeed = 10;
         });
+
+        // The trap spawner of the rooms: spikes and spike traps from the first floor, webs from the
+        // second, lava from the third and the vanishing block from the fifth.
+        GameObject[] traps = { (GameObject)Resources.Load("Prefabs/Traps/Spikes"), CombatPrefab("SpikeTrap"), CombatPrefab("Web"), CombatPrefab("Lava"), CombatPrefab("Trap_Diminsion") };
+        GameObject[][] pools = Enumerable.Range(0, 10).Select(f => traps.Take(f < 1 ? 2 : f < 2 ? 3 : f < 4 ? 4 : 5).ToArray()).ToArray();
+        Level(PrefabEnum.Wall_Trap, g =>
+        {
+            Trap t = g.Piece<Trap>(PrefabEnum.Wall_Trap);
+            t.SpawnTrapD01 = new Trap.Traps01 { Trap01 = pools[0] };
+            t.SpawnTrapD02 = new Trap.Traps02 { Trap02 = pools[1] };
+            t.SpawnTrapD03 = new Trap.Traps03 { Trap03 = pools[2] };
+            t.SpawnTrapD04 = new Trap.Traps04 { Trap04 = pools[3] };
+            t.SpawnTrapD05 = new Trap.Traps05 { Trap05 = pools[4] };
+            t.SpawnTrapD06 = new Trap.Traps06 { Trap06 = pools[5] };
+            t.SpawnTrapD07 = new Trap.Traps07 { Trap07 = pools[6] };
+            t.SpawnTrapD08 = new Trap.Traps08 { Trap08 = pools[7] };
+            t.SpawnTrapD09 = new Trap.Traps09 { Trap09 = pools[8] };
+            t.SpawnTrapD10 = new Trap.Traps10 { Trap10 = pools[9] };
+        });
     }
 
     // ---- bosses ----

@@ -1,7 +1,7 @@
 // The host's other pieces of the running game: the HUD's frame counter, level name and level
 // reached, the pause menu's buttons, overtime with its ghosts, what the shop's ShopItem_Random
 // fills the side room with (goods, the casino machine, the elevator, the secret treasure), the
-// story that GameComplete plays, and the trigger pieces that a scene may hold.
+// story that GameComplete plays, and the trigger pieces of the tutorial (TutorialStuff).
 using UnityEngine;
 using static GameEnum;
 
@@ -76,6 +76,34 @@ public static partial class Scenes
             RootSprite(g, "Idle");
             g.Add<Collectable>();
         });
+        // The tutorial's lesson, under its ledge: a sign that starts the gems, a box that opens the
+        // door and stops them, and behind the door the key switch that starts the lava and a runner.
+        Level(PrefabEnum.TutorialStuff, g =>
+        {
+            Transform t = g.transform;
+            ObjectSpawnerTriggerTarget gems = Spawner<ObjectSpawnerTriggerTarget>(t, "Gem", 54, 3, 3, 0.5f);
+            MessageBox(t, 46, 5, "Gems", "Take the gems, then walk into the box:", "it opens the door and stops the gems.")
+                .ActivateTriggerTargets = new TriggerTarget[] { gems };
+            GameObject door = Obj("Door", 68, 10, t);
+            door.Box(4, 20, false);
+            RootSprite(door, "Idle", "open");
+            GameObject box = Obj("DoorBox", 62, 5, t);
+            box.Box(4, 10, true);
+            TriggerBoxTrigger open = box.Add<TriggerBoxTrigger>();
+            open.ActivateTriggerTargets = new TriggerTarget[] { door.Add<DoorTriggerTarget>() };
+            open.DeactivateTriggerTargets = new TriggerTarget[] { gems };
+            // The spawner is put away and the key switch comes out, so the switch (which takes
+            // every target there is when it comes) does not start the gems again.
+            open.ObjectsToDestroy = new[] { gems.gameObject };
+            GameObject key = KeySwitch(t, 74, 3).gameObject;
+            key.active = false;
+            open.ObjectsToEnable = new[] { key };
+            RisingLava(t, 60, -10, 8, 2);
+            ObjectSpawnerOnPathTriggerTarget runners = Spawner<ObjectSpawnerOnPathTriggerTarget>(t, "Runner", 76, 5, 1, 0.5f);
+            runners.NumToSpawn = 1;
+            runners.AnimTime = 2;
+            runners.SplineControlPoints = new[] { Obj("RunnerFrom", 76, 5, t).transform, Obj("RunnerOver", 58, 12, t).transform, Obj("RunnerTo", 40, 5, t).transform };
+        });
         // GameComplete, as Scenes.Game builds it, with the story added.
         Host.Scene("GameComplete", () => { GameComplete(); Story(); });
     }
@@ -119,12 +147,12 @@ public static partial class Scenes
         story.Shadow = Sprite("Shadow", null, "Idle", "Mag", "Maj", "Hunt", "Drag");
     }
 
-    // ---- trigger pieces: no room holds them, so a scene adds them where it wants them ----
+    // ---- trigger pieces, under the parent that holds them ----
 
     /// <summary>A sign that shows its message, pausing the game, when the player walks in.</summary>
-    public static TriggerBoxTrigger MessageBox(float x, float y, string headline, params string[] lines)
+    public static TriggerBoxTrigger MessageBox(Transform parent, float x, float y, string headline, params string[] lines)
     {
-        GameObject g = Obj("MessageBox", x, y);
+        GameObject g = Obj("MessageBox", x, y, parent);
         g.Box(6, 10, true);
         TriggerBoxTrigger box = g.Add<TriggerBoxTrigger>();
         box.ShouldShowMessage = true;
@@ -134,9 +162,9 @@ public static partial class Scenes
     }
 
     /// <summary>A key switch that fires every TriggerTarget there is when it is made, once touched.</summary>
-    public static TriggerKey KeySwitch(float x, float y)
+    public static TriggerKey KeySwitch(Transform parent, float x, float y)
     {
-        GameObject g = Obj("KeySwitch", x, y);
+        GameObject g = Obj("KeySwitch", x, y, parent);
         g.Box(4, 4, true);
         RootSprite(g, "up", "down");
         TriggerKey key = g.Add<TriggerKey>();
@@ -145,14 +173,14 @@ public static partial class Scenes
     }
 
     /// <summary>Lava that, once triggered, rises by height in the time and sinks back, over and over.</summary>
-    public static LavaTriggerTarget RisingLava(float x, float y, float height, float time)
+    public static LavaTriggerTarget RisingLava(Transform parent, float x, float y, float height, float time)
     {
-        GameObject g = Obj("Lava", x, y);
+        GameObject g = Obj("Lava", x, y, parent);
         g.Box(40, 10, true);
         RootSprite(g, "Idle");
         LinearMovement move = g.Add<LinearMovement>();
-        move.GotoFirst = Obj("LavaTop", x, y + height);
-        move.GotoSecond = Obj("LavaBottom", x, y);
+        move.GotoFirst = Obj("LavaTop", x, y + height, parent);
+        move.GotoSecond = Obj("LavaBottom", x, y, parent);
         move.TimeToFirst = move.TimeToSecond = time;
         move.IsMoving = false;
         move.AudioClips = new[] { new MoveAudioClip { Audio = MoveAudioClip.AudioEnum.AudioAtPos1 }, new MoveAudioClip { Audio = MoveAudioClip.AudioEnum.AudioAtPos2 } };
@@ -160,9 +188,9 @@ public static partial class Scenes
     }
 
     /// <summary>A spawner of count pooled objects (a Gem or a Runner), launched every rate seconds once triggered.</summary>
-    public static T Spawner<T>(string prefab, float x, float y, int count, float rate) where T : ObjectSpawnerTriggerTarget
+    public static T Spawner<T>(Transform parent, string prefab, float x, float y, int count, float rate) where T : ObjectSpawnerTriggerTarget
     {
-        T s = Obj(prefab + "Spawner", x, y).Add<T>();
+        T s = Obj(prefab + "Spawner", x, y, parent).Add<T>();
         s.ObjectTypeToSpawn = Resources.Load("Prefabs/General/" + prefab);
         s.PoolNum = count;
         s.InitialSpawnTime = s.SpawnRate = rate;

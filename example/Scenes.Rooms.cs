@@ -1,8 +1,8 @@
 // The host's rooms for TheGame: the RoomLoader with its background, materials and the room JSON
 // (src/Rooms, copied beside the program into Rooms/), the shop's far end that a ShopDoor leads to,
 // and the level prefabs that RoomLoader instantiates from Prefabs/LevelPrefabs/<PrefabEnum name>,
-// with the trap and treasure prefabs that the random spawners pick from (the enemies and bosses
-// are in Scenes.Combat.cs).
+// with the trap and treasure prefabs that the random spawners pick from (the enemies, the other
+// traps with their spawner, and the bosses are in Scenes.Combat.cs).
 using System;
 using System.IO;
 using System.Linq;
@@ -116,7 +116,7 @@ public static partial class Scenes
     static void RegisterLevelPrefabs()
     {
         // The things the random spawners pick from.
-        GameObject spikes = Host.Prefab("Prefabs/Traps/Spikes", g =>
+        Host.Prefab("Prefabs/Traps/Spikes", g =>
         {
             g.tag = "Enemy";
             g.Box(8, 4, true);
@@ -247,21 +247,6 @@ public static partial class Scenes
             g.Box(4, 4, true);
             RootSprite(g, "Idle");
             g.Piece<GoldPickUp>(PrefabEnum.Pickup_Gold).Blank().Nuggets = 1;
-        });
-        Level(PrefabEnum.Wall_Trap, g =>
-        {
-            Trap t = g.Piece<Trap>(PrefabEnum.Wall_Trap);
-            GameObject[] pool = { spikes };
-            t.SpawnTrapD01 = new Trap.Traps01 { Trap01 = pool };
-            t.SpawnTrapD02 = new Trap.Traps02 { Trap02 = pool };
-            t.SpawnTrapD03 = new Trap.Traps03 { Trap03 = pool };
-            t.SpawnTrapD04 = new Trap.Traps04 { Trap04 = pool };
-            t.SpawnTrapD05 = new Trap.Traps05 { Trap05 = pool };
-            t.SpawnTrapD06 = new Trap.Traps06 { Trap06 = pool };
-            t.SpawnTrapD07 = new Trap.Traps07 { Trap07 = pool };
-            t.SpawnTrapD08 = new Trap.Traps08 { Trap08 = pool };
-            t.SpawnTrapD09 = new Trap.Traps09 { Trap09 = pool };
-            t.SpawnTrapD10 = new Trap.Traps10 { Trap10 = pool };
         });
         Level(PrefabEnum.Chest_Random, g =>
         {

@@ -256,7 +256,7 @@ public class ShopCheatHudTests
         NothingThrew();
     }
 
-    /// <summary>The level's name and bar, the level reached, the frame rate, a rising hit number, and a message that pauses the game.</summary>
+    /// <summary>The level's name and bar, the level reached, the frame rate, a rising hit number, and the tutorial's sign, whose message pauses the game.</summary>
     [Fact]
     public void HudTextsShowWhatTheirCodeComputes()
     {
@@ -274,71 +274,64 @@ public class ShopCheatHudTests
         Do("wait 0.3");
         Assert.True(hit == null);
 
-        GuiController gui = Game.Find<GuiController>();
-        Scenes.MessageBox(-10, 3, "Careful", "Spikes ahead", "Jump them");
-        Game.Find<Player>().transform.position = new Vector3(-10, 3, 0);
+        Player player = Play(0);
+        GuiController gui = player.thisGuiController;
+        player.transform.position = GameObject.Find("MessageBox").transform.position;
         Do("wait 0.1");
         Assert.Equal(0, Time.timeScale);
         Assert.True(gui.MessagePanel.IsShowing);
-        Assert.Equal("Careful", gui.MessageHeadline.Text);
-        Assert.Equal("Spikes ahead\nJump them", gui.MessageText.Text);
+        Assert.Equal("Gems", gui.MessageHeadline.Text);
+        Assert.Equal("Take the gems, then walk into the box:\nit opens the door and stops the gems.", gui.MessageText.Text);
         NothingThrew();
     }
 
-    /// <summary>Job 16: a key switch starts the lava rising and sends a runner along its path, which goes back to the pool at the end.</summary>
+    /// <summary>Job 16: in the tutorial, the key switch that the box brings out starts the lava rising and sends a runner along its path, which goes back to the pool at the end.</summary>
     [Fact]
     public void KeySwitchStartsTheLavaAndARunner()
     {
         Player player = Play(0);
-        LavaTriggerTarget lava = Scenes.RisingLava(60, -20, 10, 2);
-        ObjectSpawnerOnPathTriggerTarget runners = Scenes.Spawner<ObjectSpawnerOnPathTriggerTarget>("Runner", 40, 20, 1, 0.5f);
-        runners.NumToSpawn = 1;
-        runners.AnimTime = 1;
-        runners.SplineControlPoints = new[] { Scenes.Obj("P0", 40, 20).transform, Scenes.Obj("P1", 60, 30).transform, Scenes.Obj("P2", 80, 20).transform };
-        TriggerKey key = Scenes.KeySwitch(10, 3);
+        LavaTriggerTarget lava = Game.Find<LavaTriggerTarget>();
         Do("wait 1");
-        Assert.Equal(-20, lava.transform.position.y);
+        Assert.Equal(-10, lava.transform.position.y);
         Assert.Null(Game.Find<MenuPlayer>());
+        Assert.Null(Game.Find<TriggerKey>());
 
+        player.transform.position = GameObject.Find("DoorBox").transform.position;
+        Do("wait 0.1");
+        TriggerKey key = Game.Find<TriggerKey>();
         player.transform.position = key.transform.position;
         Do("wait 0.1");
         Assert.True(key == null);
         Do("wait 0.9");
-        Assert.InRange(lava.transform.position.y, -19, -11);
-        Assert.InRange(Game.Find<MenuPlayer>().transform.position.x, 41, 79);
-        Do("wait 0.6");
+        Assert.InRange(lava.transform.position.y, -9, -3);
+        Assert.InRange(Game.Find<MenuPlayer>().transform.position.x, 41, 75);
+        Do("wait 2");
         Assert.Null(Game.Find<MenuPlayer>());
         NothingThrew();
     }
 
-    /// <summary>A box trigger stops a spawner, hides and shows its objects; a gem the player takes goes back to the pool.</summary>
+    /// <summary>In the tutorial the sign starts the gems; the box opens the door, stops the gems, puts their spawner away and brings out the key switch; a gem the player takes goes back to the pool.</summary>
     [Fact]
     public void ABoxStopsASpawnerAndTakenGemsReturnToThePool()
     {
         Player player = Play(0);
-        ObjectSpawnerTriggerTarget gems = Scenes.Spawner<ObjectSpawnerTriggerTarget>("Gem", -10, 3, 1, 0.2f);
-        gems.IsActiveAtStart = true;
-        GameObject sign = Scenes.Obj("Sign"), hidden = Scenes.Obj("Hidden");
-        hidden.active = false;
-        GameObject stopBox = Scenes.Obj("StopBox", 20, 3);
-        stopBox.Box(4, 10, true);
-        TriggerBoxTrigger stop = stopBox.Add<TriggerBoxTrigger>();
-        stop.DeactivateTriggerTargets = new TriggerTarget[] { gems };
-        stop.ObjectsToDestroy = new[] { sign };
-        stop.ObjectsToEnable = new[] { hidden };
-        Do("wait 0.3");
+        GameObject gems = GameObject.Find("GemSpawner"), door = GameObject.Find("Door");
+        Assert.Null(Game.Find<Collectable>());
+        player.transform.position = GameObject.Find("MessageBox").transform.position;
+        Do("wait 0.1", "click GuiController.BtnResumePressed", "wait 0.6");
         Transform gem = Game.Find<Collectable>().transform;
 
-        player.transform.position = stopBox.transform.position;
+        player.transform.position = GameObject.Find("DoorBox").transform.position;
         Do("wait 0.1");
-        Assert.False(sign.active);
-        Assert.True(hidden.active);
+        Assert.False(gems.active);
+        Assert.NotNull(Game.Find<TriggerKey>());
         player.transform.position = gem.position;
         Do("wait 0.1");
         Assert.Null(Game.Find<Collectable>());
         Assert.Equal(-100, gem.position.z);
         Do("wait 0.5");
         Assert.Null(Game.Find<Collectable>());
+        Assert.True(door == null);
         NothingThrew();
     }
 
