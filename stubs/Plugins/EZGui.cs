@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class SpriteRoot : MonoBehaviour
 {
-    public enum ANCHOR_METHOD { UPPER_LEFT, UPPER_CENTER, UPPER_RIGHT, MIDDLE_LEFT, MIDDLE_CENTER, MIDDLE_RIGHT, BOTTOM_LEFT, BOTTOM_CENTER, BOTTOM_RIGHT, TEXTURE_OFFSET }
+    public enum ANCHOR_METHOD { MIDDLE_CENTER, TEXTURE_OFFSET }
     public ANCHOR_METHOD anchor = ANCHOR_METHOD.MIDDLE_CENTER;
 }
 
@@ -37,13 +37,11 @@ public class PackedSprite : SpriteRoot
     public void PlayAnim(string name) { playing = name; }
     /// <summary>By index into animations; an index past them keeps its number as the name.</summary>
     public void PlayAnim(int index) { playing = index >= 0 && index < animations.Length ? animations[index].name : index.ToString(); }
-    public void StopAnim() { playing = null; }
 }
 
 public class SpriteText : SpriteRoot
 {
     public string text = "";
-    public Color color = Color.white;
     public string Text { get { return text; } set { text = value; } }
 }
 
@@ -64,7 +62,6 @@ public class UIPanelManager : MonoBehaviour
         current = panel;
         if (panel != null) panel.IsShowing = true;
     }
-    public void BringIn(UIPanel panel) { BringIn(panel, MENU_DIRECTION.Auto); }
     public void Dismiss(MENU_DIRECTION direction) { if (current != null) current.IsShowing = false; current = null; }
     public void Dismiss() { Dismiss(MENU_DIRECTION.Auto); }
     public void DismissImmediate(MENU_DIRECTION direction) { Dismiss(direction); }
@@ -95,7 +92,6 @@ public class UIButton : MonoBehaviour
 /// </summary>
 public class UIBtnChangePanel : UIButton
 {
-    public string changeTo;
     public UIPanelManager panelManager;
     public MonoBehaviour handlerScript;
     public string handlerMethod;

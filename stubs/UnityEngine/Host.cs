@@ -31,8 +31,6 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
         /// <summary>Told of every scene that has loaded.</summary>
         public static event Action<string> SceneLoaded;
-        /// <summary>Folder where Resources.Load looks for text files that no prefab answers.</summary>
-        public static string DataFolder;
 
         /// <summary>Empties the world, the registries and the clock, for a fresh start.</summary>
         public static void Reset()
@@ -63,7 +61,6 @@ namespace UnityEngine
             }
             finally { BuildingAsset = was; }
         }
-        public static void RegisterAsset(string path, Object asset) { assets[path] = asset; }
         internal static Object Asset(string path) { Object o; return assets.TryGetValue(path, out o) ? o : null; }
 
         /// <summary>Loads the first scene now, as the engine does at start.</summary>

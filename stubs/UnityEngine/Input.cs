@@ -5,21 +5,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum KeyCode
-    {
-        None, Backspace, Tab, Return, Escape, Space,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift, RightShift, LeftControl, RightControl
-    }
+    public enum KeyCode { Escape, A, B, D, G, K, M, O, R, Z }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
     }
 
@@ -45,16 +37,12 @@ namespace UnityEngine
 
         // The game's side.
         public static Vector3 mousePosition;
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && lastKeys.Contains(key); }
         public static bool GetButton(string button) { return buttons.Contains(button); }
         public static bool GetButtonDown(string button) { return buttons.Contains(button) && !lastButtons.Contains(button); }
-        public static bool GetButtonUp(string button) { return !buttons.Contains(button) && lastButtons.Contains(button); }
         public static float GetAxis(string axis) { float v; return axes.TryGetValue(axis, out v) ? v : 0; }
         /// <summary>The value as held: a stick's or trigger's analog value, -1, 0 or 1 for keys.</summary>
         public static float GetAxisRaw(string axis) { return GetAxis(axis); }
-        public static bool anyKey { get { return keys.Count > 0 || buttons.Count > 0; } }
         public static bool anyKeyDown { get { return keys.Any(k => !lastKeys.Contains(k)) || buttons.Any(b => !lastButtons.Contains(b)); } }
         public static int touchCount { get { return touchList.Count; } }
         public static Touch GetTouch(int index) { return touchList[index]; }

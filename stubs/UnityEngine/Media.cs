@@ -14,7 +14,7 @@ namespace UnityEngine
         public AudioClip(string name) { this.name = name; }
     }
 
-    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+    public enum AudioRolloffMode { Linear }
 
     public class AudioSource : Behaviour
     {
@@ -22,7 +22,6 @@ namespace UnityEngine
         public float volume = 1;
         public float pitch = 1;
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
         public float minDistance = 1, maxDistance = 500;
         public AudioRolloffMode rolloffMode;
@@ -44,10 +43,6 @@ namespace UnityEngine
         internal override void Awoken() { if (playOnAwake && enabled && clip != null) Play(); }
         public void Play() { playing = true; startedAt = Time.unscaledTime; startedClip = clip; }
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { PlayClipAtPoint(c, position, 1); }
         /// <summary>Plays the clip on a new "One shot audio" object at the position, removed when the clip ends.</summary>
         public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume)
         {
@@ -62,7 +57,6 @@ namespace UnityEngine
     public class AudioListener : Behaviour
     {
         public static float volume = 1;
-        public static bool pause;
     }
 
     public class Texture : Object
@@ -88,10 +82,7 @@ namespace UnityEngine
         }
         public void Play() { playing = true; startedAt = Time.unscaledTime; }
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
     }
-
-    public class Shader : Object { }
 
     public class Material : Object
     {
@@ -99,15 +90,10 @@ namespace UnityEngine
         public Texture mainTexture;
         public Vector2 mainTextureOffset;
         public Vector2 mainTextureScale = Vector2.one;
-        public Shader shader;
-        readonly System.Collections.Generic.Dictionary<string, Color> colors = new System.Collections.Generic.Dictionary<string, Color>();
-        readonly System.Collections.Generic.Dictionary<string, Vector2> offsets = new System.Collections.Generic.Dictionary<string, Vector2>();
         public Material() { }
         public Material(Material source) { color = source.color; mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale; name = source.name; }
-        public void SetColor(string property, Color c) { if (property == "_Color") color = c; else colors[property] = c; }
-        public Color GetColor(string property) { Color c; return property == "_Color" ? color : colors.TryGetValue(property, out c) ? c : Color.black; }
-        public void SetTextureOffset(string property, Vector2 offset) { if (property == "_MainTex") mainTextureOffset = offset; else offsets[property] = offset; }
-        public Vector2 GetTextureOffset(string property) { Vector2 o; return property == "_MainTex" ? mainTextureOffset : offsets.TryGetValue(property, out o) ? o : Vector2.zero; }
+        public void SetColor(string property, Color c) { if (property == "_Color") color = c; }
+        public void SetTextureOffset(string property, Vector2 offset) { if (property == "_MainTex") mainTextureOffset = offset; }
     }
 
     public class Renderer : Component
@@ -126,56 +112,39 @@ namespace UnityEngine
             }
             set { sharedMaterial = value; ownMaterial = true; }
         }
-        public Material[] materials { get { return new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
     }
     public class MeshRenderer : Renderer { }
 
     public class LineRenderer : Renderer
     {
         public Vector3[] positions = new Vector3[2];
-        public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
         public void SetPosition(int index, Vector3 p) { positions[index] = p; }
-        public void SetWidth(float start, float end) { }
-        public void SetColors(Color start, Color end) { }
     }
 
     public class ParticleEmitter : Component
     {
         public bool emit = true;
-        public bool enabled = true;
-        public float minEmission, maxEmission;
-        public int particleCount;
-        public void Emit() { particleCount++; }
-        public void Emit(int count) { particleCount += count; }
-        public void ClearParticles() { particleCount = 0; }
     }
 
     public class ParticleAnimator : Component
     {
         public Color[] colorAnimation = new Color[5];
-        public bool autodestruct;
     }
 
     public class ParticleRenderer : Renderer { }
 
-    public enum LightShadows { None, Hard, Soft }
-    public enum LightType { Spot, Directional, Point }
+    public enum LightShadows { None, Hard }
 
     public class Light : Behaviour
     {
         public Color color = Color.white;
         public float intensity = 1;
-        public float range = 10;
         public LightShadows shadows;
-        public LightType type = LightType.Point;
     }
 
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
-        public float fieldOfView = 60;
-        public Color backgroundColor;
         public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g != null ? g.camera : null; } }
 
         /// <summary>Orthographic mapping of a screen pixel onto the world around the camera.</summary>
@@ -185,19 +154,6 @@ namespace UnityEngine
             Vector3 c = transform.position;
             return new Vector3(c.x + (p.x - Screen.width / 2f) * unit, c.y + (p.y - Screen.height / 2f) * unit, c.z + p.z);
         }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            float unit = orthographicSize * 2 / Screen.height;
-            Vector3 c = transform.position;
-            return new Vector3((p.x - c.x) / unit + Screen.width / 2f, (p.y - c.y) / unit + Screen.height / 2f, p.z - c.z);
-        }
-    }
-
-    public class AnimationState
-    {
-        public string name;
-        public float speed = 1;
-        public bool enabled;
     }
 
     /// <summary>Keeps which clip plays; with playAutomatically it plays its clip as it awakes.</summary>
@@ -207,15 +163,9 @@ namespace UnityEngine
         public bool playAutomatically = true;
         [NonSerialized] string playing;
         public bool isPlaying { get { return playing != null; } }
-        public string playingClip { get { return playing; } }
         internal override void Awoken() { if (playAutomatically && enabled && clip != null) Play(); }
         public bool Play() { playing = clip ?? ""; return true; }
-        public bool Play(string name) { playing = name; return true; }
-        public void CrossFade(string name) { playing = name; }
         public void Stop() { playing = null; }
-        public void Stop(string name) { if (playing == name) playing = null; }
-        public bool IsPlaying(string name) { return playing == name; }
-        public AnimationState this[string name] { get { return new AnimationState { name = name, enabled = playing == name }; } }
     }
 
     public static class Screen
@@ -224,32 +174,14 @@ namespace UnityEngine
         public static bool showCursor = true;
     }
 
-    public class GUIContent
-    {
-        public string text; public Texture image;
-        public GUIContent(string text) { this.text = text; }
-        public GUIContent(Texture image) { this.image = image; }
-    }
-
     public static class GUI
     {
-        public static Color color = Color.white;
-        public static int depth;
-        public static void Label(Rect position, string text) { }
         public static void Label(Rect position, Texture image) { }
-        public static void Label(Rect position, GUIContent content) { }
-        public static void DrawTexture(Rect position, Texture image) { }
-        public static void Box(Rect position, string text) { }
-        public static bool Button(Rect position, string text) { return false; }
     }
 
     public static class Gizmos
     {
-        public static Color color = Color.white;
         public static void DrawIcon(Vector3 center, string name) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
     /// <summary>A download handed on to HttpClient; a coroutine that yields it waits until it ends.</summary>
@@ -257,10 +189,8 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task<string> task;
-        public readonly string url;
         public WWW(string url)
         {
-            this.url = url;
             // As in the engine, a url that cannot be asked for (none set) is a failed download.
             try { task = client.GetStringAsync(url); }
             catch (Exception e) { task = Task.FromException<string>(e); }

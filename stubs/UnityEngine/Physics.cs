@@ -8,12 +8,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public float mass = 1;
         public float drag;
         public bool isKinematic;
@@ -22,24 +21,9 @@ namespace UnityEngine
         [NonSerialized] internal bool sleeping;
         [NonSerialized] Vector3 pendingAcceleration;
 
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            sleeping = false;
-            switch (mode)
-            {
-                case ForceMode.Force: pendingAcceleration += force / mass; break;
-                case ForceMode.Acceleration: pendingAcceleration += force; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                default: velocity += force; break;
-            }
-        }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-        public void MovePosition(Vector3 p) { transform.position = p; }
+        public void AddForce(Vector3 force) { sleeping = false; pendingAcceleration += force / mass; }
         public void Sleep() { sleeping = true; velocity = Vector3.zero; }
         public void WakeUp() { sleeping = false; }
-        public bool IsSleeping() { return sleeping; }
 
         internal void Integrate(float dt)
         {
@@ -91,50 +75,25 @@ namespace UnityEngine
         internal override Vector3 Size { get { return size; } }
     }
 
-    public class SphereCollider : Collider
-    {
-        public float radius = 0.5f;
-        internal override Vector3 Size { get { return Vector3.one * radius * 2; } }
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        public float radius = 0.5f;
-        public float height = 2;
-        internal override Vector3 Size { get { return new Vector3(radius * 2, height, radius * 2); } }
-    }
-
     public struct Bounds
     {
         public Vector3 center, size;
         public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
         public Vector3 extents { get { return size / 2; } }
-        public Vector3 min { get { return center - extents; } }
-        public Vector3 max { get { return center + extents; } }
-    }
-
-    public struct ContactPoint
-    {
-        public Vector3 point, normal;
     }
 
     public class Collision
     {
         public Collider collider;
-        public Vector3 relativeVelocity;
-        public ContactPoint[] contacts;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public struct RaycastHit
     {
-        public Vector3 point, normal;
+        public Vector3 point;
         public float distance;
         public Collider collider;
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 
     public struct LayerMask
@@ -146,7 +105,6 @@ namespace UnityEngine
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
         public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
-        public static string LayerToName(int layer) { return names[layer] ?? ""; }
     }
 
     public static class Physics
@@ -161,7 +119,6 @@ namespace UnityEngine
             if (ignore) { ignoredLayers.Add((a, b)); ignoredLayers.Add((b, a)); }
             else { ignoredLayers.Remove((a, b)); ignoredLayers.Remove((b, a)); }
         }
-        public static bool GetIgnoreLayerCollision(int a, int b) { return ignoredLayers.Contains((a, b)); }
 
         internal static void Reset() { gravity = new Vector3(0, -9.81f, 0); ignoredLayers.Clear(); contacts.Clear(); }
 
@@ -246,23 +203,12 @@ namespace UnityEngine
         {
             if (self.destroyed || other.destroyed || self.gameObject.destroyed || !self.gameObject.active) return;
             object arg = other;
-            if (!trigger)
-            {
-                Rigidbody ra = self.attachedRigidbody, rb = other.attachedRigidbody;
-                arg = new Collision
-                {
-                    collider = other,
-                    relativeVelocity = (rb != null ? rb.velocity : Vector3.zero) - (ra != null ? ra.velocity : Vector3.zero),
-                    contacts = new[] { new ContactPoint { point = other.transform.position, normal = (self.transform.position - other.transform.position).normalized } }
-                };
-            }
+            if (!trigger) arg = new Collision { collider = other };
             foreach (Component c in self.gameObject.components.ToList())
                 if (c is MonoBehaviour && !c.destroyed && ((MonoBehaviour)c).enabled) Messages.Call(c, message, arg);
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(origin, direction, out h, float.PositiveInfinity, DefaultRaycastLayers); }
         public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(origin, direction, out h, distance, DefaultRaycastLayers); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(origin, direction, out hit, distance, DefaultRaycastLayers); }
         /// <summary>The nearest box in the x-y plane that the ray enters within the distance; boxes holding the origin are passed over.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask)
@@ -289,7 +235,7 @@ namespace UnityEngine
                 }
                 if (miss || tmin <= 0 || tmin > best) continue;
                 best = tmin;
-                hit = new RaycastHit { collider = c, distance = tmin, point = origin + (Vector3)(d * tmin), normal = -(Vector3)d };
+                hit = new RaycastHit { collider = c, distance = tmin, point = origin + (Vector3)(d * tmin) };
             }
             return hit.collider != null;
         }

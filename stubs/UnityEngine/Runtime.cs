@@ -17,14 +17,6 @@ namespace UnityEngine
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null)
-            {
-                Object copy = (Object)CloneMemberwise(original);
-                copy.destroyed = false;
-                copy.instanceId = original.GetInstanceID() ^ 0x40000000;
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
             var map = new Dictionary<Object, Object>();
             var made = new List<GameObject>();
             bool was = Host.BuildingAsset;
@@ -119,11 +111,6 @@ namespace UnityEngine
             ok = false;
             return null;
         }
-
-        static object CloneMemberwise(object o)
-        {
-            return typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null);
-        }
     }
 
     public class YieldInstruction { }
@@ -133,14 +120,11 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     /// <summary>A running coroutine: resumes after its yield (a frame, seconds of scaled time, another coroutine, a download).</summary>
     public sealed class Coroutine : YieldInstruction
     {
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        readonly IEnumerator first;
         internal bool done;
         internal string methodName;
         bool waiting;
@@ -150,12 +134,10 @@ namespace UnityEngine
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            first = routine;
             if (routine != null) stack.Push(routine); else done = true;
             string n = routine?.GetType().Name ?? "";
             methodName = n.StartsWith("<") ? n.Substring(1, n.IndexOf('>') - 1) : n;
         }
-        internal bool Holds(IEnumerator r) { return first == r; }
 
         bool Ready()
         {
@@ -198,7 +180,6 @@ namespace UnityEngine
         internal static bool inFixed;
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static int frameCount { get; private set; }
         public static float deltaTime { get { return inFixed ? fixedDeltaTime : frameDelta; } }
         public static float fixedDeltaTime = 0.02f;
@@ -239,18 +220,8 @@ namespace UnityEngine
 
     public static class Resources
     {
-        /// <summary>What the host registered under the path, else a text file of that name under the data folder, else null.</summary>
-        public static Object Load(string path)
-        {
-            Object asset = Host.Asset(path);
-            if (asset != null || Host.DataFolder == null) return asset;
-            foreach (string ext in new[] { "", ".json", ".txt" })
-            {
-                string file = Path.Combine(Host.DataFolder, path + ext);
-                if (File.Exists(file)) return new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllText(file));
-            }
-            return null;
-        }
+        /// <summary>What the host registered under the path, else null.</summary>
+        public static Object Load(string path) { return Host.Asset(path); }
     }
 
     /// <summary>Saved preferences: in memory, and in the file the host names so that they outlive the program.</summary>
@@ -291,7 +262,6 @@ namespace UnityEngine
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteKey(string key) { values.Remove(key); Write(); }
         public static void DeleteAll() { values.Clear(); Write(); }
-        public static void Save() { Write(); }
     }
 
     public static class Debug
@@ -303,15 +273,9 @@ namespace UnityEngine
         public static void LogWarning(object message) { Write("[warning] " + message); }
         public static void LogError(object message) { Write("[error] " + message); }
         public static void LogException(Exception e) { Write("[exception] " + e); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 d) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
     }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Class | AttributeTargets.Enum)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 }
