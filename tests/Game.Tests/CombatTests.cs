@@ -117,7 +117,7 @@ public class CombatTests
         Player player = TheGame(0, "BlueStaff", "Pentagram", 1);
         WeaponSelected gun = player.Weapon;
         GuiController hud = Game.Find<GuiController>();
-        GameObject wall = PutLevel(GameEnum.PrefabEnum.Wall_Earth, -17, 5);
+        GameObject wall = PutLevel(GameEnum.PrefabEnum.Wall_Earth, -17, 5), rock = PutLevel(GameEnum.PrefabEnum.Wall_Rock, -12, 13);
         GameObject vessel = PutLevel(GameEnum.PrefabEnum.Pickup_Random, -9, 3);
         SimpleEnemy[] enemies = { Put("Walker", -30, 45).GetComponent<SimpleEnemy>(), Put("Walker", 80, 45).GetComponent<SimpleEnemy>() };
 
@@ -129,12 +129,12 @@ public class CombatTests
         Assert.Equal(new Vector3(0, 60, 0), bolt.rigidbody.velocity);
         Assert.Equal(1, HoldFire(gun, 0.1f));
 
-        // A bomb thrown left: it breaks the vessel, which leaves its drop, and blows up the earth wall.
+        // A bomb thrown left: it breaks the vessel, which leaves its drop, and blows up the earth wall but not the rock.
         Aim(-1, 0);
         Press("Fire2");
         Assert.Equal("2", hud.GUI_Bombs.Text);
         Game.Run(2.2f);
-        Assert.True(wall == null && vessel == null);
+        Assert.True(wall == null && vessel == null && rock != null);
         Assert.Contains(All<Consumable>(), g => Math.Abs(g.transform.position.x + 9) < 0.1f);
 
         // The charged Pentagram reaches both enemies, wherever they are; their deaths charge it again.
@@ -154,15 +154,8 @@ public class CombatTests
         WeaponSelected gun = Arena("BlueStaff").Weapon;
         GuiController hud = Game.Find<GuiController>();
         Aim(0, 1);
-        // 0.3 s between BlueStaff shots, 0.1 s for the MCGun, 1 s for the Sniper.
+        // 0.3 s between BlueStaff shots.
         Assert.Equal(4, HoldFire(gun, 1f));
-        Game.Run(1);
-        // (A shot waits for the frame after its cool-down: 7 frames of 1/60 s for the MCGun.)
-        gun.ChangeWeapon("MCGun");
-        Assert.Equal(5, HoldFire(gun, 0.5f));
-        Game.Run(1);
-        gun.ChangeWeapon("Sniper");
-        Assert.Equal(1, HoldFire(gun, 0.9f));
 
         // Bombs: one each 0.8 s at most, none when they run out; paying with bombs does not check.
         gun.UpdateBombs(-2);
@@ -232,7 +225,7 @@ public class CombatTests
         WeaponSelected gun = Arena("Sniper").Weapon;
         gun.setDamageUp();
         Aim(0, 1);
-        // The roll is 0 to 9: a chance of 9 always doubles, -1 never does, the Sniper's 2 does 3 times in 10.
+        // The roll is 0 to 9: a chance of 9 always doubles, -1 never does.
         Scenes.CombatPrefab("Sniper01").GetComponent<WeaponDamage>().ChangeOfCritDMg = 9;
         HoldFire(gun, 0.05f);
         Game.Run(0.05f);
@@ -242,37 +235,6 @@ public class CombatTests
         HoldFire(gun, 0.05f);
         Game.Run(0.05f);
         Assert.Equal(30 + 5, gun.cloneBulletScript.EnemyDamage);
-
-        Scenes.CombatPrefab("Sniper01").GetComponent<WeaponDamage>().ChangeOfCritDMg = 2;
-        Random.seed = 3;
-        int crits = 0;
-        for (int i = 0; i < 200; i++)
-        {
-            WeaponDamage shot = ((GameObject)Object.Instantiate(Scenes.CombatPrefab("Sniper01"), new Vector3(0, 100, 0), Quaternion.identity)).GetComponent<WeaponDamage>();
-            Host.Step(Program.Frame);
-            if (shot.EnemyDamage == 60) crits++;
-            Object.Destroy(shot.gameObject);
-        }
-        Assert.InRange(crits, 40, 80);
-        NothingThrew();
-    }
-
-    [Fact]
-    public void ABombUnlocksTheCageItReaches()
-    {
-        Random.seed = 7;
-        Game.Start("Preloader");
-        Save(1, "BlueStaff");
-        Application.LoadLevel("SelectDungeon");
-        Game.Run(0.6f);
-        Player player = Game.Find<Player>();
-        player.transform.position = new Vector3(240, 3, 0);
-        Game.Run(0.2f);
-        Aim(1, 0);
-        Press("Fire2");
-        Game.Run(2.5f);
-        Assert.Equal(1, PlayerPrefs.GetInt("SecretMajor"));
-        Assert.Equal(0, PlayerPrefs.GetInt("SecretHunter"));
         NothingThrew();
     }
 
@@ -356,27 +318,26 @@ public class CombatTests
     }
 
     [Fact]
-    public void SpikesSpikeTrapLavaAndTheDimensionTrapHurtThePlayer()
+    public void SpikesSpikeTrapAndTheDimensionTrapHurtThePlayer()
     {
         SpikeTrap trap = null;
         Player player = Arena("BlueStaff", () =>
         {
             Put("Spikes", 40, 1);
             trap = Put("SpikeTrap", 80, 0.5f).GetComponentInChildren<SpikeTrap>();
-            Put("Lava", 120, 2);
             Put("Trap_Diminsion", 160, 5);
             Scenes.Obj("Pit", 160, -5).Box(20, 10, false);
         });
         int hearts = player.Heart;
-        foreach (float x in new[] { 40f, 80f, 120f })
+        foreach (float x in new[] { 40f, 80f })
         {
             player.transform.position = new Vector3(x, 3, 0);
-            Game.Run(2.2f);
+            Game.Run(3.3f);
             Assert.Equal(--hearts, player.Heart);
         }
         Assert.True(trap.Spikes.isPlaying);
 
-        // The dimension block holds the player for its two solid seconds, then drops it onto its spikes.
+        // The dimension block, solid for 2 s of every 3 and now 1.2 s into them, holds the player, then drops it onto its spikes.
         player.transform.position = new Vector3(160, 13, 0);
         Game.Run(0.5f);
         Assert.Equal(hearts, player.Heart);

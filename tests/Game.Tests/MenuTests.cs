@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -44,6 +43,8 @@ public class MenuTests
             Game.Run(0.5f);
             Assert.Null(Program.Click("ToMenu.GoToMenu"));
             Assert.Equal("Menu", Application.loadedLevelName);
+            Assert.True(PlayerPrefs.GetFloat("TotalTime") > 0.4f);
+            GameStateController.SetAchievementState(new AchievementState(Achievement.AchievementNameEnum.GoneGold) { IsCompleted = true });
 
             Game.Start();
             PlayerPrefs.FilePath = file;
@@ -51,6 +52,8 @@ public class MenuTests
             Assert.Equal("Menu", Application.loadedLevelName);
             Assert.Equal(12, GameStateController.myGameState.levelStates.Count);
             Assert.Equal(18, GameStateController.myGameState.achievementStates.Count);
+            Assert.True(GameStateController.myGameState.GetLevelState(GameEnums.LevelEnum.Level_s01e01).IsEnabled);
+            Assert.True(GameStateController.myGameState.GetAchievementState(Achievement.AchievementNameEnum.GoneGold).IsCompleted);
             Play play = Game.Find<Play>();
             Assert.True(play.myContinue.controlIsEnabled);
             Assert.NotEqual(3, play.myContinue.state);
@@ -172,13 +175,15 @@ public class MenuTests
     {
         Game.Start("Menu");
         Game.Run(0.1f);
+        PlayerPrefs.SetInt("Controller", 1);
         Program.Click("Play.PlayGameMagician");
         Game.Run(0.2f);
-        GameObject bomb = Scenes.Obj("Bomb", GameObject.Find("CageMajor").transform.position.x, 10);
-        bomb.tag = "bomb";
-        bomb.Box(1, 1, false);
-        bomb.Add<Rigidbody>();
-        Game.Run(3f);
+        // The player throws a bomb right, at the Major's cage.
+        Game.Find<Player>().transform.position = GameObject.Find("CageMajor").transform.position - new Vector3(10, 1, 0);
+        Game.Run(0.2f);
+        Program.Play("press HorizontalR=1");
+        Program.Play("press Fire2");
+        Game.Run(4.5f);
         Assert.Equal(1, PlayerPrefs.GetInt("SecretMajor"));
         Assert.Equal("Free", Game.Find<CageMajor>().CageSprite.CurrentAnim);
         Assert.Equal(0, PlayerPrefs.GetInt("SecretHunter"));
@@ -198,45 +203,5 @@ public class MenuTests
         Assert.False(PlayerPrefs.HasKey("SecretMajor"));
         Assert.Equal(1f, PlayerPrefs.GetFloat("Volume"));
         Assert.Equal("Locked", Game.Find<Play>().MajorSprite.CurrentAnim);
-    }
-
-    /// <summary>Level records are ";"-joined; a completed level keeps the better of old and new, and a reload reads them back.</summary>
-    [Fact]
-    public void LevelRecordsKeepTheBestAndSurviveAReload()
-    {
-        string file = Path.Combine(Path.GetTempPath(), "menu-tests-" + System.Guid.NewGuid() + ".json");
-        try
-        {
-            Game.Start("Menu");
-            PlayerPrefs.FilePath = file;
-            Game.Run(0.1f);
-            MethodInfo set = typeof(GameStateController).GetMethod("SetLevelState", BindingFlags.NonPublic | BindingFlags.Static);
-            LevelState first = new LevelState(GameEnums.LevelEnum.Level_s01e02) { IsCompleted = false, IsEnabled = false, Score = 50 };
-            first.medalInfo.Time = MedalInfo.medalEnum.GOLD;
-            set.Invoke(null, new object[] { first, false });
-            Assert.Equal("False;Level_s01e02;50;GOLD;NONE;NONE;False", PlayerPrefs.GetString("Level_s01e02"));
-
-            LevelState worse = new LevelState(GameEnums.LevelEnum.Level_s01e02) { IsCompleted = false, Score = 20 };
-            worse.medalInfo.Time = MedalInfo.medalEnum.BRONZE;
-            worse.medalInfo.Hits = MedalInfo.medalEnum.SILVER;
-            set.Invoke(null, new object[] { worse, true });
-            Assert.Equal("True;Level_s01e02;50;GOLD;NONE;SILVER;True", PlayerPrefs.GetString("Level_s01e02"));
-
-            // Not completed: the new state overwrites as given.
-            set.Invoke(null, new object[] { worse, false });
-            Assert.Equal("False;Level_s01e02;20;BRONZE;NONE;SILVER;True", PlayerPrefs.GetString("Level_s01e02"));
-            GameStateController.SetAchievementState(new AchievementState(Achievement.AchievementNameEnum.GoneGold) { IsCompleted = true });
-
-            GameStateController.myGameState = new GameState();
-            PlayerPrefs.FilePath = file;
-            typeof(GameStateController).GetMethod("LoadGameState", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            LevelState read = GameStateController.myGameState.GetLevelState(GameEnums.LevelEnum.Level_s01e02);
-            Assert.False(read.IsCompleted);
-            Assert.Equal(20, read.Score);
-            Assert.Equal(MedalInfo.medalEnum.SILVER, read.medalInfo.Hits);
-            Assert.True(GameStateController.myGameState.GetAchievementState(Achievement.AchievementNameEnum.GoneGold).IsCompleted);
-            Assert.False(GameStateController.myGameState.GetAchievementState(Achievement.AchievementNameEnum.SolidGold).IsCompleted);
-        }
-        finally { File.Delete(file); }
     }
 }

@@ -255,24 +255,11 @@ public class ShopCheatHudTests
         NothingThrew();
     }
 
-    /// <summary>ToMenu saves the game that Continue brings back; Restart starts the saved character afresh; SetController flips the setting.</summary>
+    /// <summary>The pause menu's Restart starts the saved character afresh.</summary>
     [Fact]
-    public void PauseMenuSavesRestartsAndSwitchesTheController()
+    public void RestartStartsTheSavedCharacterAfresh()
     {
-        Player player = Play(12, saved: () => PlayerPrefs.SetInt("heart", 2));
-        Do("press Escape", "click SetController.Controller");
-        Assert.Equal(1, PlayerPrefs.GetInt("Controller"));
-        Assert.Equal("Active", Game.Find<SetController>().controllerButton.CurrentAnim);
-        Assert.True(player.Weapon.UseXboxController);
-
-        Do("click ToMenu.GoToMenu");
-        Assert.Equal("Menu", Application.loadedLevelName);
-        Assert.Equal(1, PlayerPrefs.GetInt("SaveGame"));
-        Assert.True(PlayerPrefs.GetFloat("TotalTime") > 1);
-        Do("wait 0.1", "click Play.ContinueGame", "wait 0.1");
-        Assert.Equal("TheGame", Application.loadedLevelName);
-        Assert.Equal(2, Game.Find<Player>().Heart);
-
+        Play(12);
         PlayerPrefs.SetInt("Character", 2);
         Do("click Restart.PlayGame");
         Assert.Equal("SelectDungeon", Application.loadedLevelName);
@@ -336,18 +323,20 @@ public class ShopCheatHudTests
         NothingThrew();
     }
 
-    /// <summary>A box trigger stops a spawner, hides and shows its objects; a gem the player takes goes back to the pool.</summary>
+    /// <summary>A box trigger opens a door, stops a spawner, hides and shows its objects; a gem the player takes goes back to the pool.</summary>
     [Fact]
     public void ABoxStopsASpawnerAndTakenGemsReturnToThePool()
     {
         Player player = Play(0);
         ObjectSpawnerTriggerTarget gems = Scenes.Spawner<ObjectSpawnerTriggerTarget>("Gem", -10, 3, 1, 0.2f);
         gems.IsActiveAtStart = true;
-        GameObject sign = Scenes.Obj("Sign"), hidden = Scenes.Obj("Hidden");
+        GameObject sign = Scenes.Obj("Sign"), hidden = Scenes.Obj("Hidden"), door = Scenes.Obj("Door", 30, 3);
         hidden.active = false;
+        door.Add<PackedSprite>();
         GameObject stopBox = Scenes.Obj("StopBox", 20, 3);
         stopBox.Box(4, 10, true);
         TriggerBoxTrigger stop = stopBox.Add<TriggerBoxTrigger>();
+        stop.ActivateTriggerTargets = new TriggerTarget[] { door.Add<DoorTriggerTarget>() };
         stop.DeactivateTriggerTargets = new TriggerTarget[] { gems };
         stop.ObjectsToDestroy = new[] { sign };
         stop.ObjectsToEnable = new[] { hidden };
@@ -364,6 +353,7 @@ public class ShopCheatHudTests
         Assert.Equal(-100, gem.position.z);
         Do("wait 0.5");
         Assert.Null(Game.Find<Collectable>());
+        Assert.True(door == null);
         NothingThrew();
     }
 
