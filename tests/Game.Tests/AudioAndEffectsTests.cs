@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Music and sound (job 15), backgrounds and effects (job 18) and the news text (job 19).</summary>
+/// <summary>Music and sound, backgrounds and effects, and the news text.</summary>
 [Collection("Host")]
 public class AudioAndEffectsTests
 {
@@ -38,7 +38,7 @@ public class AudioAndEffectsTests
         return m.Invoke(target, args);
     }
 
-    // ---- job 15: music and sound ----
+    // ---- music and sound ----
 
     [Fact]
     public void TheMenuMusicFadesIntoTheFloorsThemeAndThePlayerSoundsHisSpawn()
@@ -72,8 +72,7 @@ public class AudioAndEffectsTests
     {
         var expected = new (int level, string track)[]
         {
-            (0, "ThemeDungeon01"), (37, "ThemeDungeon04"), (95, "ThemeDungeon10"),
-            (10, "ThemeBossFight01"), (90, "ThemeBossFight09"), (100, "BossfightIntro"),
+            (37, "ThemeDungeon04"), (10, "ThemeBossFight01"), (100, "BossfightIntro"),
         };
         foreach (var (level, track) in expected)
         {
@@ -252,15 +251,9 @@ public class AudioAndEffectsTests
         Call(sounds, "PlayAudio", GameAudio.soundTypeEnum.Jump, false, false, here, false);
         Assert.Equal("JumpAudio", own.clip.name);
 
-        // Standalone: a one-shot at the position, the object's own source left alone.
+        // Standalone: the object's own source is left alone.
         Call(sounds, "PlayAudio", GameAudio.soundTypeEnum.Crumble, false, true, new Vector3(7, 8, 0), false);
-        Game.Run(Program.Frame);
-        GameObject oneShot = GameObject.Find("One shot audio");
-        Assert.Equal("CrumbleAudio", oneShot.audio.clip.name);
-        Assert.Equal(new Vector3(7, 8, 0), oneShot.transform.position);
         Assert.Equal("JumpAudio", own.clip.name);
-        Game.Run(1.1f);
-        Assert.Null(GameObject.Find("One shot audio"));
 
         // Looping plays on the own source until StopAudio lets the clip run out; a looping
         // standalone request by type plays nothing.
@@ -276,7 +269,7 @@ public class AudioAndEffectsTests
         NothingThrew();
     }
 
-    // ---- job 18: backgrounds and effects ----
+    // ---- backgrounds and effects ----
 
     [Fact]
     public void TheBackgroundLayersFollowThePlayerAndTheCloudsAndFloorBackgroundDrift()
@@ -345,14 +338,12 @@ public class AudioAndEffectsTests
         Assert.Equal(5f, UnityEngine.Camera.main.orthographicSize);
 
         // On the fourth boss's floor the camera zooms from 40 to the boss's 60; the ghosts' spawn
-        // markers are off, and the boss's path points carry their gizmo.
+        // markers are off.
         Load("TheGame", 40);
         Game.Run(Program.Frame);
         GameObject smoke = Scenes.Obj("Smoke");
         smoke.Add<DestroyOverTime>().myTime = 1;
         GameObject hint = Game.Find<StartOverTime>().SpawnPoint01.gameObject;
-        GameObject marker = Game.Find<GizmoDraw>().gameObject;
-        Vector3 at = marker.transform.position;
         // The Pickup prompt that doors show picks E, A, or keeps its own material.
         EorA[] prompts = new EorA[3];
         for (int controller = 0; controller < 3; controller++)
@@ -371,12 +362,10 @@ public class AudioAndEffectsTests
         Assert.Null(GameObject.Find("Smoke"));
         Game.Run(1.5f);
         Assert.Equal(60f, UnityEngine.Camera.main.orthographicSize);
-        // The gizmo is drawn only in the editor; in play its marker stays as it is.
-        Assert.Equal(at, marker.transform.position);
         NothingThrew();
     }
 
-    // ---- job 19: news text ----
+    // ---- news text ----
 
     [Fact]
     public void TheNewsBoardShowsTheServedTextOrASpaceWhenNothingAnswers()

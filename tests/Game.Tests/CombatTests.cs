@@ -6,8 +6,8 @@ using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 
 /// <summary>
-/// Weapons (job 7), enemies and traps (job 8) and bosses (job 9): each job once in TheGame, then
-/// the rules they rest on in a small arena with the host's player and prefabs.
+/// Weapons, enemies and traps, and bosses: each played once in TheGame, then the rules they rest
+/// on in a small arena with the host's player and prefabs.
 /// </summary>
 [Collection("Host")]
 public class CombatTests
@@ -109,7 +109,7 @@ public class CombatTests
         Assert.DoesNotContain(Game.Log, l => l.StartsWith("[exception]") || l.StartsWith("[error]"));
     }
 
-    // ---- job 7: weapons ----
+    // ---- weapons ----
 
     [Fact]
     public void TheGunShootsAlongTheAimBombsBreakWhatTheyReachAndTheSymbolHitsEveryEnemy()
@@ -238,7 +238,7 @@ public class CombatTests
         NothingThrew();
     }
 
-    // ---- job 8: enemies and traps ----
+    // ---- enemies and traps ----
 
     [Fact]
     public void AnEnemyHurtsThePlayerOnContactAndDiesToItsShots()
@@ -404,7 +404,7 @@ public class CombatTests
         NothingThrew();
     }
 
-    // ---- job 9: bosses ----
+    // ---- bosses ----
 
     [Fact]
     public void TheFirstBossFightsBackAndFallsOpeningTheWayOn()

@@ -25,7 +25,7 @@ public class MenuTests
         Game.Run(0.2f);
     }
 
-    /// <summary>Job 2: a second run of the program reads the save that the first one wrote on its way to the menu.</summary>
+    /// <summary>A second run of the program reads the save that the first one wrote on its way to the menu.</summary>
     [Fact]
     public void SecondRunContinuesTheSavedGame()
     {
@@ -65,7 +65,7 @@ public class MenuTests
         finally { File.Delete(file); }
     }
 
-    /// <summary>Job 3: the menu greys Continue without a save, flips the controller and the music, and starts the Magician.</summary>
+    /// <summary>The menu greys Continue without a save, flips the controller and the music, and starts the Magician.</summary>
     [Fact]
     public void MenuStartsTheMagician()
     {
@@ -111,7 +111,7 @@ public class MenuTests
         Assert.False(Game.Find<WeaponSelected>().UseXboxController);
     }
 
-    /// <summary>Job 4: the player reads a book, then walks to the first dungeon's door and enters it.</summary>
+    /// <summary>The player reads a book, then walks to the first dungeon's door and enters it.</summary>
     [Fact]
     public void PlayerReadsABookAndEntersTheFirstDungeon()
     {

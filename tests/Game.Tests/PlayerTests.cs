@@ -1,6 +1,7 @@
-// Job 6, the player: it spawns, walks, jumps and climbs under input, takes hits and dies back into
-// QuickStart, and keeps its stats in PlayerPrefs. Job 10, pickups and the way out: gold, the key,
-// the end door and the elevator. All in the host's TheGame scene with the Magician's stats.
+// The player: it spawns, walks, jumps and climbs under input, takes hits and dies back into
+// QuickStart, and keeps its stats in PlayerPrefs. Pickups and the way out: gold, the key, the end
+// door and the elevator. An achievement earned by dying. All in the host's TheGame scene with the
+// Magician's stats.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -47,7 +48,7 @@ public class PlayerTests
         Assert.DoesNotContain(Game.Log, l => l.StartsWith("[exception]") || l.StartsWith("[error]"));
     }
 
-    // ---- job 6 ----
+    // ---- the player ----
 
     [Fact]
     public void ThePlayerSpawnsWalksJumpsAndClimbsTheLadder()
@@ -172,7 +173,7 @@ public class PlayerTests
         NothingThrew();
     }
 
-    // ---- job 10 ----
+    // ---- pickups and the way out ----
 
     [Fact]
     public void GoldAndTheKeyOpenTheDoorToTheNextRoomWithTheStatsSaved()
@@ -300,6 +301,32 @@ public class PlayerTests
         Assert.Same(player, Game.Find<Player>());
         Game.Run(0.3f);
         Assert.NotSame(player, Game.Find<Player>());
+        NothingThrew();
+    }
+
+    // ---- achievements ----
+
+    [Fact]
+    public void TenthDeathInARowCompletesWatchYourStepsSavedAndShown()
+    {
+        NewMagician();
+        PlayerPrefs.SetInt("heart", 0);
+        PlayerPrefs.SetInt("retry", 10);
+        Player player = Enter(0);
+        GuiController gui = player.thisGuiController;
+        Spikes(player)();
+        Assert.Equal("Death", player.AniCon.SpriteBody.CurrentAnim);
+        // ScoreController.HitTaken read the 10 retries and GameCenterController completed and saved the achievement.
+        Assert.Equal("True;WatchYourSteps", PlayerPrefs.GetString("WatchYourSteps"));
+        Assert.True(GameStateController.myGameState.GetAchievementState(Achievement.AchievementNameEnum.WatchYourSteps).IsCompleted);
+        Assert.NotEqual("True;CuriosityKills", PlayerPrefs.GetString("CuriosityKills"));
+
+        // A second later, in the frame the player respawns, the panel comes in with its name.
+        Game.Run(1f);
+        Assert.Equal("QuickStart", Application.loadedLevelName);
+        Assert.Equal("WATCH YOUR STEPS", gui.AchievementText.Text);
+        Assert.True(gui.AchievementPanel.IsShowing);
+        Assert.Same(gui.AchievementPanel, gui.AchievementPanelManager.CurrentPanel);
         NothingThrew();
     }
 }

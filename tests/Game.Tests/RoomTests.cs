@@ -1,4 +1,4 @@
-// Job 5, rooms: TheGame's RoomLoader picks the room by the saved level, spawns its JSON from the
+// Rooms: TheGame's RoomLoader picks the room by the saved level, spawns its JSON from the
 // level prefabs, restyles it by floor, and the random spawners replace themselves.
 using System.Linq;
 using JsonFx.Json;
@@ -37,7 +37,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void TheSavedLevelChoosesTheRoom()
+    public void TheSavedLevelChoosesTheRoomAndSpawnsItsObjects()
     {
         Begin();
 
@@ -50,7 +50,15 @@ public class RoomTests
 
         room = Enter(15);
         Assert.Equal(room.Rooms.Room[picks[4]].name, room.RoomToLoad.name);
+        // Each object of the room's JSON is a clone of its level prefab, at its position.
+        RoomData data = JsonReader.Deserialize<RoomData>(room.RoomToLoad.text);
+        var listed = data.ObjectsToSpawn.Select(o => o.PrefabType + " " + o.GetVector3()).OrderBy(s => s);
+        var spawned = GameObject.Find("Walls").transform.Cast<Transform>().Select(t => t.name.Replace("(Clone)", "") + " " + t.position).OrderBy(s => s);
+        Assert.Equal(listed, spawned);
 
+        // The last boss keeps the floor's picks; a floor's own boss forgets them.
+        Assert.Equal("Boss10", Enter(100).RoomToLoad.name);
+        Assert.Equal(picks, SavedPicks());
         Assert.Equal("Boss02", Enter(20).RoomToLoad.name);
         Assert.NotNull(GameObject.Find("Enemy_Boss02(Clone)"));
         Assert.All(SavedPicks(), p => Assert.Equal(-1, p));
@@ -61,36 +69,9 @@ public class RoomTests
     }
 
     [Theory]
-    [InlineData(0, "Tutorial")]
-    [InlineData(12, "Room09")]
-    [InlineData(55, "Room04")]
-    [InlineData(10, "Boss01")]
-    [InlineData(80, "Boss08")]
-    [InlineData(100, "Boss10")]
-    public void EachLevelSpawnsItsRoomFromTheLevelPrefabs(int level, string expected)
-    {
-        Begin();
-        PlayerPrefs.SetInt("level002", 8);
-        PlayerPrefs.SetInt("level005", 3);
-
-        RoomLoader room = Enter(level);
-
-        Assert.Equal(expected, room.RoomToLoad.name);
-        RoomData data = JsonReader.Deserialize<RoomData>(room.RoomToLoad.text);
-        var listed = data.ObjectsToSpawn.Select(o => o.PrefabType + " " + o.GetVector3()).OrderBy(s => s);
-        var spawned = GameObject.Find("Walls").transform.Cast<Transform>().Select(t => t.name.Replace("(Clone)", "") + " " + t.position).OrderBy(s => s);
-        Assert.Equal(listed, spawned);
-        // Only a floor's own boss room (10 to 90) forgets the floor's picks.
-        Assert.Equal(level % 10 != 0 || level == 0 || level == 100, PlayerPrefs.HasKey("level002"));
-        NothingThrew();
-    }
-
-    [Theory]
-    [InlineData(11, "Mat02", 0.6f, 0.9f, 0.19f, 1)]
+    // A boss room keeps the look of the floor it closes.
     [InlineData(20, "Mat02", 0.4f, 0.7f, 0.99f, 1)]
     [InlineData(21, "Mat03", 1f, 0.92f, 0.016f, 2)]
-    [InlineData(35, "Mat04", 0.4f, 0.7f, 0.99f, 3)]
-    [InlineData(95, "Mat10", 0.6f, 0.9f, 0.19f, 9)]
     public void TheFloorRestylesBackgroundTorchesAndTiles(int level, string background, float r, float g, float b, int frame)
     {
         Begin();

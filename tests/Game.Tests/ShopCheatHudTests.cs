@@ -1,4 +1,4 @@
-// Jobs 11, 13, 14, 16 and 17: the shop and casino, the cheat codes, the HUD and pause menu, the
+// The shop and casino, the cheat codes, the HUD and pause menu, the
 // triggers and spawners, overtime and the story; each played from the example's scenes and commands.
 using System.Linq;
 using System.Reflection;
@@ -46,7 +46,7 @@ public class ShopCheatHudTests
         Assert.True(thrown == null, thrown);
     }
 
-    /// <summary>Job 11: Pickup at the shop door takes the player into the filled shop, and the exit brings him back to the level's music.</summary>
+    /// <summary>Pickup at the shop door takes the player into the filled shop, and the exit brings him back to the level's music.</summary>
     [Fact]
     public void ShopDoorTakesThePlayerIntoTheShopAndBack()
     {
@@ -147,7 +147,7 @@ public class ShopCheatHudTests
         NothingThrew();
     }
 
-    /// <summary>Jobs 7 and 11: the chest's IceStaff changes the gun; 5 gold buy the shop's bombs (price 5) but not its heart container (20).</summary>
+    /// <summary>The chest's IceStaff changes the gun; 5 gold buy the shop's bombs (price 5) but not its heart container (20).</summary>
     [Fact]
     public void AChestGivesAWeaponAndTheShopSellsOnlyForEnoughGold()
     {
@@ -175,7 +175,7 @@ public class ShopCheatHudTests
         foreach (char key in keys) Do("press " + key);
     }
 
-    /// <summary>Job 13: Z B G O D fills the hearts and Z B K A B O O M gives ten bombs, each counted as a cheat.</summary>
+    /// <summary>Z B G O D fills the hearts and Z B K A B O O M gives ten bombs, each counted as a cheat.</summary>
     [Fact]
     public void CheatCodesFillHeartsAndGiveBombs()
     {
@@ -222,7 +222,7 @@ public class ShopCheatHudTests
         NothingThrew();
     }
 
-    /// <summary>Job 14: the HUD shows the saved stats and what changes them; Escape stops time under the pause panel, and resume gives it back.</summary>
+    /// <summary>The HUD shows the saved stats and what changes them; Escape stops time under the pause panel, and resume gives it back.</summary>
     [Fact]
     public void HudShowsTheStatsAndPauseStopsTime()
     {
@@ -297,7 +297,7 @@ public class ShopCheatHudTests
         NothingThrew();
     }
 
-    /// <summary>Job 16: a key switch starts the lava rising and sends a runner along its path, which goes back to the pool at the end.</summary>
+    /// <summary>A key switch starts the lava rising and sends a runner along its path, which goes back to the pool at the end.</summary>
     [Fact]
     public void KeySwitchStartsTheLavaAndARunner()
     {
@@ -357,7 +357,7 @@ public class ShopCheatHudTests
         NothingThrew();
     }
 
-    /// <summary>Job 17: once TimeTillOverTime has run out, the get-out panel shows, the music turns, the enemies speed up, ghosts come, the shop closes and its casino goes.</summary>
+    /// <summary>Once TimeTillOverTime has run out, the get-out panel shows, the music turns, the enemies speed up, ghosts come, the shop closes and its casino goes.</summary>
     [Fact]
     public void OverTimeSpeedsTheEnemiesAndChangesTheMusic()
     {
@@ -385,7 +385,7 @@ public class ShopCheatHudTests
         NothingThrew();
     }
 
-    /// <summary>Job 17: GameComplete plays the story: the epilogue, the ending, the Magician's shadow, the camera pulling back for 17 s.</summary>
+    /// <summary>GameComplete plays the story: the epilogue, the ending, the Magician's shadow, the camera pulling back for 17 s.</summary>
     [Fact]
     public void GameCompletePlaysTheStory()
     {
