@@ -53,12 +53,15 @@ public static partial class Scenes
         // The key icon shows once the key is found.
         gui.GUIKey.enabled = false;
         gui.MyGameAudio = hud.Add<GameAudio>().Blank();
-        // The pause panel's resume button takes the panel out and calls BtnResumePressed.
-        UIBtnChangePanel resume = gui.ResumeButton;
-        resume.transform.parent = gui.PausePanel.transform;
-        resume.panelManager = gui.GameOverPanelManager;
-        resume.handlerScript = gui;
-        resume.handlerMethod = "BtnResumePressed";
+        // The pause and message panels' buttons take their panel out and call BtnResumePressed.
+        gui.ResumeButton.transform.parent = gui.PausePanel.transform;
+        UIBtnChangePanel messageOk = Obj("MessageOkButton", 0, 0, gui.MessagePanel.transform).Add<UIBtnChangePanel>();
+        foreach (UIBtnChangePanel button in new[] { gui.ResumeButton, messageOk })
+        {
+            button.panelManager = gui.GameOverPanelManager;
+            button.handlerScript = gui;
+            button.handlerMethod = "BtnResumePressed";
+        }
         Obj("ScoreController").Add<ScoreController>().MyGameAudio = gui.MyGameAudio;
         Obj("CheatCodeListner").Add<CheatCodeListner>();
         return gui;
@@ -75,7 +78,14 @@ public static partial class Scenes
         Rigidbody body = p.Add<Rigidbody>();
         body.freezeRotation = true;
         p.Box(PlayerWidth, PlayerHeight, false);
-        GameAudio audio = p.Add<GameAudio>().Blank();
+        GameAudio audio = p.Add<GameAudio>();
+        // The sounds that sound zones (the FirePlace) switch on while the player is inside them.
+        audio.AudioParent = Obj("AudioParent", x, y, p.transform);
+        AudioSource zoneSound = audio.AudioParent.Add<AudioSource>();
+        zoneSound.enabled = false;
+        zoneSound.loop = true;
+        zoneSound.clip = new AudioClip("PlayerZoneSound");
+        audio.Blank();
         AnimationController ani = p.Add<AnimationController>();
         string[] bodyAnims = System.Enum.GetNames(typeof(GameEnums.PlayerAnimEnum));
         ani.MagicianSpriteBody = Sprite("MagicianBody", p.transform, bodyAnims);

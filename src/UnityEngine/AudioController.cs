@@ -10,6 +10,8 @@ using System;
 public class AudioController : MonoBehaviour {
 
     public MusicClip[] MusicClips;
+    // The clip a fade will swap in once the old music has faded out.
+    AudioClip fadingInClip;
     
 
     void Awake()
@@ -75,8 +77,11 @@ public class AudioController : MonoBehaviour {
     }
     void stopAudioInstantly()
     {
-        // A fade still waiting to swap in its clip would start that music again after the stop.
+        // A fade still waiting to swap in its clip would start that music again after the stop;
+        // its clip is taken now, so StartMusic restarts the tune that was fading in.
         StopAllCoroutines();
+        if (fadingInClip != null) audio.clip = fadingInClip;
+        fadingInClip = null;
         audio.Stop();
     }
 
@@ -144,9 +149,11 @@ public class AudioController : MonoBehaviour {
            
             // The new clip is assigned only after the old one has faded out, e.g. 2 seconds of
             // fade-out delays the switch by 2 seconds.
+            fadingInClip = mClip.Clip;
             yield return new WaitForSeconds(mClip.TimeToFadeOut);
         }
         audio.clip = mClip.Clip;
+        fadingInClip = null;
         audio.loop = _shouldLoop;
 
         // With music off the clip is still assigned, so StartMusic can later restart it.

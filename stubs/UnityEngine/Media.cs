@@ -41,6 +41,7 @@ namespace UnityEngine
         }
         /// <summary>A play-on-awake source plays the clip it has as it awakes.</summary>
         internal override void Awoken() { if (playOnAwake && enabled && clip != null) Play(); }
+        internal override void Disabled() { Stop(); }
         public void Play() { playing = true; startedAt = Time.unscaledTime; startedClip = clip; }
         public void Stop() { playing = false; }
         /// <summary>Plays the clip on a new "One shot audio" object at the position, removed when the clip ends.</summary>

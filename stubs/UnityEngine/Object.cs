@@ -209,8 +209,10 @@ namespace UnityEngine
     {
         bool isEnabled = true;
         [NonSerialized] internal bool awoken;
-        /// <summary>What the engine's own component does as it awakes.</summary>
+        /// <summary>What the engine's own component does as it awakes or is enabled again.</summary>
         internal virtual void Awoken() { }
+        /// <summary>What the engine's own component does as it is disabled.</summary>
+        internal virtual void Disabled() { }
         public bool enabled
         {
             get { return isEnabled; }
@@ -220,6 +222,7 @@ namespace UnityEngine
                 isEnabled = value;
                 if (!value && owner != null && owner.inScene && owner.active && this is MonoBehaviour) Messages.Call(this, "OnDisable", null);
                 if (value && owner != null && owner.inScene && owner.active && this is MonoBehaviour) Messages.Call(this, "OnEnable", null);
+                if (awoken && owner.active && !(this is MonoBehaviour)) { if (value) Awoken(); else Disabled(); }
             }
         }
     }

@@ -132,6 +132,12 @@ public class AudioAndEffectsTests
         Game.Run(0.6f);
         Assert.Equal(1f, Music.pitch);
         Assert.True(Music.isPlaying);
+        // Switched off and on while a new track waits to fade in: that track is the one played.
+        controller.FadeinAudio(MusicEnum.Menu, 1, 1, false, true, false);
+        Program.Click("SubMenuMusic.SetMusicOnOff");
+        Program.Click("SubMenuMusic.SetMusicOnOff");
+        Game.Run(1.1f);
+        Assert.True(Music.clip.name == "Menu" && Music.isPlaying);
         NothingThrew();
     }
 
@@ -189,6 +195,8 @@ public class AudioAndEffectsTests
         player.transform.position = new Vector3(-100, 49, 0);
         Game.Run(0.5f);
         Assert.True(fireSource.enabled && fireSource.isPlaying && fireSource.loop);
+        // The player's own zone sound is switched on with it.
+        Assert.True(player.MyGameAudio.AudioParent.audio.isPlaying);
         Assert.Equal("CasinoInferno", fireSource.clip.name);
         Assert.InRange(fireSource.volume, 0.4f, 0.6f);
         Game.Run(0.6f);

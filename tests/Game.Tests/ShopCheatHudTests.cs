@@ -294,6 +294,9 @@ public class ShopCheatHudTests
         Assert.True(gui.MessagePanel.IsShowing);
         Assert.Equal("Gems", gui.MessageHeadline.Text);
         Assert.Equal("Take the gems, then walk into the box:\nit opens the door and stops the gems.", gui.MessageText.Text);
+        // The message's own button takes it out and gives time back.
+        Do("click MessageOkButton");
+        Assert.True(Time.timeScale == 1 && !gui.MessagePanel.IsShowing);
         NothingThrew();
     }
 
