@@ -23,8 +23,8 @@ public static partial class Scenes
 
     public const int OrdinaryRooms = 9, BossRooms = 10;
 
-    /// <summary>Tileset animations, one a floor (index 0 the tutorial, 10 the last boss), that RoomLoader picks by floor.</summary>
-    public static readonly string[] FloorAnims = Enumerable.Range(0, 11).Select(i => "Floor" + i.ToString("00")).ToArray();
+    /// <summary>Tileset animations, one a floor (index 0 the tutorial), that RoomLoader picks by floor.</summary>
+    public static readonly string[] FloorAnims = Enumerable.Range(0, 10).Select(i => "Floor" + i.ToString("00")).ToArray();
 
     public const float Tile = 10;
 

@@ -248,6 +248,7 @@ public class GameStateController : MonoBehaviour
 					
 				}
 				myGameState.levelStates[i]=thisLevelState;
+				myGameState.InitLevelDictionary(SpawnController.ThisSpawnController.LevelContainerObject.Levels);
 				setSplitStringFromLevelState(thisLevelState);
 			
 			}	

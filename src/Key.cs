@@ -49,7 +49,9 @@ public class Key : LevelPrefab
 	
 	void OnTriggerEnter(Collider colliderObject)
 	{
-		// Reacts to any collider entering, not only the player.
+		// Only the player takes the key.
+		if (!colliderObject.CompareTag("Player"))
+			return;
 		myGuiController.FoundKey();
 		
 		

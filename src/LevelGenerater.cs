@@ -80,7 +80,7 @@ public class LevelGenerater : MonoBehaviour
     }
     void RandWeapon()
     {
-        if (SpawnWeapon.Chests != null)
+        if (SpawnWeapon.Chests != null && SpawnWeapon.Chests.Length != 0)
         {
           int ChestChoise = Random.Range(0, SpawnWeapon.Chests.Length);
           ChosenChest = SpawnWeapon.Chests[ChestChoise];
@@ -101,7 +101,7 @@ public class LevelGenerater : MonoBehaviour
     void RandomCube()
     {
         // Only levels up to 9 pick a block here; on later levels SelectedCube keeps its previous
-        // value, which is null before the first pick.
+        // value, which is null before the first pick, and Generate then leaves the cell empty.
         if (PlayerPrefs.GetInt("level") <= 9)
         {
             // Random.Range with ints excludes the upper bound, so randValue runs from 1 to 99.
@@ -149,12 +149,12 @@ public class LevelGenerater : MonoBehaviour
         if (Free)
         {
             // A 1-in-99 chance per cell, so a level may end with no chest at all.
-            if (PowerUp == 98 && !GotPowerUp)
+            if (PowerUp == 98 && !GotPowerUp && ChosenChest != null)
             {
                 Instantiate(ChosenChest, new Vector3(xValue, yValue, 0), transform.rotation);
                 GotPowerUp = true;
             }
-            else
+            else if (SelectedCube != null)
             {
              Instantiate(SelectedCube, new Vector3(xValue, yValue, 0), transform.rotation);
             }

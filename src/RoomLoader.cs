@@ -786,8 +786,8 @@ public class RoomLoader : MonoBehaviour
 			}
 			
 			// Applies the tileset frame to every sprite in a boss room, not only lights. Boss
-			// rooms use the previous floor's frame, so level 40 uses index 3.
-			if (thisLevel == 10 || thisLevel == 20 || thisLevel ==30 || thisLevel == 40 || thisLevel == 50 || thisLevel == 60 || thisLevel == 70 || thisLevel == 80 || thisLevel == 90)
+			// rooms use the previous floor's frame, so level 40 uses index 3 and level 100 index 9.
+			if (thisLevel == 10 || thisLevel == 20 || thisLevel ==30 || thisLevel == 40 || thisLevel == 50 || thisLevel == 60 || thisLevel == 70 || thisLevel == 80 || thisLevel == 90 || thisLevel == 100)
 			{
 				if ((PackedSprite)go.GetComponent(typeof(PackedSprite)) != null)
 				{
@@ -817,8 +817,8 @@ public class RoomLoader : MonoBehaviour
 			else
 			{
 				// Ordinary rooms use the floor number as the frame index. Example: room 57 uses
-				// index 5.
-				if (firstDigt >= 1 )
+				// index 5. Floor 7 draws its own below.
+				if (firstDigt >= 1 && firstDigt != 7)
 				{
 					if ((PackedSprite)go.GetComponent(typeof(PackedSprite)) != null)
 					{

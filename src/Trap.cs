@@ -162,8 +162,10 @@ public class Trap : LevelPrefab {
 			}
 		}else if (firstDigt == 9){
 			if (level == 90){
-				int RandomPool9 = Random.Range(0,SpawnTrapD09.Trap09.Length);
-				ChosenTrap = SpawnTrapD09.Trap09[RandomPool9];
+				if ( SpawnTrapD09.Trap09.Length != 0 ){
+					int RandomPool9 = Random.Range(0,SpawnTrapD09.Trap09.Length);
+					ChosenTrap = SpawnTrapD09.Trap09[RandomPool9];
+	        	}
 			}else{
 				if ( SpawnTrapD10.Trap10.Length != 0 ){
 					int RandomPool10 = Random.Range(0,SpawnTrapD10.Trap10.Length);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Pickup key. On first contact it plays its pressed animation and collect sound, runs the trigger
+/// Pickup key. On the player's first contact it plays its pressed animation and collect sound, runs the trigger
 /// chain once and then removes itself.
 /// </summary>
 public class TriggerKey : Trigger {
@@ -32,6 +32,10 @@ public class TriggerKey : Trigger {
 
     void OnTriggerEnter(Collider triggerCollider)
     {
+        // Only the player takes the key.
+        if (!triggerCollider.CompareTag("Player"))
+            return;
+
         // Sprite and sound run before the hasFired check, so they play on every contact the object
         // survives.
         thisSprite.PlayAnim("down");

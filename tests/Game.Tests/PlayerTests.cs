@@ -186,6 +186,14 @@ public class PlayerTests
         Vector3 keyAt = At(key);
         Assert.False(gui.GUIKey.enabled);
 
+        // A shot through the key leaves it to the player.
+        GameObject shot = Scenes.Obj("Shot", keyAt.x, keyAt.y);
+        shot.Add<Rigidbody>().useGravity = false;
+        shot.Box(1, 1, true);
+        Game.Run(0.1f);
+        Assert.True(key != null);
+        UnityEngine.Object.Destroy(shot);
+
         // The first gold lies on the way to the ladder.
         Ladder ladder = UnityEngine.Object.FindObjectsOfType<Ladder>().OrderBy(l => At(l).x).First();
         int onTheWay = UnityEngine.Object.FindObjectsOfType<GoldPickUp>().Where(g => At(g).x < At(ladder).x).Sum(g => g.Nuggets);

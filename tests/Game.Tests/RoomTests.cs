@@ -63,6 +63,11 @@ public class RoomTests
         Assert.NotNull(GameObject.Find("Enemy_Boss02(Clone)"));
         Assert.All(SavedPicks(), p => Assert.Equal(-1, p));
 
+        // Floor 7 draws a tileset for each piece, so its walls differ.
+        Enter(71);
+        Assert.True(GameObject.Find("Walls").transform.Cast<Transform>().Where(t => t.name == "Wall_Casttle(Clone)")
+            .Select(t => t.GetComponent<PackedSprite>().defaultAnim).Distinct().Count() > 1);
+
         Enter(101);
         Assert.Equal("GameComplete", Application.loadedLevelName);
         NothingThrew();
@@ -72,6 +77,8 @@ public class RoomTests
     // A boss room keeps the look of the floor it closes.
     [InlineData(20, "Mat02", 0.4f, 0.7f, 0.99f, 1)]
     [InlineData(21, "Mat03", 1f, 0.92f, 0.016f, 2)]
+    // The last boss keeps floor 9's tiles.
+    [InlineData(100, "Mat10", 1f, 0.6f, 0.2f, 9)]
     public void TheFloorRestylesBackgroundTorchesAndTiles(int level, string background, float r, float g, float b, int frame)
     {
         Begin();

@@ -314,6 +314,13 @@ public class ShopCheatHudTests
         player.transform.position = GameObject.Find("DoorBox").transform.position;
         Do("wait 0.1");
         TriggerKey key = Game.Find<TriggerKey>();
+        // A shot through the switch leaves it to the player.
+        GameObject shot = Scenes.Obj("Shot", key.transform.position.x, key.transform.position.y);
+        shot.Add<Rigidbody>().useGravity = false;
+        shot.Box(1, 1, true);
+        Do("wait 0.1");
+        Assert.True(key != null);
+        Object.Destroy(shot);
         player.transform.position = key.transform.position;
         Do("wait 0.1");
         Assert.True(key == null);
