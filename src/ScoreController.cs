@@ -159,7 +159,6 @@ public class ScoreController : MonoBehaviour
         levelState.levelEnum = currentLevel.levelName;
         levelState.medalInfo = myMedalInfo;
         levelState.Score = calcScore(currentLevel, myMedalInfo, myTime);
-        GameStateController.SetLevelState(levelState, true);
 
         GameEnums.LevelEnum unLockLevel;
         // The next level is unlocked only when the level names one; a last level unlocks nothing.
