@@ -849,7 +849,7 @@ public static partial class Scenes
         {
             GameObject f = Child(g, "Foot" + (i + 1), x, 214);
             // It hurts with its trigger on the way down; myCollider, the solid sole, is only
-            // switched on for the moment it has landed.
+            // switched on while it rests on the floor.
             f.Box(14, 16, true);
             Foot foot = f.Add<Foot>();
             foot.myCollider = f.Box(14, 16, false);

@@ -3,6 +3,7 @@ using System.Collections;
 
 public class BossKill : MonoBehaviour
 {
+	bool slowed;
 	// Use this for initialization
 	void Start ()
 	{
@@ -13,6 +14,7 @@ public class BossKill : MonoBehaviour
 		if(Time.timeScale == 1)
 		{
 			Time.timeScale = 0.5f;
+			slowed = true;
 		}
 	}
 	
@@ -38,7 +40,10 @@ public class BossKill : MonoBehaviour
 		
 		aController.SetPitch(0.5f,0.5f,0.1f,true,1.0f);
 		
-		// Sets normal speed even if this script did not change it.
-		Time.timeScale = 1;
+		// Sets normal speed only if this script slowed it.
+		if(slowed)
+		{
+			Time.timeScale = 1;
+		}
 	}
 }

@@ -251,7 +251,9 @@ public class BossScriptNoMovement : EnemyObject
                 int myBosses = PlayerPrefs.GetInt("BossKilled");
                 int add = myBosses + 1;
                 PlayerPrefs.SetInt("BossKilled", add);
-                // Destroying the boss ends its coroutines, so FixedUpdate cannot repeat the drops.
+                // The destroy takes effect at the end of the frame; StopAll keeps the fixed steps
+                // left in it from repeating the drops.
+                StopAll = true;
                 Destroy(gameObject);
             }
         }
@@ -470,9 +472,10 @@ public class BossScriptNoMovement : EnemyObject
 
     IEnumerator Poison(float PoisonDMG)
     {
-        // The current colour is saved as the restore colour; if taken while already tinted, the
-        // tint is restored instead.
-        thisColor = renderer.material.color;
+        // The current colour is saved as the restore colour, unless it is a tint of an effect
+        // already running.
+        if (renderer.material.color != Color.blue && renderer.material.color != Color.green)
+            thisColor = renderer.material.color;
         ResetPoint = WaitTime * 2;
         yield return new WaitForSeconds(PoisonDMG);
         PoisonOn = false;
@@ -481,7 +484,8 @@ public class BossScriptNoMovement : EnemyObject
 
     IEnumerator Freezing(float FreezeTime)
     {
-        thisColor = renderer.material.color;
+        if (renderer.material.color != Color.blue && renderer.material.color != Color.green)
+            thisColor = renderer.material.color;
         ResetPoint = WaitTime * 2;
         yield return new WaitForSeconds(FreezeTime);
         Freeze = false;

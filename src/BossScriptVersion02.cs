@@ -68,15 +68,13 @@ public class BossScriptVersion02 : EnemyObject {
 
     protected override void Start()
     {
-		// This reads SpawnController.ThisSpawnController before the null check below, so a scene
-		// without a controller fails here before one can be created.
-		myAudioController = SpawnController.ThisSpawnController.AudioControllerObject;
         myMover = (SimpleMoveScript)GetComponent(typeof(SimpleMoveScript));
 
         if (SpawnController.ThisSpawnController == null)
         {
             SpawnController.CreateSpawnController();
         }
+		myAudioController = SpawnController.ThisSpawnController.AudioControllerObject;
         mySpawnController = SpawnController.ThisSpawnController;
         myPlayer = mySpawnController.PlayerObject;
 		thisSprite = (PackedSprite)gameObject.transform.GetComponent (typeof(PackedSprite));
@@ -108,18 +106,22 @@ public class BossScriptVersion02 : EnemyObject {
     }
 
     /// <summary>
-    /// Called by a gun when it dies: it counts the loss, tries the next gun, and also starts a
-    /// minion wave, so two chains can run at once.
+    /// Called by a gun when it dies, which ends the chain it was in: it counts the loss; the last
+    /// gun's loss opens the boss up at once, any other starts a minion wave, then a new round.
     /// </summary>
     public void DeadGun()
     {
         DeadGuns ++ ;
        
-        SelectGunAndFire();
-
-        number = 0;//start spawning
-        StartCoroutine(SpawnMinions(1f));
-        
+        if (ChosenGun.Gun.Length == DeadGuns)
+        {
+            SelectGunAndFire();
+        }
+        else
+        {
+            number = 0;//start spawning
+            StartCoroutine(SpawnMinions(1f));
+        }
     }
     
     /// <summary>
@@ -250,6 +252,7 @@ public class BossScriptVersion02 : EnemyObject {
                     int BossCount = PlayerPrefs.GetInt("BossKilled");
                     int Boss = BossCount + 1;
                     PlayerPrefs.SetInt("BossKilled", Boss);
+                    StopAll = true;//no more drops in the steps left before the destroy takes effect
                     Destroy(gameObject);//destroy this boss
                 }
             }
@@ -341,9 +344,8 @@ public class BossScriptVersion02 : EnemyObject {
 	/// </summary>
 	public void StartFreeze(float FreezeTime)
 	{
-		// A second freeze during the first stores the already slowed Speed, so when both end the
-		// speed stays reduced.
-		NormalSpeed = Speed;
+		// A second freeze during the first keeps the speed saved by the first.
+		if (!Freeze) NormalSpeed = Speed;
 		Freeze = true;//boss in freeze mode
 		Speed -= Speed/10;//reduce the speed
 
@@ -359,9 +361,10 @@ public class BossScriptVersion02 : EnemyObject {
 	}
 	IEnumerator Poison(float PoisonDMG)
 	{
-		// The colour is saved when the effect starts; starting it while the sprite is tinted saves
-		// the tint as the normal colour.
-		thisColor = renderer.material.color;
+		// The colour is saved when the effect starts, unless the sprite is tinted by an effect
+		// already running.
+		if (renderer.material.color != Color.blue && renderer.material.color != Color.green)
+			thisColor = renderer.material.color;
 		ResetPoint = WaitTime*2;
 
 		yield return new WaitForSeconds(PoisonDMG);
@@ -372,7 +375,8 @@ public class BossScriptVersion02 : EnemyObject {
 
 	IEnumerator Freezing(float FreezeTime)
 	{
-		thisColor = renderer.material.color;
+		if (renderer.material.color != Color.blue && renderer.material.color != Color.green)
+			thisColor = renderer.material.color;
 		ResetPoint = WaitTime*2;
 
 		yield return new WaitForSeconds(FreezeTime);

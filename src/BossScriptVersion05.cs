@@ -100,14 +100,12 @@ public class BossScriptVersion05 : EnemyObject
 	
 	protected override void Start () 
 	{
-		// This reads ThisSpawnController before the null check below, so a missing controller
-		// fails here before it can be created.
-		myAudioController = SpawnController.ThisSpawnController.AudioControllerObject;
 		myMover = (SimpleMoveScript)GetComponent(typeof(SimpleMoveScript));
 		if (SpawnController.ThisSpawnController == null)
 		{
 			SpawnController.CreateSpawnController();
 		}
+		myAudioController = SpawnController.ThisSpawnController.AudioControllerObject;
 		mySpawnController = SpawnController.ThisSpawnController;
 		myPlayer = mySpawnController.PlayerObject;
 		thisSprite = (PackedSprite)gameObject.transform.GetComponent(typeof(PackedSprite));
@@ -142,15 +140,22 @@ public class BossScriptVersion05 : EnemyObject
 	}
 
 	/// <summary>
-	/// Called when a gun is destroyed; minions spawn after one second and a new round starts when
+	/// Called when a gun is destroyed, which ends the chain it was in; the last gun's loss opens
+	/// the boss up at once, otherwise minions spawn after one second and a new round starts when
 	/// they are done.
 	/// </summary>
 	public void DeadGun ()
 	{
 		DeadGuns++;
-		SelectGunAndFire();
-		number = 0;
-		StartCoroutine (SpawnMinions (1));		
+		if (ChosenGun.Gun.Length == DeadGuns)
+		{
+			SelectGunAndFire();
+		}
+		else
+		{
+			number = 0;
+			StartCoroutine (SpawnMinions (1));
+		}
 	}
 
 	/// <summary>
@@ -267,6 +272,9 @@ public class BossScriptVersion05 : EnemyObject
 					int myBossKilled = PlayerPrefs.GetInt("BossKilled");
 					int newBossKilled = myBossKilled + 1;
 					PlayerPrefs.SetInt ("BossKilled",newBossKilled);
+					// The destroy takes effect at the end of the frame; StopAll keeps the fixed
+					// steps left in it from repeating the drops.
+					StopAll = true;
 					Destroy(gameObject);
 				}
 			}
@@ -353,7 +361,8 @@ public class BossScriptVersion05 : EnemyObject
 	
 	public void StartFreeze (float FreezeTime)
 	{
-		NormalSpeed = Speed;
+		// A second freeze during the first keeps the speed saved by the first.
+		if (!Freeze) NormalSpeed = Speed;
 		Freeze = true;
 		// Integer division: Speed 25 becomes 23, and a Speed below 10 is left unchanged.
 		Speed = Speed - Speed/10;
@@ -369,9 +378,9 @@ public class BossScriptVersion05 : EnemyObject
 	
 	IEnumerator Poison (float PoisonDMG)
 	{
-		// The tint is captured at start; if it is taken while another effect is flashing, that
-		// flash colour is what gets restored.
-		thisColor = renderer.material.color;
+		// The colour is captured at start, unless another effect's flash has tinted it.
+		if (renderer.material.color != Color.blue && renderer.material.color != Color.green)
+			thisColor = renderer.material.color;
 		ResetPoint = WaitTime*2;
 		yield return new WaitForSeconds(PoisonDMG);
 		PoisonOn = false;
@@ -380,7 +389,8 @@ public class BossScriptVersion05 : EnemyObject
 	
 	IEnumerator Freezing (float FreezeTime)
 	{
-		thisColor = renderer.material.color;
+		if (renderer.material.color != Color.blue && renderer.material.color != Color.green)
+			thisColor = renderer.material.color;
 		ResetPoint = WaitTime*2;
 		yield return new WaitForSeconds(FreezeTime);
 		Speed = NormalSpeed;

@@ -46,7 +46,8 @@ public class DevilControl : LevelPrefab
 
     IEnumerator WaitOne()
     {
-        // Stomps repeat every 2 s while footRunning; the 14 s timer clears it.
+        // Stomps repeat every 2 s while footRunning; the 14 s timer clears it and stops the
+        // pending wait, so a stomp phase picked again starts one chain only.
         yield return new WaitForSeconds(2);
         PhaseOne();
     }
@@ -157,6 +158,7 @@ public class DevilControl : LevelPrefab
     IEnumerator Wait14sec()
     {
         yield return new WaitForSeconds(14);
+        StopAllCoroutines();
         footRunning = false;
         RandomPhase();
     }
@@ -164,6 +166,7 @@ public class DevilControl : LevelPrefab
     IEnumerator Wait6sec()
     {
         yield return new WaitForSeconds(6);
+        StopAllCoroutines();
         handRunning = false;
         RandomPhase();
     }

@@ -74,7 +74,7 @@ public class EnemyWeaponDamage : EnemyObject{
 				Destroy(gameObject);
 				
 			}
-			if (DestroyOnImpact == true){
+			else if (DestroyOnImpact == true){
 				if (Bang != null){
 					if (BangSprite == true){
 						Instantiate(Bang, transform.position, new Quaternion(0,0,0,0));

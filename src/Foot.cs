@@ -52,10 +52,11 @@ public class Foot : EnemyObject
 		}
 		// The stomp effect appears 40 units below the landing height.
 		Instantiate(Stomp, new Vector3(transform.position.x, DownVal-40, transform.position.z), transform.rotation);
-		// Waits one second longer than the descent, so the collider turns on after the foot
-		// settles.
-		yield return new WaitForSeconds(timeDown+1);
+		// The collider turns on once the descent is over and stays on while the foot rests for a
+		// second.
+		yield return new WaitForSeconds(timeDown);
 		myCollider.enabled = true;
+		yield return new WaitForSeconds(1);
 		StartCoroutine(GoUp());
 	} 
 	

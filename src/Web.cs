@@ -33,10 +33,10 @@ public class Web : MonoBehaviour
 		renderer.material.color = new Color(1, 1, 1, myColor);
 		count --;
 		// When the web dies with the player inside, speeds and the ladder flag are put back before
-		// it is destroyed.
+		// it is destroyed; a player who has left keeps them.
 		if(count <= 0)
 		{
-			if(myPlayer != null)
+			if(myPlayer != null && setSpeed)
 			{
 				myPlayer.movement.walkSpeed = startSpeedW;
 				myPlayer.movement.runSpeed = startSpeedR;

@@ -432,10 +432,12 @@ public class CombatTests
         Assert.True(player.Heart < 10);
         Assert.All(ladders, l => Assert.False(l.enabled));
 
-        while (boss != null && Time.time < 25) Host.Step(Program.Frame);
+        // It falls in a slow frame of several physics steps, and drops and counts once.
+        while (boss != null && Time.time < 25) Host.Step(boss.Dead ? 0.1f : Program.Frame);
         Input.SetButton("Fire1", false);
         Assert.True(boss == null);
         Assert.Equal(1, PlayerPrefs.GetInt("BossKilled"));
+        Assert.Single(All<Key>());
         Assert.All(ladders, l => Assert.True(l.enabled));
         Game.Run(0.1f);
         Assert.Equal(0.5f, Time.timeScale);
@@ -461,7 +463,7 @@ public class CombatTests
     [Fact]
     public void AGunBossOpensUpOnlyWhenItsGunsAreDown()
     {
-        Arena("BlueStaff");
+        Player player = Arena("BlueStaff");
         // Sniper shots always double here: 60, a gun's whole health.
         Scenes.CombatPrefab("Sniper01").GetComponent<WeaponDamage>().ChangeOfCritDMg = 9;
         BossScriptVersion02 boss = PutLevel(GameEnum.PrefabEnum.Enemy_Boss02, 60, 6).GetComponent<BossScriptVersion02>();
@@ -495,6 +497,29 @@ public class CombatTests
         // Minions come in waves now, 3 s after the last gun fell.
         Game.Run(3);
         Assert.NotEmpty(All<SimpleEnemy>());
+
+        // On both kinds of gun boss a gun shot down ends its turn: the others fire one at a time,
+        // and once all are down two minions come every 4 s.
+        GameObject last = boss.gameObject;
+        foreach (GameEnum.PrefabEnum kind in new[] { GameEnum.PrefabEnum.Enemy_Boss08A, GameEnum.PrefabEnum.Enemy_Boss05 })
+        {
+            Object.Destroy(last);
+            player.Heart = 50;
+            Game.Run(0.1f);
+            last = PutLevel(kind, 60, 6);
+            ShootBoss[] row = last.GetComponentsInChildren(typeof(ShootBoss)).Cast<ShootBoss>().ToArray();
+            foreach (ShootBoss gun in row)
+            {
+                for (; !gun.TakeDmg && Time.time < 300; Host.Step(Program.Frame))
+                    Assert.True(row.Count(g => g != null && g.TakeDmg) <= 1);
+                Shoot("Sniper01", gun.transform.position + new Vector3(0, 20, 0), gun.transform.position);
+                Game.Run(0.5f);
+                Assert.True(gun == null);
+            }
+            int minions = All<SimpleEnemy>().Length;
+            Game.Run(8);
+            Assert.Equal(4, All<SimpleEnemy>().Length - minions);
+        }
         NothingThrew();
     }
 
@@ -544,12 +569,18 @@ public class CombatTests
         float lowestFoot = 220, nearestHand = 150;
         Vector3 devilStart = devil.transform.position;
         bool devilFlew = false;
-        // Each phase has its music; the run goes on 3 s after the last one has started.
+        // Each phase has its music; the run goes on 12 s after the last one has started. A phase
+        // picked again stomps or sweeps no faster, and a landed foot sets its sole down.
         float end = 120;
+        int stomps = 0, sweeps = 0;
+        bool soleDown = false;
         while (Time.time < end)
         {
-            if (seen.Count == 3 && end == 120) end = Time.time + 3;
+            if (seen.Count == 3 && end == 120) end = Time.time + 12;
             Host.Step(Program.Frame);
+            stomps = Math.Max(stomps, control.FootCount);
+            sweeps = Math.Max(sweeps, control.HandCount);
+            soleDown |= feet.Any(f => f.myCollider.enabled);
             if (music.audio.clip != null && music.audio.clip.name.StartsWith("Satan")) seen.Add(music.audio.clip.name);
             lowestFoot = Math.Min(lowestFoot, feet.Min(f => f.transform.position.y));
             nearestHand = Math.Min(nearestHand, hands.Min(h => Math.Abs(h.transform.position.x - 30)));
@@ -559,6 +590,9 @@ public class CombatTests
         Assert.Equal(8, lowestFoot, 1);
         Assert.InRange(nearestHand, 0, 11);
         Assert.True(devilFlew);
+        Assert.InRange(stomps, 6, 7);
+        Assert.InRange(sweeps, 5, 6);
+        Assert.True(soleDown);
         Assert.True(player.Heart < 50);
         Assert.Equal("Arena", Application.loadedLevelName);
 
