@@ -165,11 +165,12 @@ public class AnimationController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Repeated hits while already in Hit do not start another flash coroutine.
+	/// Repeated hits while already in Hit do not start another flash coroutine, and a hit leaves
+	/// the death state be.
 	/// </summary>
 	public void Hit(float HitTime){
 
-		if(mystate != GameEnums.PlayerAnimEnum.Hit){
+		if(mystate != GameEnums.PlayerAnimEnum.Hit && mystate != GameEnums.PlayerAnimEnum.Death){
 			mystate = GameEnums.PlayerAnimEnum.Hit;
 			hit = true;
 			StartCoroutine(HitPlayer(HitTime));

@@ -69,10 +69,10 @@ public class BackgroundController : MonoBehaviour {
 
         // Subtracting the delta times -1 moves the offset the same way as the player; a layer's
         // speed sets its depth.
-        BgLayer1Mat.mainTextureOffset = BgLayer1Mat.mainTextureOffset - dPos * Layer1Speed *Time.deltaTime* -1;
-        BgLayer2Mat.mainTextureOffset = BgLayer2Mat.mainTextureOffset - dPos * Layer2Speed * Time.deltaTime * -1;
-        BgLayer3Mat.mainTextureOffset = BgLayer3Mat.mainTextureOffset - dPos * Layer3Speed * Time.deltaTime * -1;
-        BgLayer4Mat.mainTextureOffset = BgLayer4Mat.mainTextureOffset - dPos * Layer4Speed * Time.deltaTime * -1;
+        BgLayer1Mat.mainTextureOffset = BgLayer1Mat.mainTextureOffset - dPos * Layer1Speed * -1;
+        BgLayer2Mat.mainTextureOffset = BgLayer2Mat.mainTextureOffset - dPos * Layer2Speed * -1;
+        BgLayer3Mat.mainTextureOffset = BgLayer3Mat.mainTextureOffset - dPos * Layer3Speed * -1;
+        BgLayer4Mat.mainTextureOffset = BgLayer4Mat.mainTextureOffset - dPos * Layer4Speed * -1;
 
 
         // Clouds move only on x at a constant rate and ignore the player.

@@ -25,6 +25,19 @@ public class Collectable : MonoBehaviour
 		}
 	}
 	
+	//Gives this object back to its spawner's pool, or destroys it when no spawner made it, as when it is taken.
+	internal void DestroyMe()
+	{
+		if (mySpawner != null)
+		{
+			mySpawner.ResetSpawnedObject(mySpawnerPoolIndex);
+		}
+		else
+		{
+			Destroy(gameObject);
+		}
+	}
+	
 	//Adds the value of the spanwer and its array index to this object, so it can be given back when taken.
 	internal void AddSpawnValues(ObjectSpawnerTriggerTarget objectSpawnerTriggerTarget, int indexNum)
 	{

@@ -77,9 +77,8 @@ public class GuiController : MonoBehaviour
 
 	void Update ()
     {
-        // GetButton is true on every held frame, so holding Pause calls BtnPausePressed
-        // repeatedly.
-        if (Input.GetKeyDown(KeyCode.Escape) || Input.GetButton("Pause"))
+        // Like Escape, the Pause button pauses once per press, not on every held frame.
+        if (Input.GetKeyDown(KeyCode.Escape) || Input.GetButtonDown("Pause"))
         {
             BtnPausePressed();
         }
@@ -385,7 +384,7 @@ public class GuiController : MonoBehaviour
         
         else if (_UIManagerEnum == UIManagerEnum.GameUI)
         {
-            GameOverPanelManager.BringIn(PausePanel, _Direction);
+            GameOverPanelManager.BringIn(GUIForGame, _Direction);
         }
         else if (_UIManagerEnum == UIManagerEnum.GetOut)
         {

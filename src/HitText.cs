@@ -19,8 +19,7 @@ public class HitText : MonoBehaviour
 	void Update () 
 	{
 		transform.Translate (Vector3.up * Time.deltaTime * Speed);
-        // SetEulerAngles acts on a copy of the rotation, so the transform is not changed.
-        transform.rotation.SetEulerAngles(0f, 0f, 0f);
+        transform.rotation = Quaternion.identity;
 		// A new coroutine starts every frame; the first one to finish destroys the object after
 		// TimeToDestroy.
 		StartCoroutine (Wait());

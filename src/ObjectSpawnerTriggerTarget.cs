@@ -186,8 +186,7 @@ public class ObjectSpawnerTriggerTarget : TriggerTarget
 		}
 		
 		setToActive(objectPool[mySpawnerPoolIndex], false);
-		// Resets to this spawner's position even when a custom spawn location was used at
-		// creation.
-		objectPool[mySpawnerPoolIndex].transform.position = transform.position - replacementSpawnVector;
+		// Resets to the spawn location used at creation, this spawner's or the custom one.
+		objectPool[mySpawnerPoolIndex].transform.position = (ShouldUseCustomSpawnLocation ? CustomSpawnPos.position : transform.position) - replacementSpawnVector;
 	}
 }

@@ -69,7 +69,7 @@ public class PathMovement : MonoBehaviour
 			percentComplete = (timeSpend/(animTime*0.01f))*0.01f;
 			
 			//If precentage complete, then the end of the path is reached.
-			if(percentComplete >= 1)
+			if(percentComplete >= 1 && DestroyWhenPathComplete)
 			{
 				//Determines which type of Movement Object it is and calls the Destroy or Reset methods from them.
 				
@@ -89,6 +89,19 @@ public class PathMovement : MonoBehaviour
 					if(thisMenuPlayer != null)
 					{
 						thisMenuPlayer.Reset();
+					}
+					else
+					{
+						//ANY OTHER MOVEMENT OBJECT: A COLLECTABLE GOES BACK TO ITS SPAWNER'S POOL, ANYTHING ELSE IS DESTROYED.
+						Collectable thisCollectable = (Collectable)thisGameObject.GetComponent(typeof(Collectable));
+						if(thisCollectable != null)
+						{
+							thisCollectable.DestroyMe();
+						}
+						else
+						{
+							Destroy(thisGameObject);
+						}
 					}
 				}	
 			}

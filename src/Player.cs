@@ -664,11 +664,14 @@ public class Player : MonoBehaviour
        //This is now handled in the ScoreController
     }
 
+    private int invulnerableCalls;
     private IEnumerator<WaitForSeconds> waitForInvulnerable()
     {
         // Waits for whatever invulnerableTime is when the coroutine starts: 2 s normally, 15 s
-        // under the cheat.
+        // under the cheat. Only the latest one ends it, so an earlier one cuts no cheat short.
+        int thisCall = ++invulnerableCalls;
         yield return new WaitForSeconds((float)invulnerableTime);
+        if (thisCall != invulnerableCalls) yield break;
         if (Mario == true)
         {
             Mario = false;
@@ -729,8 +732,9 @@ public class Player : MonoBehaviour
     /// </summary>
     IEnumerator<WaitForSeconds> WaitToQuit()
     {
+        int thisCall = invulnerableCalls;
         yield return new WaitForSeconds(15.0f);
-        _CameraBlur.enabled = false;
+        if (thisCall == invulnerableCalls) _CameraBlur.enabled = false;
     }
 
 }

@@ -72,12 +72,9 @@ public class SpawnController : MonoBehaviour
         playerObject = null;
     }
 
-    /// <summary>
-    /// Only clears the local parameter, so the registered GuiController reference stays set.
-    /// </summary>
     internal void UnRegister(GuiController _guiObject)
     {
-        _guiObject = null;    
+        guiControllerObject = null;    
     }
 
     public Player PlayerObject

@@ -292,7 +292,7 @@ public class WeaponDamage : MonoBehaviour
             {
                 if (rigidbody.isKinematic == false) rigidbody.isKinematic = true;
                 transform.Translate(Vector3.up * Time.deltaTime * 4, Space.Self);
-                transform.rotation.SetEulerAngles(0, 0, 0);
+                transform.rotation = Quaternion.identity;
             }
         } 
 

@@ -639,7 +639,7 @@ public class WeaponSelected : MonoBehaviour
 				// keeps its base damage and range.
 				cloneBulletScript.EnemyDamage = cloneBulletScript.EnemyDamage + ExtraDamage;
 				cloneBulletScript.RangeDis = cloneBulletScript.RangeDis + ExtraRange;
-				cloneBulletScript.bulletforce = BlueStaff.BulletForce;
+				cloneBulletScript.bulletforce = RedStaff.BulletForce;
 				
 				
 				// bulletSize 0 keeps the prefab's own scale. Values 1 to 4 give 1.2, 1.3, 1.4 and
@@ -746,7 +746,7 @@ public class WeaponSelected : MonoBehaviour
 				cloneBulletScript = (WeaponDamage)clone.GetComponent(typeof(WeaponDamage));
 				cloneBulletScript.EnemyDamage = cloneBulletScript.EnemyDamage + ExtraDamage;
 				cloneBulletScript.RangeDis = cloneBulletScript.RangeDis + ExtraRange;
-				cloneBulletScript.bulletforce = BlueStaff.BulletForce;
+				cloneBulletScript.bulletforce = PickAxe.BulletForce;
 				
 				
 				
@@ -779,7 +779,7 @@ public class WeaponSelected : MonoBehaviour
 				cloneBulletScript = (WeaponDamage)clone2.GetComponent(typeof(WeaponDamage));
 				cloneBulletScript.EnemyDamage = cloneBulletScript.EnemyDamage + ExtraDamage;
 				cloneBulletScript.RangeDis = cloneBulletScript.RangeDis + ExtraRange;
-				cloneBulletScript.bulletforce = BlueStaff.BulletForce;
+				cloneBulletScript.bulletforce = PickAxe.BulletForce;
 				
 				
 				if(bulletSize != 0)
@@ -813,7 +813,7 @@ public class WeaponSelected : MonoBehaviour
 				cloneBulletScript = (WeaponDamage)clone3.GetComponent(typeof(WeaponDamage));
 				cloneBulletScript.EnemyDamage = cloneBulletScript.EnemyDamage + ExtraDamage;
 				cloneBulletScript.RangeDis = cloneBulletScript.RangeDis + ExtraRange;
-				cloneBulletScript.bulletforce = BlueStaff.BulletForce;
+				cloneBulletScript.bulletforce = PickAxe.BulletForce;
 				
 				if(bulletSize != 0)
 				{
@@ -865,7 +865,7 @@ public class WeaponSelected : MonoBehaviour
 				cloneBulletScript = (WeaponDamage)clone.GetComponent(typeof(WeaponDamage));
 				cloneBulletScript.EnemyDamage = cloneBulletScript.EnemyDamage + ExtraDamage;
 				cloneBulletScript.RangeDis = cloneBulletScript.RangeDis + ExtraRange;
-				cloneBulletScript.bulletforce = BlueStaff.BulletForce;
+				cloneBulletScript.bulletforce = Sniper.BulletForce;
 				
 				if(bulletSize != 0)
 				{
@@ -913,7 +913,7 @@ public class WeaponSelected : MonoBehaviour
 				cloneBulletScript = (WeaponDamage)clone.GetComponent(typeof(WeaponDamage));
 				cloneBulletScript.EnemyDamage = cloneBulletScript.EnemyDamage + ExtraDamage;
 				cloneBulletScript.RangeDis = cloneBulletScript.RangeDis + ExtraRange;
-				cloneBulletScript.bulletforce = BlueStaff.BulletForce;
+				cloneBulletScript.bulletforce = Canon.BulletForce;
 				
 				
 				
@@ -963,7 +963,7 @@ public class WeaponSelected : MonoBehaviour
 				cloneBulletScript = (WeaponDamage)clone.GetComponent(typeof(WeaponDamage));
 				cloneBulletScript.EnemyDamage = cloneBulletScript.EnemyDamage + ExtraDamage;
 				cloneBulletScript.RangeDis = cloneBulletScript.RangeDis + ExtraRange;
-				cloneBulletScript.bulletforce = BlueStaff.BulletForce;
+				cloneBulletScript.bulletforce = MCGun.BulletForce;
 				
 				// MCGun grows faster than the other weapons: 1.2, 1.5, 1.7 and then 2.0 at
 				// bulletSize 4.
@@ -1014,7 +1014,7 @@ public class WeaponSelected : MonoBehaviour
 				cloneBulletScript = (WeaponDamage)clone.GetComponent(typeof(WeaponDamage));
 				cloneBulletScript.EnemyDamage = cloneBulletScript.EnemyDamage + ExtraDamage;
 				cloneBulletScript.RangeDis = cloneBulletScript.RangeDis + ExtraRange;
-				cloneBulletScript.bulletforce = BlueStaff.BulletForce;
+				cloneBulletScript.bulletforce = BubbleGun.BulletForce;
 				
 				// BubbleGun grows more slowly: 1.2, 1.25, 1.3 and 1.4.
 				if(bulletSize != 0)
@@ -1050,7 +1050,7 @@ public class WeaponSelected : MonoBehaviour
 				cloneBulletScript = (WeaponDamage)clone.GetComponent(typeof(WeaponDamage));
 				cloneBulletScript.EnemyDamage = cloneBulletScript.EnemyDamage + ExtraDamage;
 				cloneBulletScript.RangeDis = cloneBulletScript.RangeDis + ExtraRange;
-				cloneBulletScript.bulletforce = BlueStaff.BulletForce;
+				cloneBulletScript.bulletforce = IceStaff.BulletForce;
 				
 				if(bulletSize != 0)
 				{
@@ -1098,7 +1098,7 @@ public class WeaponSelected : MonoBehaviour
 				cloneBulletScript = (WeaponDamage)clone.GetComponent(typeof(WeaponDamage));
 				cloneBulletScript.EnemyDamage = cloneBulletScript.EnemyDamage + ExtraDamage;
 				cloneBulletScript.RangeDis = cloneBulletScript.RangeDis + ExtraRange;
-				cloneBulletScript.bulletforce = BlueStaff.BulletForce;
+				cloneBulletScript.bulletforce = CrossBow.BulletForce;
 				
 				if(bulletSize != 0)
 				{

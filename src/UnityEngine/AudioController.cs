@@ -226,7 +226,7 @@ public class AudioController : MonoBehaviour {
                 }
             }
 
-            yield return new WaitForSeconds(Time.deltaTime);
+            yield return null;
         }
         // Snaps to an exact final value, since the ramp may stop short of or past the target.
         if (shouldForce)

@@ -296,8 +296,14 @@ public class AudioAndEffectsTests
 
         GameObject[] layers = { bg.BgLayer1, bg.BgLayer2, bg.BgLayer3, bg.BgLayer4 };
         for (int i = 0; i < layers.Length; i++)
-            Assert.Equal(moved * Scenes.LayerSpeeds[i] / 100 * Program.Frame, layers[i].renderer.material.mainTextureOffset.x, 3);
+            Assert.Equal(moved * Scenes.LayerSpeeds[i] / 100, layers[i].renderer.material.mainTextureOffset.x, 3);
         Assert.Equal(Scenes.CloudSpeed / 100 * Time.timeSinceLevelLoad, bg.BgClouds.renderer.material.mainTextureOffset.x, 2);
+        // At half the frame rate a walk back moves the layers by the distance walked all the same.
+        Input.SetAxis("Horizontal", -1);
+        Host.Run(0.5f, 2 * Program.Frame);
+        Input.SetAxis("Horizontal", 0);
+        Host.Run(0.2f, 2 * Program.Frame);
+        Assert.Equal((player.transform.position.x - startX) * Scenes.LayerSpeeds[0] / 100, bg.BgLayer1.renderer.material.mainTextureOffset.x, 3);
         Assert.Equal(bg.myColor, bg.BgLayer2.renderer.material.color);
         // Floor 55 scrolls its room background by one texture a second after a 0.2 s wait.
         Material room = Game.Find<RoomLoader>().backGround.material;

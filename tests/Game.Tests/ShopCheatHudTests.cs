@@ -322,6 +322,17 @@ public class ShopCheatHudTests
         Assert.InRange(Game.Find<MenuPlayer>().transform.position.x, 41, 75);
         Do("wait 2");
         Assert.Null(Game.Find<MenuPlayer>());
+
+        // A gem sent along a path goes back to the pool at its end too.
+        ObjectSpawnerOnPathTriggerTarget gems = Scenes.Spawner<ObjectSpawnerOnPathTriggerTarget>(null, "Gem", 0, 20, 1, 0.1f);
+        gems.IsActiveAtStart = true;
+        gems.NumToSpawn = 1;
+        gems.AnimTime = 1;
+        gems.SplineControlPoints = new[] { Scenes.Obj("GemFrom", 0, 20).transform, Scenes.Obj("GemTo", 10, 20).transform };
+        Do("wait 0.5");
+        Assert.NotNull(Game.Find<Collectable>());
+        Do("wait 1");
+        Assert.Null(Game.Find<Collectable>());
         NothingThrew();
     }
 
@@ -347,6 +358,17 @@ public class ShopCheatHudTests
         Do("wait 0.5");
         Assert.Null(Game.Find<Collectable>());
         Assert.True(door == null);
+
+        // A spawner with a custom spawn location launches a taken gem there again.
+        ObjectSpawnerTriggerTarget spot = Scenes.Spawner<ObjectSpawnerTriggerTarget>(null, "Gem", 20, 3, 1, 0.5f);
+        spot.ShouldUseCustomSpawnLocation = spot.IsActiveAtStart = true;
+        spot.CustomSpawnPos = Scenes.Obj("GemSpot", 30, 8).transform;
+        Do("wait 0.6");
+        player.transform.position = Game.Find<Collectable>().transform.position;
+        Do("wait 0.1");
+        player.transform.position = new Vector3(10, 3, 0);
+        Do("wait 0.5");
+        Assert.Equal(new Vector3(30, 8, 0), Game.Find<Collectable>().transform.position);
         NothingThrew();
     }
 
