@@ -14,18 +14,11 @@ public class Collectable : MonoBehaviour
 	{
 		if (colliderObject.gameObject.CompareTag("Player"))
 		{
-			if (mySpawner != null)
-			{
-				mySpawner.ResetSpawnedObject(mySpawnerPoolIndex);
-			}
-			else
-			{
-				Destroy(gameObject);
-			}
+			DestroyMe();
 		}
 	}
 	
-	//Gives this object back to its spawner's pool, or destroys it when no spawner made it, as when it is taken.
+	//Gives this object back to its spawner's pool, or destroys it when no spawner made it: when it is taken or its path ends.
 	internal void DestroyMe()
 	{
 		if (mySpawner != null)
