@@ -848,11 +848,10 @@ public static partial class Scenes
         Foot[] feet = new[] { -40f, 20f }.Select((x, i) =>
         {
             GameObject f = Child(g, "Foot" + (i + 1), x, 214);
-            // It hurts with its trigger on the way down; myCollider, the solid sole, is only
-            // switched on while it rests on the floor.
-            f.Box(14, 16, true);
+            // It hurts through myCollider, its trigger box, which is only switched on while it
+            // rests on the floor.
             Foot foot = f.Add<Foot>();
-            foot.myCollider = f.Box(14, 16, false);
+            foot.myCollider = f.Box(14, 16, true);
             foot.mySprite = Look(f, "Idle", "1");
             foot.DownVal = 8;
             foot.timeDown = 0.5f;

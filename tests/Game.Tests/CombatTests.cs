@@ -570,17 +570,21 @@ public class CombatTests
         Vector3 devilStart = devil.transform.position;
         bool devilFlew = false;
         // Each phase has its music; the run goes on 12 s after the last one has started. A phase
-        // picked again stomps or sweeps no faster, and a landed foot sets its sole down.
+        // picked again stomps or sweeps no faster, and a landed foot hurts the player under it and
+        // pushes him nowhere.
         float end = 120;
         int stomps = 0, sweeps = 0;
-        bool soleDown = false;
+        bool hurtUnderFoot = false;
+        float lowestPlayer = 3;
         while (Time.time < end)
         {
             if (seen.Count == 3 && end == 120) end = Time.time + 12;
+            int heart = player.Heart;
             Host.Step(Program.Frame);
+            hurtUnderFoot |= feet[0].myCollider.enabled && player.Heart < heart;
+            lowestPlayer = Math.Min(lowestPlayer, player.transform.position.y);
             stomps = Math.Max(stomps, control.FootCount);
             sweeps = Math.Max(sweeps, control.HandCount);
-            soleDown |= feet.Any(f => f.myCollider.enabled);
             if (music.audio.clip != null && music.audio.clip.name.StartsWith("Satan")) seen.Add(music.audio.clip.name);
             lowestFoot = Math.Min(lowestFoot, feet.Min(f => f.transform.position.y));
             nearestHand = Math.Min(nearestHand, hands.Min(h => Math.Abs(h.transform.position.x - 30)));
@@ -592,8 +596,8 @@ public class CombatTests
         Assert.True(devilFlew);
         Assert.InRange(stomps, 6, 7);
         Assert.InRange(sweeps, 5, 6);
-        Assert.True(soleDown);
-        Assert.True(player.Heart < 50);
+        Assert.True(hurtUnderFoot);
+        Assert.InRange(lowestPlayer, 2, 4);
         Assert.Equal("Arena", Application.loadedLevelName);
 
         // It can be hurt while it rests at the ends of its flight; below 1500 health its end music
