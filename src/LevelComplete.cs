@@ -116,14 +116,14 @@ public class LevelComplete : LevelPrefab
         myPlayer.AniCon.Disapear();
         // Seconds in this level are added to a saved total that keeps growing across levels and
         // sessions.
-        float tTot = PlayerPrefs.GetFloat("TotalTime");
-        float tNow = Time.timeSinceLevelLoad;
-        float tTOT = tTot + tNow;
-        PlayerPrefs.SetFloat("TotalTime", tTOT);
+        float totalTime = PlayerPrefs.GetFloat("TotalTime");
+        float levelTime = Time.timeSinceLevelLoad;
+        float newTotalTime = totalTime + levelTime;
+        PlayerPrefs.SetFloat("TotalTime", newTotalTime);
 
-        int lv = PlayerPrefs.GetInt("TotalLevels");
-        int lvTot = lv + 1;
-        PlayerPrefs.SetInt("TotalLevels", lvTot);
+        int totalLevels = PlayerPrefs.GetInt("TotalLevels");
+        int newTotalLevels = totalLevels + 1;
+        PlayerPrefs.SetInt("TotalLevels", newTotalLevels);
         StartCoroutine(aniWait());
     }
 

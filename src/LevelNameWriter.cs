@@ -21,9 +21,9 @@ public class LevelNameWriter : MonoBehaviour {
         {
 	        renderer.enabled = true;
 
-	        string f = PlayerPrefs.GetInt("level").ToString();
+	        string levelText = PlayerPrefs.GetInt("level").ToString();
 
-			ThisSpriteText.Text = "关卡 - " + f;
+			ThisSpriteText.Text = "关卡 - " + levelText;
 	
 			SetHellBar();
 		}

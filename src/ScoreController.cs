@@ -15,7 +15,7 @@ public class ScoreController : MonoBehaviour
     public GameAudio MyGameAudio;
     public int consumablesCollected;
     private int combinedConsumablesCollected;
-    private int breadCrumsInLevel;
+    private int goldPickupsInLevel;
     private int coinBoxesCoinsInLevel;
     private int hitsTaken;
     private int shieldsLost;
@@ -61,8 +61,8 @@ public class ScoreController : MonoBehaviour
 
         // The pickup total is fixed at start from the GoldPickUp objects present then, so pickups
         // spawned later are not in the denominator.
-        breadCrumsInLevel = FindObjectsOfType(typeof(GoldPickUp)).Length;
-        thisGuiController.SetCollected(consumablesCollected, breadCrumsInLevel);
+        goldPickupsInLevel = FindObjectsOfType(typeof(GoldPickUp)).Length;
+        thisGuiController.SetCollected(consumablesCollected, goldPickupsInLevel);
         thisGuiController.SetLives(playerObj.Heart, playerObj.HeartCap);
 
         myTime = 0;
@@ -92,7 +92,7 @@ public class ScoreController : MonoBehaviour
         // consumablesCollected goes down when shopping, but this running total never does, so
         // medals and GetConsumablesCollected see every pickup.
         combinedConsumablesCollected +=point;
-        thisGuiController.SetCollected(consumablesCollected, breadCrumsInLevel);
+        thisGuiController.SetCollected(consumablesCollected, goldPickupsInLevel);
     }
 
     internal void HeartCollected(int point)
@@ -118,7 +118,7 @@ public class ScoreController : MonoBehaviour
     {
         // There is no check against price, so the count can go below zero.
         consumablesCollected = consumablesCollected - price;
-        thisGuiController.SetCollected(consumablesCollected, breadCrumsInLevel);
+        thisGuiController.SetCollected(consumablesCollected, goldPickupsInLevel);
     }
 
     internal void GameOverLost()
