@@ -135,7 +135,7 @@
 			{
 				if (levelState.Season == 1)
 				{
-					if ((int) levelState.medalInfo.Hits < (int) MedalInfo.medalEnum.GOLD)
+					if (levelState.medalInfo.Hits < MedalInfo.medalEnum.GOLD)
 					{
 						return false;
 					}
@@ -163,7 +163,7 @@
 			{
 				if (levelState.Season == 1)
 				{
-					if ((int) levelState.medalInfo.Time < (int) MedalInfo.medalEnum.GOLD)
+					if (levelState.medalInfo.Time < MedalInfo.medalEnum.GOLD)
 					{
 						return false;
 					}
@@ -199,7 +199,7 @@
 			{
 				if (levelState.Season == 1)
 				{
-					if ((int) levelState.medalInfo.Pickups < (int) MedalInfo.medalEnum.GOLD)
+					if (levelState.medalInfo.Pickups < MedalInfo.medalEnum.GOLD)
 					{
 						return false;
 					}
@@ -229,9 +229,9 @@
 			{
 				if (levelState.Season == 1)
 				{
-					if ((int) levelState.medalInfo.Hits < (int) MedalInfo.medalEnum.BRONZE    ||
-					    (int) levelState.medalInfo.Pickups < (int) MedalInfo.medalEnum.BRONZE ||
-					    (int) levelState.medalInfo.Time < (int) MedalInfo.medalEnum.BRONZE 
+					if (levelState.medalInfo.Hits < MedalInfo.medalEnum.BRONZE    ||
+					    levelState.medalInfo.Pickups < MedalInfo.medalEnum.BRONZE ||
+					    levelState.medalInfo.Time < MedalInfo.medalEnum.BRONZE 
 					    )
 					{
 						return false;
@@ -247,9 +247,9 @@
 			{
 				if (levelState.Season == 1)
 				{
-					if ((int) levelState.medalInfo.Hits < (int) MedalInfo.medalEnum.SILVER    ||
-					    (int) levelState.medalInfo.Pickups < (int) MedalInfo.medalEnum.SILVER ||
-					    (int) levelState.medalInfo.Time < (int) MedalInfo.medalEnum.SILVER 
+					if (levelState.medalInfo.Hits < MedalInfo.medalEnum.SILVER    ||
+					    levelState.medalInfo.Pickups < MedalInfo.medalEnum.SILVER ||
+					    levelState.medalInfo.Time < MedalInfo.medalEnum.SILVER 
 					    )
 					{
 						return false;
@@ -265,9 +265,9 @@
 			{
 				if (levelState.Season == 1)
 				{
-					if ((int) levelState.medalInfo.Hits < (int) MedalInfo.medalEnum.GOLD    ||
-					    (int) levelState.medalInfo.Pickups < (int) MedalInfo.medalEnum.GOLD ||
-					    (int) levelState.medalInfo.Time < (int) MedalInfo.medalEnum.GOLD 
+					if (levelState.medalInfo.Hits < MedalInfo.medalEnum.GOLD    ||
+					    levelState.medalInfo.Pickups < MedalInfo.medalEnum.GOLD ||
+					    levelState.medalInfo.Time < MedalInfo.medalEnum.GOLD 
 					    )
 					{
 						return false;
@@ -282,15 +282,15 @@
 		/// </summary>
 		public static bool checkNotYetSatisfied (GameState gameState, LevelState currentLevelState)
 		{
-			if ((int) currentLevelState.medalInfo.Hits >= (int) MedalInfo.medalEnum.SILVER )
+			if (currentLevelState.medalInfo.Hits >= MedalInfo.medalEnum.SILVER )
 			{
 				return true;
 			}
-			if ((int) currentLevelState.medalInfo.Pickups >= (int) MedalInfo.medalEnum.SILVER )
+			if (currentLevelState.medalInfo.Pickups >= MedalInfo.medalEnum.SILVER )
 			{
 				return true;
 			}
-			if ((int) currentLevelState.medalInfo.Time >= (int) MedalInfo.medalEnum.SILVER )
+			if (currentLevelState.medalInfo.Time >= MedalInfo.medalEnum.SILVER )
 			{
 				return true;
 			}

@@ -37,7 +37,7 @@ public class LevelNameWriter : MonoBehaviour {
 	private void SetHellBar()
 	{
 	
-		float intLvl = (float)thisLevel;
+		float intLvl = thisLevel;
 		
 		// Maps the level onto a 0 to 1 bar, so level 25 gives 0.25 and level 100 or above fills
 		// it.

@@ -179,7 +179,7 @@ public class ScoreController : MonoBehaviour
         // The bonus scales with gold time over time spent: gold 60 s and finished in 120 s gives
         // 5000 * 0.5 = 2500. If finished in 0 s the division gives infinity, and the cast to int
         // that follows has no defined value.
-        float timeBonusScore = (float)timeScore * (medalTime / timeSpend);
+        float timeBonusScore = timeScore * (medalTime / timeSpend);
 
         // Each of the three medals adds its points, so the medals alone are worth 3000 to 30000.
         int medalScore = getMedalScore(myMedalInfo.Hits) + getMedalScore(myMedalInfo.Pickups) + getMedalScore(myMedalInfo.Time);
