@@ -6,8 +6,8 @@
 	{
 		public static bool checkMediumSkilled(GameState gameState, LevelState currentLevelState)
 		{
-			// Medal values start at NONE = 1, so 3 means SILVER or better in all three categories.
-			if ( (int) currentLevelState.medalInfo.Hits >= 3 && (int) currentLevelState.medalInfo.Pickups >= 3 && (int) currentLevelState.medalInfo.Time >= 3)
+			// SILVER or better in all three categories.
+			if ( currentLevelState.medalInfo.Hits >= MedalInfo.medalEnum.SILVER && currentLevelState.medalInfo.Pickups >= MedalInfo.medalEnum.SILVER && currentLevelState.medalInfo.Time >= MedalInfo.medalEnum.SILVER)
 			{
 				return true;
 			}
