@@ -117,8 +117,7 @@ public class LevelComplete : LevelPrefab
         // Seconds in this level are added to a saved total that keeps growing across levels and
         // sessions.
         float totalTime = PlayerPrefs.GetFloat("TotalTime");
-        float levelTime = Time.timeSinceLevelLoad;
-        float newTotalTime = totalTime + levelTime;
+        float newTotalTime = totalTime + Time.timeSinceLevelLoad;
         PlayerPrefs.SetFloat("TotalTime", newTotalTime);
 
         int totalLevels = PlayerPrefs.GetInt("TotalLevels");

@@ -158,8 +158,7 @@ public class LevelContainer : MonoBehaviour
     public MedalInfo GetMedalInfo(float _timeSpend, int _pickups, int _hitsTaken)
     {
         // currentLevel is only set by GetCurrentLevel, so that must be called first.
-        MedalInfo medal = currentLevel.GetMedalInfo(_timeSpend, _pickups, _hitsTaken);
-        return medal;
+        return currentLevel.GetMedalInfo(_timeSpend, _pickups, _hitsTaken);
     }
 
     private void initiateLevels()
@@ -232,7 +231,6 @@ public class LevelContainer : MonoBehaviour
     public Achievement GetAchievement(Achievement.AchievementNameEnum achievementEnum)
     {
         // Returns null if no achievement with that enum was added.
-        Achievement returnValue = achievements.Find(ach => ach.AchievementEnum == achievementEnum);
-        return returnValue;
+        return achievements.Find(ach => ach.AchievementEnum == achievementEnum);
     }
 }

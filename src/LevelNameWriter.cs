@@ -37,11 +37,9 @@ public class LevelNameWriter : MonoBehaviour {
 	private void SetHellBar()
 	{
 	
-		float intLvl = thisLevel;
-		
 		// Maps the level onto a 0 to 1 bar, so level 25 gives 0.25 and level 100 or above fills
 		// it.
-		float outLvl = intLvl / 100.0f;
+		float outLvl = thisLevel / 100.0f;
 		
 		HellBar.Value = outLvl;
 	
