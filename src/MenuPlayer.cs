@@ -9,10 +9,9 @@ public class MenuPlayer : MonoBehaviour
 	private ObjectSpawnerTriggerTarget mySpawner;
 	private int mySpawnerPoolIndex;
 	
-	// Does objects and adds its spawner and spawnindex to this object.
+	// Hands this object back to the pool of the spawner that made it.
 	internal void Reset ()
 	{
-		//If the spawner is not null, determined by the fact that the animation for destruction of the bemtron was played.
 		if(mySpawner != null)
 		{
 			// Does nothing until AddSpawnValues has been called.
