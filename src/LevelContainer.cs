@@ -170,8 +170,8 @@ public class LevelContainer : MonoBehaviour
         levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s01e03, 180f, 270f, 26, 18, 0, 5, GameEnums.LevelEnum.Level_s01e04, true, 1));
 
         // Zero thresholds: any pickup count earns gold, and only a time of 0 gives gold for time.
-        levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s01e04, 0f, 00f, 0, 0, 0, 5, GameEnums.LevelEnum.Level_s01e05, true, 1));
-        levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s01e05, 0f, 00f, 0, 0, 0, 5, GameEnums.LevelEnum.Level_s01e06, true, 1));
+        levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s01e04, 0f, 0f, 0, 0, 0, 5, GameEnums.LevelEnum.Level_s01e05, true, 1));
+        levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s01e05, 0f, 0f, 0, 0, 0, 5, GameEnums.LevelEnum.Level_s01e06, true, 1));
 
         levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s01e06, 450f, 675f, 67, 45, 0, 5, GameEnums.LevelEnum.Level_s01e07, true, 1));
         levels.Add(new LevelInfo(GameEnums.LevelEnum.Level_s01e07, 410f, 615f, 40, 27, 0, 5, GameEnums.LevelEnum.Level_s01e08, true, 1));
