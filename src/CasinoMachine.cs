@@ -100,7 +100,7 @@ public class CasinoMachine : MonoBehaviour
 			{
 				// Only one cost type is chosen at a time, so at most one of these branches can
 				// pay.
-				if(ChosenCost==0 && myScoreController.consumablesCollected >= Price)
+				if(ChosenCost==CostEnum.Gold && myScoreController.consumablesCollected >= Price)
 				{
 					myAudio.Play();
 					myScoreController.ShopBuy(Price);
