@@ -33,7 +33,7 @@ public class SpawnController : MonoBehaviour
     {
         // Returns null if the prefab is absent from a Resources folder, and Instantiate then
         // throws.
-        Object pref = Resources.Load("Prefabs/General/PersistentController") as Object;
+        Object pref = Resources.Load("Prefabs/General/PersistentController");
         Instantiate(pref);
     }
 
@@ -106,7 +106,7 @@ public class SpawnController : MonoBehaviour
     /// </summary>
     public static void CreateSpawnController()
     {
-        Object pref = Resources.Load("Prefabs/General/PersistentSpawnController") as Object;
+        Object pref = Resources.Load("Prefabs/General/PersistentSpawnController");
 
         Instantiate(pref);
     }
