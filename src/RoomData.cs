@@ -12,8 +12,7 @@ public class RoomData
 
     public void AddNewPrefab(GameObject newObj, PrefabEnum prefabEnum)
     {
-        var transform = newObj.transform.position;
-        ObjectsToSpawn.Add(new SpawnType(prefabEnum, transform));
+        ObjectsToSpawn.Add(new SpawnType(prefabEnum, newObj.transform.position));
     }
 }
 
