@@ -6,11 +6,11 @@ public class SoundTriggerCollider : MonoBehaviour {
     {
         // Entering enables every AudioSource under the object's AudioParent, and leaving disables
         // them, so sounds only play inside this zone.
-        GameAudio tag = (GameAudio)newCollider.GetComponent(typeof(GameAudio));
+        GameAudio gameAudio = (GameAudio)newCollider.GetComponent(typeof(GameAudio));
         
-        if (tag != null)
+        if (gameAudio != null)
         {
-            GameObject emitters = tag.AudioParent;
+            GameObject emitters = gameAudio.AudioParent;
 
             Component[] soundEmitters = emitters.GetComponentsInChildren(typeof(AudioSource));
 
@@ -19,23 +19,23 @@ public class SoundTriggerCollider : MonoBehaviour {
                 (emitter as AudioSource).enabled = true;
             }
         }
-        ParticleEmitter Particletag = (ParticleEmitter)newCollider.GetComponent(typeof(ParticleEmitter));
+        ParticleEmitter particles = (ParticleEmitter)newCollider.GetComponent(typeof(ParticleEmitter));
 
-        if (Particletag != null)
+        if (particles != null)
         {
             // While an emitter is inside the zone, its collider is made a trigger so it doesn't
             // block; on exit it becomes solid again.
             newCollider.isTrigger = true;
-            Particletag.emit = true;
+            particles.emit = true;
         }
     }
     void OnTriggerExit(Collider newCollider)
     {
-        GameAudio tag = (GameAudio)newCollider.GetComponent(typeof(GameAudio));
+        GameAudio gameAudio = (GameAudio)newCollider.GetComponent(typeof(GameAudio));
 
-        if (tag != null)
+        if (gameAudio != null)
         {
-            GameObject emitters = tag.AudioParent;
+            GameObject emitters = gameAudio.AudioParent;
 
             Component[] soundEmitters = emitters.GetComponentsInChildren(typeof(AudioSource));
 
@@ -44,12 +44,12 @@ public class SoundTriggerCollider : MonoBehaviour {
                 (emitter as AudioSource).enabled = false;
             }
         }
-        ParticleEmitter Particletag = (ParticleEmitter)newCollider.GetComponent(typeof(ParticleEmitter));
+        ParticleEmitter particles = (ParticleEmitter)newCollider.GetComponent(typeof(ParticleEmitter));
 
-        if (Particletag != null)
+        if (particles != null)
         {
             newCollider.isTrigger = false;
-            Particletag.emit = false;
+            particles.emit = false;
         }
 
     }

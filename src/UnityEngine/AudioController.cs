@@ -23,9 +23,9 @@ public class AudioController : MonoBehaviour {
 
 
 
-    internal void StopSoundArea(float _timeOut, bool _shouldChangePitch , GameObject myAudioSource)
+    internal void StopSoundArea(float _timeOut, bool _shouldChangePitch , GameObject audioObject)
     {
-        stopAudio(_timeOut, _shouldChangePitch , myAudioSource);
+        stopAudio(_timeOut, _shouldChangePitch , audioObject);
     }
 
     internal bool StartSoundArea(MusicEnum Sound , float _timeOut , float _timeIn, bool _shouldChangePitch , AudioSource myAudioSource , bool _shouldLoop)
@@ -62,16 +62,16 @@ public class AudioController : MonoBehaviour {
         }
      
     }
-    void stopAudio(float _timeOut, bool _shouldChangePitch , GameObject myAudioSource)
+    void stopAudio(float _timeOut, bool _shouldChangePitch , GameObject audioObject)
     {
         if(_shouldChangePitch)
         {
             // Fades volume to 0 while pitch drops to 0.3, giving a slowing-down effect.
-            iTween.AudioTo(myAudioSource, 0, 0.3f , _timeOut);
+            iTween.AudioTo(audioObject, 0, 0.3f , _timeOut);
         }
         else
         {
-            iTween.AudioTo(myAudioSource, 0, 1, _timeOut);
+            iTween.AudioTo(audioObject, 0, 1, _timeOut);
         }
         
     }
