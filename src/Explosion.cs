@@ -47,8 +47,8 @@ public class Explosion : MonoBehaviour {
 			enemyScript.HealthWrite.Text = enemyScript.Health.ToString();
 			// Health is copied into a float before dividing so the ratio is not cut down by
 			// integer division.
-			float thisDamage = enemyScript.Health;
-			enemyScript.HealthValue = thisDamage / enemyScript.StartHealth;
+			float health = enemyScript.Health;
+			enemyScript.HealthValue = health / enemyScript.StartHealth;
 			enemyScript.HealthBar.Value = enemyScript.HealthValue;
 		}
 		if (other.gameObject.GetComponent(typeof(BossScriptNoMovement)) != false){
@@ -57,8 +57,8 @@ public class Explosion : MonoBehaviour {
 			if (enemyScript.CanTakeDammage == true){
 				enemyScript.Health -= 200;
 				enemyScript.HealthWrite.Text = enemyScript.Health.ToString();
-				float thisDamage = enemyScript.Health;
-				enemyScript.HealthValue = thisDamage / enemyScript.StartHealth;
+				float health = enemyScript.Health;
+				enemyScript.HealthValue = health / enemyScript.StartHealth;
 				enemyScript.HealthBar.Value = enemyScript.HealthValue;
 			}
 		}
@@ -66,48 +66,48 @@ public class Explosion : MonoBehaviour {
 			BossScriptVersion02 enemyScript = (BossScriptVersion02)other.gameObject.GetComponent(typeof(BossScriptVersion02));
 			enemyScript.Health -= 200;
 			enemyScript.HealthWrite.Text = enemyScript.Health.ToString();
-			float thisDamage = enemyScript.Health;
-			enemyScript.HealthValue = thisDamage / enemyScript.StartHealth;
+			float health = enemyScript.Health;
+			enemyScript.HealthValue = health / enemyScript.StartHealth;
 			enemyScript.HealthBar.Value = enemyScript.HealthValue;
 		}
 		if (other.gameObject.GetComponent(typeof(BossScriptVersion03)) != false){
 			BossScriptVersion03 enemyScript = (BossScriptVersion03)other.gameObject.GetComponent(typeof(BossScriptVersion03));
 			enemyScript.Health -= 200;
 			enemyScript.HealthWrite.Text = enemyScript.Health.ToString();
-			float thisDamage = enemyScript.Health;
-			enemyScript.HealthValue = thisDamage / enemyScript.StartHealth;
+			float health = enemyScript.Health;
+			enemyScript.HealthValue = health / enemyScript.StartHealth;
 			enemyScript.HealthBar.Value = enemyScript.HealthValue;
 		}
 		if (other.gameObject.GetComponent(typeof(BossScriptVersion04)) != false){
 			BossScriptVersion04 enemyScript = (BossScriptVersion04)other.gameObject.GetComponent(typeof(BossScriptVersion04));
 			enemyScript.Health -= 200;
 			enemyScript.HealthWrite.Text = enemyScript.Health.ToString();
-			float thisDamage = enemyScript.Health;
-			enemyScript.HealthValue = thisDamage / enemyScript.StartHealth;
+			float health = enemyScript.Health;
+			enemyScript.HealthValue = health / enemyScript.StartHealth;
 			enemyScript.HealthBar.Value = enemyScript.HealthValue;
 		}
 		if (other.gameObject.GetComponent(typeof(BossScriptVersion05)) != false){
 			BossScriptVersion05 enemyScript = (BossScriptVersion05)other.gameObject.GetComponent(typeof(BossScriptVersion05));
 			enemyScript.Health -= 200;
 			enemyScript.HealthWrite.Text = enemyScript.Health.ToString();
-			float thisDamage = enemyScript.Health;
-			enemyScript.HealthValue = thisDamage / enemyScript.StartHealth;
+			float health = enemyScript.Health;
+			enemyScript.HealthValue = health / enemyScript.StartHealth;
 			enemyScript.HealthBar.Value = enemyScript.HealthValue;
 		}
 		if (other.gameObject.GetComponent(typeof(ShootBoss)) != false){
 			ShootBoss enemyScript = (ShootBoss)other.gameObject.GetComponent(typeof(ShootBoss));
 			enemyScript.Health -= 200;
 			enemyScript.HealthWrite.Text = enemyScript.Health.ToString();
-			float thisDamage = enemyScript.Health;
-			enemyScript.HealthValue = thisDamage / enemyScript.StartHealth;
+			float health = enemyScript.Health;
+			enemyScript.HealthValue = health / enemyScript.StartHealth;
 			enemyScript.HealthBar.Value = enemyScript.HealthValue;
 		}
 		
 		
 		
 		if (other.gameObject.GetComponent(typeof(Player)) != false){
-			Player playerDamage = (Player)other.gameObject.GetComponent(typeof(Player));
-				playerDamage.TakeHit();
+			Player player = (Player)other.gameObject.GetComponent(typeof(Player));
+				player.TakeHit();
 		}
 		// Removing the collider stops further collisions, so a blast can damage at most one
 		// contact.

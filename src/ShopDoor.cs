@@ -74,8 +74,8 @@ public class ShopDoor : LevelPrefab {
         if (thisLevel <= 100)
         {
             // Secret room has a 1 in 10 chance, only on levels up to 100.
-            int TheSecretLOL = Random.Range(0, 10);
-            if (TheSecretLOL == 1) 
+            int secretRoll = Random.Range(0, 10);
+            if (secretRoll == 1) 
             {
                 ChosenRoom = RoomEnum.SecretRoom;	
                 DoorSprite.PlayAnim("SecretRoom");
@@ -98,16 +98,16 @@ public class ShopDoor : LevelPrefab {
     {      
           // With chance 10, values 2 to 3 give Casino (20%), 4 to 6 Elevator (30%) and the rest
           // Shop (50%).
-          int chance2 = Random.Range(0, chance);
+          int roll = Random.Range(0, chance);
           // The single | evaluates both sides but gives the same result as ||.
-          if (chance2 == 3 | chance2 == 2) 
+          if (roll == 3 | roll == 2) 
             {
                 ChosenRoom = RoomEnum.Casino;		  
                 DoorSprite.PlayAnim("Casino");
                 ShopItem.RunCasion();
                 Destroy(ShopItem);
             }
-          else if (chance2 == 4 || chance2 == 5 || chance2 == 6) 
+          else if (roll == 4 || roll == 5 || roll == 6) 
             {
                 ChosenRoom = RoomEnum.Elevator;		  
                 DoorSprite.PlayAnim("Elevator");

@@ -44,21 +44,21 @@ public class StartOverTime : MonoBehaviour {
 		if(myShopDoor != null) myShopDoor.CloseShop();
 		
 		if(EnemyList != null){
-			foreach(SimpleEnemy Enemys in EnemyList){
+			foreach(SimpleEnemy Enemy in EnemyList){
 			
 			
-				if(Enemys != null){
-					Enemys.StartOverTimeEnemy();
+				if(Enemy != null){
+					Enemy.StartOverTimeEnemy();
 				}
 			}
 		}
 		
 		if(CasinoMachines != null){
-			foreach(CasinoMachine ammo in CasinoMachines){
+			foreach(CasinoMachine machine in CasinoMachines){
 			
 			
 				if(CasinoMachines != null){
-					ammo.DestroyMachine();
+					machine.DestroyMachine();
 				}
 			}
 		}
