@@ -52,25 +52,25 @@ public class Elevator : Consumable
                     // the new level is 31 to 40 for level 37.
                     ones = Random.Range(1, 11);
 
-                    int thisLevel;
+                    int newLevel;
 
-                    thisLevel = tens + ones;
+                    newLevel = tens + ones;
 
                     // A higher number plays "down" and an equal or lower one plays "up"; the two
                     // conditions are complementary, so exactly one animation plays.
-                    if (thisLevel > theLevel)
+                    if (newLevel > theLevel)
 					{
 
 						ElevatorSprite.PlayAnim("down");
                     }
-                    if (thisLevel <= theLevel)
+                    if (newLevel <= theLevel)
                     {
 						ElevatorSprite.PlayAnim("up");
                     }
 
-                    PlayerPrefs.SetInt("level", thisLevel);
+                    PlayerPrefs.SetInt("level", newLevel);
 
-                    Debug.Log(thisLevel);
+                    Debug.Log(newLevel);
 					
 					
 					myPlayer.AniCon.Disapear();

@@ -145,11 +145,11 @@ public class LevelGenerater : MonoBehaviour
        RandWeapon();
        RandomCube();
        CheckFree();
-       int PowerUp = Random.Range(1, 100);
+       int powerUpRoll = Random.Range(1, 100);
         if (Free)
         {
             // A 1-in-99 chance per cell, so a level may end with no chest at all.
-            if (PowerUp == 98 && !GotPowerUp && ChosenChest != null)
+            if (powerUpRoll == 98 && !GotPowerUp && ChosenChest != null)
             {
                 Instantiate(ChosenChest, new Vector3(xValue, yValue, 0), transform.rotation);
                 GotPowerUp = true;

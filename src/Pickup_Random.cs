@@ -30,9 +30,9 @@ public class Pickup_Random : LevelPrefab
 
     void RandPickup()
     {
-        // Chance 0 or 1 out of 0 to 19 gives a 2 in 20 (10%) item drop; otherwise gold.
-        int Chance = Random.Range(0, 20);
-        if (SpawnPickup.Pickup != null && SpawnPickup.Pickup.Length != 0 && Chance <= 1)
+        // A roll of 0 or 1 out of 0 to 19 gives a 2 in 20 (10%) item drop; otherwise gold.
+        int roll = Random.Range(0, 20);
+        if (SpawnPickup.Pickup != null && SpawnPickup.Pickup.Length != 0 && roll <= 1)
         {
             int PickUpChoise = Random.Range(0, SpawnPickup.Pickup.Length);
             ChosenPickup = SpawnPickup.Pickup[PickUpChoise];

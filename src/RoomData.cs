@@ -31,12 +31,12 @@ public class SpawnType
     {
     }
 
-    public SpawnType(PrefabEnum prefabEnum, Vector3 _transformVector)
+    public SpawnType(PrefabEnum prefabEnum, Vector3 position)
     {
         PrefabType = prefabEnum;
-        PosX = _transformVector.x;
-        PosY = _transformVector.y;
-        PosZ = _transformVector.z;
+        PosX = position.x;
+        PosY = position.y;
+        PosZ = position.z;
     }
 
     public Vector3 GetVector3()

@@ -448,14 +448,14 @@ public class RoomLoader : MonoBehaviour
 		Transform wallsTransform = walls.transform;
 		walls.name = "Walls";
 		
-		foreach (SpawnType spawnt in roomData.ObjectsToSpawn)
+		foreach (SpawnType spawn in roomData.ObjectsToSpawn)
 		{
 			// The prefab is found by its type name under Resources. The enum name must match a
 			// prefab file in that folder.
-			string theString = "Prefabs/LevelPrefabs/" + spawnt.PrefabType.ToString();
-			Object prefab = Resources.Load(theString);
+			string prefabPath = "Prefabs/LevelPrefabs/" + spawn.PrefabType.ToString();
+			Object prefab = Resources.Load(prefabPath);
 
-			Vector3 v = spawnt.GetVector3();
+			Vector3 v = spawn.GetVector3();
 			GameObject go = Instantiate(prefab, v, Quaternion.identity) as GameObject;
 			// Parenting everything to one object keeps the spawned room grouped in the hierarchy.
 			go.transform.parent = wallsTransform;
