@@ -18,9 +18,9 @@ public class ObjectSpawnerOnPathTriggerTarget: ObjectSpawnerTriggerTarget {
 		base.initValuesOnSpawned(instantiatedObject, indexNum);
 	}
 	
-	protected override void setToActive(GameObject gameObjectToActivate, bool boolValue) {
+	protected override void setToActive(GameObject gameObjectToActivate, bool active) {
 		
-		base.setToActive(gameObjectToActivate, boolValue);
+		base.setToActive(gameObjectToActivate, active);
 		PathMovement tempPathMovement = (PathMovement)gameObjectToActivate.GetComponent(typeof(PathMovement));
 		// The movement is added only when the object has none, so an object that already has a
 		// PathMovement keeps its own path.

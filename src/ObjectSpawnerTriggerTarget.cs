@@ -130,11 +130,11 @@ public class ObjectSpawnerTriggerTarget : TriggerTarget
 		setToActive(gameObjectToActivate, true);
 	}
 	
-	protected virtual void setToActive(GameObject gameObjectToActivate, bool boolValue)
+	protected virtual void setToActive(GameObject gameObjectToActivate, bool active)
 	{
-		gameObjectToActivate.active = boolValue;
+		gameObjectToActivate.active = active;
 		
-		if (boolValue && !ObjectsToSpawnAreKinematic)
+		if (active && !ObjectsToSpawnAreKinematic)
 		{
 			gameObjectToActivate.rigidbody.velocity = Vector3.zero;
 			gameObjectToActivate.rigidbody.WakeUp();
