@@ -789,7 +789,7 @@ public class RoomLoader : MonoBehaviour
 			// rooms use the previous floor's frame, so level 40 uses index 3 and level 100 index 9.
 			if (thisLevel == 10 || thisLevel == 20 || thisLevel ==30 || thisLevel == 40 || thisLevel == 50 || thisLevel == 60 || thisLevel == 70 || thisLevel == 80 || thisLevel == 90 || thisLevel == 100)
 			{
-				if ((PackedSprite)go.GetComponent(typeof(PackedSprite)) != null)
+				if (go.GetComponent(typeof(PackedSprite)) != null)
 				{
 					int AnimNum = firstDigt -1;
 					theSprite = (PackedSprite)go.GetComponent(typeof(PackedSprite));
@@ -803,7 +803,7 @@ public class RoomLoader : MonoBehaviour
 				
 				// Also covers prefabs whose sprite sits on a child object. When the sprite is on
 				// the root, GetComponentInChildren can return that same sprite.
-				if ((PackedSprite)go.GetComponentInChildren(typeof(PackedSprite)) != null)
+				if (go.GetComponentInChildren(typeof(PackedSprite)) != null)
 				{
 					int AnimNum = firstDigt -1;
 					theSprite = (PackedSprite)go.GetComponentInChildren(typeof(PackedSprite));
@@ -820,7 +820,7 @@ public class RoomLoader : MonoBehaviour
 				// index 5. Floor 7 draws its own below.
 				if (firstDigt >= 1 && firstDigt != 7)
 				{
-					if ((PackedSprite)go.GetComponent(typeof(PackedSprite)) != null)
+					if (go.GetComponent(typeof(PackedSprite)) != null)
 					{
 						theSprite = (PackedSprite)go.GetComponent(typeof(PackedSprite));
 						if (theSprite.animations.Length >= 10)
@@ -829,7 +829,7 @@ public class RoomLoader : MonoBehaviour
 						}
 					}
 
-					if ((PackedSprite)go.GetComponentInChildren(typeof(PackedSprite)) != null)
+					if (go.GetComponentInChildren(typeof(PackedSprite)) != null)
 					{
 						theSprite = (PackedSprite)go.GetComponentInChildren(typeof(PackedSprite));
 						if (theSprite.animations.Length >= 10)
@@ -1067,7 +1067,7 @@ public class RoomLoader : MonoBehaviour
 					
 					else if (RandNumberTile >= 1)
 					{
-						if ((PackedSprite)go.GetComponent(typeof(PackedSprite)) != null)
+						if (go.GetComponent(typeof(PackedSprite)) != null)
 						{
 							theSprite = (PackedSprite)go.GetComponent(typeof(PackedSprite));
 							if (theSprite.animations.Length >= 10)
@@ -1076,7 +1076,7 @@ public class RoomLoader : MonoBehaviour
 							}
 						}
 
-						if ((PackedSprite)go.GetComponentInChildren(typeof(PackedSprite)) != null)
+						if (go.GetComponentInChildren(typeof(PackedSprite)) != null)
 						{
 							theSprite = (PackedSprite)go.GetComponentInChildren(typeof(PackedSprite));
 							if (theSprite.animations.Length >= 10)
