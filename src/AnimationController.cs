@@ -86,13 +86,13 @@ public class AnimationController : MonoBehaviour {
 		// On a ladder the sprite is drawn one unit nearer in z instead of one unit further.
 		if(mystate == GameEnums.PlayerAnimEnum.Ladder)
 		{
-			Transform SgirteT = SpriteBody.transform;
-			SgirteT.transform.position = new Vector3(transform.position.x,transform.position.y-2.85f, transform.position.z-1);
+			Transform spriteTransform = SpriteBody.transform;
+			spriteTransform.transform.position = new Vector3(transform.position.x,transform.position.y-2.85f, transform.position.z-1);
 		}
 		else
 		{
-			Transform SgirteT = SpriteBody.transform;
-		    SgirteT.transform.position = new Vector3(transform.position.x,transform.position.y-2.85f, transform.position.z+1);
+			Transform spriteTransform = SpriteBody.transform;
+		    spriteTransform.transform.position = new Vector3(transform.position.x,transform.position.y-2.85f, transform.position.z+1);
 		}
 	}
 

@@ -283,8 +283,8 @@ public class Player : MonoBehaviour
         {
             // Range(0, 4) on ints returns 0 to 3, so the reward has a 1 in 4 chance; any other
             // roll sets hearts to 0 and forces a fatal hit.
-            int num = UnityEngine.Random.Range(0, 4);
-            if (num == 2)
+            int roll = UnityEngine.Random.Range(0, 4);
+            if (roll == 2)
             {
                 PlayerPrefs.SetInt("Cheat", PlayerPrefs.GetInt("Cheat") + 1);
                 // invulnerableTime must be set before makeInvulnerable, because the 15 s drives
@@ -589,9 +589,9 @@ public class Player : MonoBehaviour
         PlayerPrefs.SetString("Symbol", mySymbol);
         // The saved value is divided by 10 here, and GetPlayerPrefs multiplies it by 10. For
         // example, a charge of 7 is stored as 0.7 and read back as 7.
-        float number = PlayerPrefs.GetInt("SymbolEnemyCharge");
-        PlayerPrefs.SetFloat("SymbolCharge", number / 10);
-        Debug.Log(PlayerPrefs.GetInt("SymbolEnemyCharge") + " - " + PlayerPrefs.GetFloat("SymbolCharge") + " - " + number);
+        float enemyCharge = PlayerPrefs.GetInt("SymbolEnemyCharge");
+        PlayerPrefs.SetFloat("SymbolCharge", enemyCharge / 10);
+        Debug.Log(PlayerPrefs.GetInt("SymbolEnemyCharge") + " - " + PlayerPrefs.GetFloat("SymbolCharge") + " - " + enemyCharge);
     }
     public void GetPlayerPrefs()
     {

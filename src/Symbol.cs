@@ -42,8 +42,8 @@ public class Symbol : MonoBehaviour
 		if (MoreTime == false){
 			foreach(SimpleEnemy enemy in EnemiesInScene) { 
 				if (enemy != null){
-					GameObject Package=enemy.gameObject;
-					distToEnemy = Vector3.Distance(Package.transform.position, transform.position);
+					GameObject enemyObject=enemy.gameObject;
+					distToEnemy = Vector3.Distance(enemyObject.transform.position, transform.position);
 					// The range check is inclusive: an enemy exactly distance units away is still
 					// hit.
 					if(distToEnemy <= distance){
