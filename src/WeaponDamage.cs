@@ -15,7 +15,7 @@ public class WeaponDamage : MonoBehaviour
 
     public bool Bounce = false;
     public int NumberOfBounces = 0;
-    private int ThisB = 0;
+    private int bounceCount = 0;
     public bool Range = false;
     public int RangeDis = 0;
     private Vector3 startPos;
@@ -117,7 +117,7 @@ public class WeaponDamage : MonoBehaviour
         {
             // The test is <=, so a bullet with NumberOfBounces 2 survives three hits and dies on
             // the fourth.
-            if (ThisB <= NumberOfBounces)
+            if (bounceCount <= NumberOfBounces)
             {
                 // OnStart bullets already spent their spread at Start and never split on bounce.
                 if (NumberOfBullets > 0 && !OnStart)
@@ -127,7 +127,7 @@ public class WeaponDamage : MonoBehaviour
                     Rigidbody newBullet = Instantiate(TheExtraBullet, transform.position, transform.rotation) as Rigidbody;
                     newBullet.velocity = transform.TransformDirection(Angle * bulletforce);
                 }
-                ThisB++;
+                bounceCount++;
             }
             else
             {
@@ -191,13 +191,13 @@ public class WeaponDamage : MonoBehaviour
             }
             if (Freezer)
             {
-                SimpleEnemy shieldEnemy = (SimpleEnemy)other.gameObject.GetComponent(typeof(SimpleEnemy));
-                shieldEnemy.StartFreeze(Freezetime);
+                SimpleEnemy simpleEnemy = (SimpleEnemy)other.gameObject.GetComponent(typeof(SimpleEnemy));
+                simpleEnemy.StartFreeze(Freezetime);
             }
             if (Posion)
             {
-                SimpleEnemy shieldEnemy = (SimpleEnemy)other.gameObject.GetComponent(typeof(SimpleEnemy));
-                shieldEnemy.StartPoison(PosionDMG,myDMGprSec);
+                SimpleEnemy simpleEnemy = (SimpleEnemy)other.gameObject.GetComponent(typeof(SimpleEnemy));
+                simpleEnemy.StartPoison(PosionDMG,myDMGprSec);
             }
             if (Bounce)
             {
@@ -219,13 +219,13 @@ public class WeaponDamage : MonoBehaviour
 
             if (Freezer)
             {
-                BossScript shieldEnemy = (BossScript)other.gameObject.GetComponent(typeof(BossScript));
-                shieldEnemy.StartFreeze(Freezetime);
+                BossScript boss = (BossScript)other.gameObject.GetComponent(typeof(BossScript));
+                boss.StartFreeze(Freezetime);
             }
             if (Posion)
             {
-                BossScript shieldEnemy = (BossScript)other.gameObject.GetComponent(typeof(BossScript));
-                shieldEnemy.StartPoison(PosionDMG);
+                BossScript boss = (BossScript)other.gameObject.GetComponent(typeof(BossScript));
+                boss.StartPoison(PosionDMG);
             }
             if (Bounce)
             {

@@ -536,7 +536,7 @@ public class WeaponSelected : MonoBehaviour
 		// While timeScale is 0, aiming, firing, bombs and symbols are all skipped.
 		if(Time.timeScale!= 0)
 		{
-			float LeftTrigger = Input.GetAxisRaw("TriggerRight");
+			float rightTrigger = Input.GetAxisRaw("TriggerRight");
 			
 			
 			if(!UseXboxController)
@@ -580,7 +580,7 @@ public class WeaponSelected : MonoBehaviour
 			// && binds tighter than ||, so this reads (Fire1 and canFire) or (trigger and
 			// canFire). The raw trigger axis must equal exactly 1, so a partly pressed trigger
 			// does not fire.
-			if (Input.GetButton ("Fire1") && canFire || LeftTrigger == 1 && canFire)
+			if (Input.GetButton ("Fire1") && canFire || rightTrigger == 1 && canFire)
 			{
 				
 				// Plays the idle animation and then immediately the Fire one. A WeaponLevel of 0
