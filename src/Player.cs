@@ -573,14 +573,9 @@ public class Player : MonoBehaviour
         ResetCheat();
         PlayerPrefs.SetInt("heart", Heart);
         PlayerPrefs.SetInt("heartCap", HeartCap);
-        int bombz = Weapon.Bombs;
-
-        PlayerPrefs.SetInt("bombs", bombz);
-        string asd = Weapon.myWeapon.ToString();
-
-        PlayerPrefs.SetString("weapon", asd);
-        int hoe = myScoreController.consumablesCollected;
-        PlayerPrefs.SetInt("gold", hoe);
+        PlayerPrefs.SetInt("bombs", Weapon.Bombs);
+        PlayerPrefs.SetString("weapon", Weapon.myWeapon.ToString());
+        PlayerPrefs.SetInt("gold", myScoreController.consumablesCollected);
         PlayerPrefs.SetString("Protector", myProtector);
         PlayerPrefs.SetInt("bulletSize", Weapon.bulletSize);
         PlayerPrefs.SetInt("ExtraDamage", Weapon.ExtraDamage);
