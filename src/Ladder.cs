@@ -12,7 +12,7 @@ public class Ladder : LevelPrefab
 	
 	void OnTriggerEnter(Collider other)
 	{
-		if ((bool)other.gameObject.GetComponent(typeof(PlatformerController)))
+		if (other.gameObject.GetComponent(typeof(PlatformerController)))
 		{
 			myPlayer = other.gameObject.GetComponent(typeof(PlatformerController)) as PlatformerController;
 			myPlayer.onLadder = true;
@@ -21,7 +21,7 @@ public class Ladder : LevelPrefab
 	
 	void OnTriggerStay(Collider other)
 	{
-		if ((bool)other.gameObject.GetComponent(typeof(PlatformerController)))
+		if (other.gameObject.GetComponent(typeof(PlatformerController)))
 		{
 			myPlayer = other.gameObject.GetComponent(typeof(PlatformerController)) as PlatformerController;
 			myPlayer.onLadder = true;
@@ -30,7 +30,7 @@ public class Ladder : LevelPrefab
 	
 	void OnTriggerExit(Collider other)
 	{
-		if ((bool)other.gameObject.GetComponent(typeof(PlatformerController)))
+		if (other.gameObject.GetComponent(typeof(PlatformerController)))
 		{
 			myPlayer = other.gameObject.GetComponent(typeof(PlatformerController)) as PlatformerController;
 			StartCoroutine(Wait());

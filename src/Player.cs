@@ -665,7 +665,7 @@ public class Player : MonoBehaviour
         // Waits for whatever invulnerableTime is when the coroutine starts: 2 s normally, 15 s
         // under the cheat. Only the latest one ends it, so an earlier one cuts no cheat short.
         int thisCall = ++invulnerableCalls;
-        yield return new WaitForSeconds((float)invulnerableTime);
+        yield return new WaitForSeconds(invulnerableTime);
         if (thisCall != invulnerableCalls) yield break;
         if (Mario == true)
         {
