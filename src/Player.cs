@@ -170,7 +170,7 @@ public class Player : MonoBehaviour
 
     void Awake()
     {
-        //This listner is used for cheaters, there are two cheats, hearts and bombs that cheaters can spawn in
+        //This listner is used for cheaters, there are three cheats: hearts, bombs, and a gamble on invulnerability against death
         CheatCodeListner.CheatCodeHandlerEvent += CheatCodeListner_CheatCodeHandlerEvent;
 		//set the gravity so we can spawn off a platform
 		Physics.gravity = new Vector3(0,-30,0);
