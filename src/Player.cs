@@ -170,7 +170,7 @@ public class Player : MonoBehaviour
 
     void Awake()
     {
-        //This listner is used for cheaters, there are two cheats, hearts and bombs that cheaters can spawn in
+        //This listner is used for cheaters, there are three cheats: hearts, bombs, and a gamble on invulnerability against death
         CheatCodeListner.CheatCodeHandlerEvent += CheatCodeListner_CheatCodeHandlerEvent;
 		//set the gravity so we can spawn off a platform
 		Physics.gravity = new Vector3(0,-30,0);
@@ -283,8 +283,8 @@ public class Player : MonoBehaviour
         {
             // Range(0, 4) on ints returns 0 to 3, so the reward has a 1 in 4 chance; any other
             // roll sets hearts to 0 and forces a fatal hit.
-            int num = UnityEngine.Random.Range(0, 4);
-            if (num == 2)
+            int roll = UnityEngine.Random.Range(0, 4);
+            if (roll == 2)
             {
                 PlayerPrefs.SetInt("Cheat", PlayerPrefs.GetInt("Cheat") + 1);
                 // invulnerableTime must be set before makeInvulnerable, because the 15 s drives
@@ -573,14 +573,9 @@ public class Player : MonoBehaviour
         ResetCheat();
         PlayerPrefs.SetInt("heart", Heart);
         PlayerPrefs.SetInt("heartCap", HeartCap);
-        int bombz = Weapon.Bombs;
-
-        PlayerPrefs.SetInt("bombs", bombz);
-        string asd = Weapon.myWeapon.ToString();
-
-        PlayerPrefs.SetString("weapon", asd);
-        int hoe = myScoreController.consumablesCollected;
-        PlayerPrefs.SetInt("gold", hoe);
+        PlayerPrefs.SetInt("bombs", Weapon.Bombs);
+        PlayerPrefs.SetString("weapon", Weapon.myWeapon.ToString());
+        PlayerPrefs.SetInt("gold", myScoreController.consumablesCollected);
         PlayerPrefs.SetString("Protector", myProtector);
         PlayerPrefs.SetInt("bulletSize", Weapon.bulletSize);
         PlayerPrefs.SetInt("ExtraDamage", Weapon.ExtraDamage);
@@ -589,9 +584,9 @@ public class Player : MonoBehaviour
         PlayerPrefs.SetString("Symbol", mySymbol);
         // The saved value is divided by 10 here, and GetPlayerPrefs multiplies it by 10. For
         // example, a charge of 7 is stored as 0.7 and read back as 7.
-        float number = PlayerPrefs.GetInt("SymbolEnemyCharge");
-        PlayerPrefs.SetFloat("SymbolCharge", number / 10);
-        Debug.Log(PlayerPrefs.GetInt("SymbolEnemyCharge") + " - " + PlayerPrefs.GetFloat("SymbolCharge") + " - " + number);
+        float enemyCharge = PlayerPrefs.GetInt("SymbolEnemyCharge");
+        PlayerPrefs.SetFloat("SymbolCharge", enemyCharge / 10);
+        Debug.Log(PlayerPrefs.GetInt("SymbolEnemyCharge") + " - " + PlayerPrefs.GetFloat("SymbolCharge") + " - " + enemyCharge);
     }
     public void GetPlayerPrefs()
     {
@@ -670,7 +665,7 @@ public class Player : MonoBehaviour
         // Waits for whatever invulnerableTime is when the coroutine starts: 2 s normally, 15 s
         // under the cheat. Only the latest one ends it, so an earlier one cuts no cheat short.
         int thisCall = ++invulnerableCalls;
-        yield return new WaitForSeconds((float)invulnerableTime);
+        yield return new WaitForSeconds(invulnerableTime);
         if (thisCall != invulnerableCalls) yield break;
         if (Mario == true)
         {
