@@ -28,7 +28,7 @@ public class BossScript : EnemyObject
 
 	PackedSprite thisSprite;
 	bool StopAll;
-	int number;
+	int minionsSpawned;
 	Color thisColor;
 	float timer;
 	float WaitTime = 0.1f;
@@ -170,15 +170,15 @@ public class BossScript : EnemyObject
 	IEnumerator SpawnMinions(float timeMinions)
 	{
 		yield return new WaitForSeconds(timeMinions);
-		if (Minions > number)
+		if (Minions > minionsSpawned)
 		{
 			Instantiate(Spawn, transform.position, Quaternion.identity);
-			number++;
+			minionsSpawned++;
 			StartCoroutine(SpawnMinions(.5f));
 		}
 		else
 		{
-			number = 0;
+			minionsSpawned = 0;
 			StartCoroutine(SpawnMinions(SpawnTime));
 		}
 	}

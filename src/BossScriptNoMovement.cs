@@ -35,7 +35,7 @@ public class BossScriptNoMovement : EnemyObject
     bool crashing = false;
 
     public int Minions = 0;
-    int number = 0;
+    int minionsSpawned = 0;
     public GameObject Spawn;
 
     int downForce = 5;
@@ -273,7 +273,7 @@ public class BossScriptNoMovement : EnemyObject
         if (Spawn != null)
         {
             // Resetting the count lets each wait cycle spawn a fresh batch of Minions.
-            number = 0;
+            minionsSpawned = 0;
             StartCoroutine(SpawnMinions(0));
         }
         if (Gun != null)
@@ -330,11 +330,11 @@ public class BossScriptNoMovement : EnemyObject
         yield return new WaitForSeconds(timeMinions);
         // Each call spawns one minion and schedules the next 0.5 s later until Minions have
         // spawned.
-        if (Minions > number)
+        if (Minions > minionsSpawned)
         {
             Instantiate(Spawn, transform.position, Quaternion.identity);
             StartCoroutine(SpawnMinions(.5f));
-            number = number + 1;
+            minionsSpawned = minionsSpawned + 1;
         }
     }
 

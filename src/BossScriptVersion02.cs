@@ -23,7 +23,7 @@ public class BossScriptVersion02 : EnemyObject {
     public float TimeToWait;//time to wait
     public float CrashTime;//to fall to the ground
     public int Minions;
-    int number;
+    int minionsSpawned;
     public GameObject Spawn;//object to spawn
     public float RayDis;
     public bool Digger;
@@ -119,7 +119,7 @@ public class BossScriptVersion02 : EnemyObject {
         }
         else
         {
-            number = 0;//start spawning
+            minionsSpawned = 0;//start spawning
             StartCoroutine(SpawnMinions(1f));
         }
     }
@@ -154,7 +154,7 @@ public class BossScriptVersion02 : EnemyObject {
 
             else if (GunsLeftToFire == 0)
             {
-                number = 0;
+                minionsSpawned = 0;
                 StartCoroutine(SpawnMinions(1f));
             }
         }
@@ -166,9 +166,8 @@ public class BossScriptVersion02 : EnemyObject {
             }
             canTakeDamage = true;
             thisSprite.PlayAnim("Hurt");
-            // number counts minions spawned this wave; resetting it lets SpawnMinions run a full
-            // wave of Minions again.
-            number = 0;//resetthis boss so it spawn next time also
+            // Resetting the count lets SpawnMinions run a full wave of Minions again.
+            minionsSpawned = 0;//resetthis boss so it spawn next time also
             StartCoroutine(SpawnMinions(3f));
         }
     }
@@ -260,17 +259,17 @@ public class BossScriptVersion02 : EnemyObject {
     }
 
     /// <summary>
-    /// Spawns one minion, then reschedules itself every 0.5 s until number reaches Minions, and
+    /// Spawns one minion, then reschedules itself every 0.5 s until minionsSpawned reaches Minions, and
     /// then starts the next gun round.
     /// </summary>
     IEnumerator SpawnMinions(float timeMinions)
     {
         yield return new WaitForSeconds(timeMinions);
-        if (Minions > number)
+        if (Minions > minionsSpawned)
         {
             Instantiate(Spawn, this.transform.position, Quaternion.identity);
             StartCoroutine(SpawnMinions(.5f));
-            number++;
+            minionsSpawned++;
         }
         else
         {

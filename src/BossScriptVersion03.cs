@@ -28,7 +28,7 @@ public class BossScriptVersion03 : EnemyObject
 
 	PackedSprite thisSprite;
 	bool StopAll;
-	int number;
+	int minionsSpawned;
 
 	protected override void Start()
 	{
@@ -117,15 +117,15 @@ public class BossScriptVersion03 : EnemyObject
 	IEnumerator SpawnMinions(float timeMinions)
 	{
 		yield return new WaitForSeconds(timeMinions);
-		if (Minions > number)
+		if (Minions > minionsSpawned)
 		{
 			Instantiate(Spawn, transform.position, Quaternion.identity);
-			number++;
+			minionsSpawned++;
 			StartCoroutine(SpawnMinions(.5f));
 		}
 		else
 		{
-			number = 0;
+			minionsSpawned = 0;
 			StartCoroutine(SpawnMinions(SpawnTime));
 		}
 	}

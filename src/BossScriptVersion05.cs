@@ -26,7 +26,7 @@ public class BossScriptVersion05 : EnemyObject
 	public float TimeToWait;
 	public float CrashTime;
 	public int Minions;
-	private int number;
+	private int minionsSpawned;
 	public GameObject Spawn;
 	public float RayDis;
 	public bool Digger;
@@ -153,7 +153,7 @@ public class BossScriptVersion05 : EnemyObject
 		}
 		else
 		{
-			number = 0;
+			minionsSpawned = 0;
 			StartCoroutine (SpawnMinions (1));
 		}
 	}
@@ -184,7 +184,7 @@ public class BossScriptVersion05 : EnemyObject
 			}
 			else if (GunsLeftToFire == 0)
 			{
-				number = 0;
+				minionsSpawned = 0;
 				StartCoroutine (SpawnMinions (1));
 			}
 		}
@@ -196,7 +196,7 @@ public class BossScriptVersion05 : EnemyObject
 			}
 			canTakeDamage = true;
 			thisSprite.PlayAnim ("Hurt");
-			number = 0;
+			minionsSpawned = 0;
 			// With all guns dead, minion waves follow each other with a 3 second gap before the
 			// next round.
 			StartCoroutine (SpawnMinions (3));
@@ -283,17 +283,17 @@ public class BossScriptVersion05 : EnemyObject
 	}
 
 	/// <summary>
-	/// Spawns one minion every 0.5 s after the first delay until number reaches Minions, then
-	/// resets the gun count and starts a new round. Callers reset number to 0 first.
+	/// Spawns one minion every 0.5 s after the first delay until minionsSpawned reaches Minions, then
+	/// resets the gun count and starts a new round. Callers reset minionsSpawned to 0 first.
 	/// </summary>
 	private IEnumerator SpawnMinions (float timeMinions)
 	{
 		yield return new WaitForSeconds(timeMinions);
-		if (Minions > number)
+		if (Minions > minionsSpawned)
 		{
 			Instantiate(Spawn, transform.position, Quaternion.identity);
 			StartCoroutine (SpawnMinions (0.5f));
-			number ++;
+			minionsSpawned ++;
 		}
 		else
 		{
