@@ -49,9 +49,8 @@ public class BossScript : EnemyObject
 
 		HealthWrite.Text = Health.ToString();//set up health bar
 		StartHealth = Health;
-		// Copied into a float so the ratio is not integer division; the bar starts at 1.
-		float p = Health;
-		HealthValue = p / StartHealth;
+		// StartHealth is a float, so the ratio is not integer division; the bar starts at 1.
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
 
 		StartCoroutine(PauseWait(StartPauseWait));
@@ -158,8 +157,7 @@ public class BossScript : EnemyObject
 
 	void UpdateBar()
 	{
-		float k = Health;
-		HealthValue = k / StartHealth;
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
 		HealthWrite.Text = Health.ToString();
 	}

@@ -116,9 +116,8 @@ public class BossScriptNoMovement : EnemyObject
         // StartHealth is captured after Inspector Health, so the bar starts at 1.0; e.g. 2000
         // health then 1500 shows 0.75.
         StartHealth = Health;
-        // Copied into a float so the ratio is not integer division.
-        float HealthMine = Health;
-        HealthValue = HealthMine / StartHealth;
+        // StartHealth is a float, so the ratio is not integer division.
+        HealthValue = Health / StartHealth;
         HealthBar.Value = HealthValue;
 
         if (Zoom)
@@ -182,8 +181,7 @@ public class BossScriptNoMovement : EnemyObject
                 // Poison removes 1 health per fixed step during the tinted half of each cycle, not
                 // a set amount per second.
                 Health = Health - 1;
-                float HealthMine = Health;
-                HealthValue = HealthMine / StartHealth;
+                HealthValue = Health / StartHealth;
                 HealthBar.Value = HealthValue;
                 HealthWrite.Text = Health.ToString();
             }
@@ -378,8 +376,7 @@ public class BossScriptNoMovement : EnemyObject
             // Start.
             Health = Health - thisWeapon.EnemyDamage;
 
-            float HealthMine = Health;
-            HealthValue = HealthMine / StartHealth;
+            HealthValue = Health / StartHealth;
             HealthBar.Value = HealthValue;
             HealthWrite.Text = Health.ToString();
 
@@ -408,8 +405,7 @@ public class BossScriptNoMovement : EnemyObject
 
             Health = Health - thisWeapon.EnemyDamage;
 
-            float HealthMine = Health;
-            HealthValue = HealthMine / StartHealth;
+            HealthValue = Health / StartHealth;
             HealthBar.Value = HealthValue;
             HealthWrite.Text = Health.ToString();
 

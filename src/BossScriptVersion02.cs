@@ -85,9 +85,8 @@ public class BossScriptVersion02 : EnemyObject {
 
 		HealthWrite.Text = Health.ToString();//set up health bar
         StartHealth = Health;//set up health bar
-		float p = Health;
 		// Health was just copied into StartHealth, so the bar always starts at 1.
-		HealthValue = p / StartHealth;
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
         if (ShakeOnMove)
         {
@@ -209,8 +208,7 @@ public class BossScriptVersion02 : EnemyObject {
 					// One damage per physics step in the first WaitTime of each cycle, so the loss
 					// per second depends on the fixed timestep.
 					Health--;//-1 dmg each time
-					float k = Health;
-					HealthValue = k / StartHealth;
+					HealthValue = Health / StartHealth;
 					HealthBar.Value = HealthValue;
 					HealthWrite.Text = Health.ToString();
 				}
@@ -293,8 +291,7 @@ public class BossScriptVersion02 : EnemyObject {
                 // Damage is not clamped, so Health and the bar value can go below 0; FixedUpdate
                 // handles the death on its next step.
                 Health = Health - WD.EnemyDamage;
-                float n = Health;
-                HealthValue = n / StartHealth;
+                HealthValue = Health / StartHealth;
                 HealthBar.Value = HealthValue;
                 HealthWrite.Text = Health.ToString();
                 if (Health <= 0)
@@ -311,8 +308,7 @@ public class BossScriptVersion02 : EnemyObject {
                 WeaponDamage WD = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
 
                 Health = Health - WD.EnemyDamage;
-                float n = Health;
-                HealthValue = n / StartHealth;
+                HealthValue = Health / StartHealth;
                 HealthBar.Value = HealthValue;
                 HealthWrite.Text = Health.ToString();
                 if (Health <= 0)

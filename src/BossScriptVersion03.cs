@@ -42,8 +42,7 @@ public class BossScriptVersion03 : EnemyObject
 
 		HealthWrite.Text = Health.ToString();//set up health bar
 		StartHealth = Health;
-		float p = Health;
-		HealthValue = p / StartHealth;
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
 
 		StartCoroutine(PauseWait(StartPauseWait));
@@ -144,8 +143,7 @@ public class BossScriptVersion03 : EnemyObject
 				return;
 			}
 			Health = Health - WD.EnemyDamage;
-			float k = Health;
-			HealthValue = k / StartHealth;
+			HealthValue = Health / StartHealth;
 			HealthBar.Value = HealthValue;
 			HealthWrite.Text = Health.ToString();
 			if (Health <= 0)

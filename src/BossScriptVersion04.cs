@@ -44,8 +44,7 @@ public class BossScriptVersion04 : EnemyObject
 
 		HealthWrite.Text = Health.ToString();//set up health bar
 		StartHealth = Health;
-		float p = Health;
-		HealthValue = p / StartHealth;
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
 
 		StartCoroutine(JumpAtPlayer(StartPauseWait));
@@ -132,8 +131,7 @@ public class BossScriptVersion04 : EnemyObject
 				return;
 			}
 			Health = Health - WD.EnemyDamage;
-			float k = Health;
-			HealthValue = k / StartHealth;
+			HealthValue = Health / StartHealth;
 			HealthBar.Value = HealthValue;
 			HealthWrite.Text = Health.ToString();
 			if (Health <= 0)

@@ -115,10 +115,9 @@ public class BossScriptVersion05 : EnemyObject
 		
 		HealthWrite.Text = Health.ToString();
 		StartHealth = Health;
-		float Value = Health;
-		// Health is copied to a float first so the ratio is not integer division; 250 of 1000
+		// StartHealth is a float, so the ratio is not integer division; 250 of 1000
 		// gives 0.25.
-		HealthValue = Value / StartHealth;
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
 		
 		
@@ -233,8 +232,7 @@ public class BossScriptVersion05 : EnemyObject
 				if (timer < WaitTime){
 					renderer.material.color = Color.green;
 					Health = Health - 1;
-					float Value = Health;
-					HealthValue = Value / StartHealth;
+					HealthValue = Health / StartHealth;
 					HealthBar.Value = HealthValue;
 					HealthWrite.Text = Health.ToString();
 				}
@@ -317,8 +315,7 @@ public class BossScriptVersion05 : EnemyObject
 
 				WeaponDamage collisionTag = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
 				Health = Health - collisionTag.EnemyDamage;
-				float Value = Health;
-				HealthValue = Value / StartHealth;
+				HealthValue = Health / StartHealth;
 				HealthBar.Value = HealthValue;
 				HealthWrite.Text = Health.ToString();
 				if (Health <= 0)
@@ -336,8 +333,7 @@ public class BossScriptVersion05 : EnemyObject
 
 				WeaponDamage collisionTag = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
 				Health = Health - collisionTag.EnemyDamage;
-				float Value = Health;
-				HealthValue = Value / StartHealth;
+				HealthValue = Health / StartHealth;
 				HealthBar.Value = HealthValue;
 				HealthWrite.Text = Health.ToString();
 				if (Health <= 0)

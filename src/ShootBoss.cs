@@ -58,8 +58,7 @@ public class ShootBoss : EnemyObject {
         myPlayerOb = GameObject.FindGameObjectWithTag("Player");
 
 		StartHealth = Health;//set up health bar
-		float k = Health;
-		HealthValue = k / StartHealth;
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
         if (thisSprite01 != null)
         {
@@ -114,8 +113,7 @@ public class ShootBoss : EnemyObject {
                 WeaponDamage WD = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
 
                 Health = Health - WD.EnemyDamage;
-                float k = Health;
-                HealthValue = k / StartHealth;
+                HealthValue = Health / StartHealth;
                 HealthBar.Value = HealthValue;
                 HealthWrite.Text = Health.ToString();
                 if (Health <= 0)
@@ -132,8 +130,7 @@ public class ShootBoss : EnemyObject {
                 WeaponDamage WD = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
 
                 Health = Health - WD.EnemyDamage;
-                float k = Health;
-                HealthValue = k / StartHealth;
+                HealthValue = Health / StartHealth;
                 HealthBar.Value = HealthValue;
                 HealthWrite.Text = Health.ToString();
                 if (Health <= 0)
