@@ -247,8 +247,7 @@ public class BossScriptNoMovement : EnemyObject
                 }
                 // Read-increment-write of the persistent kill counter; a missing key reads as 0.
                 int myBosses = PlayerPrefs.GetInt("BossKilled");
-                int add = myBosses + 1;
-                PlayerPrefs.SetInt("BossKilled", add);
+                PlayerPrefs.SetInt("BossKilled", myBosses + 1);
                 // The destroy takes effect at the end of the frame; StopAll keeps the fixed steps
                 // left in it from repeating the drops.
                 StopAll = true;

@@ -247,8 +247,7 @@ public class BossScriptVersion02 : EnemyObject {
                     // Kill count is stored across sessions; a missing key reads as 0, so the first
                     // kill stores 1.
                     int BossCount = PlayerPrefs.GetInt("BossKilled");
-                    int Boss = BossCount + 1;
-                    PlayerPrefs.SetInt("BossKilled", Boss);
+                    PlayerPrefs.SetInt("BossKilled", BossCount + 1);
                     StopAll = true;//no more drops in the steps left before the destroy takes effect
                     Destroy(gameObject);//destroy this boss
                 }

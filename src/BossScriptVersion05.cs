@@ -268,8 +268,7 @@ public class BossScriptVersion05 : EnemyObject
 					Instantiate(DeathSpawn, transform.position, transform.rotation);
 					// GetInt returns 0 when the key is absent, so the first kill stores 1.
 					int myBossKilled = PlayerPrefs.GetInt("BossKilled");
-					int newBossKilled = myBossKilled + 1;
-					PlayerPrefs.SetInt ("BossKilled",newBossKilled);
+					PlayerPrefs.SetInt ("BossKilled",myBossKilled + 1);
 					// The destroy takes effect at the end of the frame; StopAll keeps the fixed
 					// steps left in it from repeating the drops.
 					StopAll = true;

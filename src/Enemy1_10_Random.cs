@@ -164,9 +164,7 @@ public class Enemy1_10_Random : LevelPrefab
         {
 			// Depth 7 has no list of its own; it picks a depth from 0 to 5 at random and reruns
 			// the selection. SpawnEnemyD08 is never read.
-			int randNom=Random.Range(0,6);
-			
-			firstDigt=randNom;
+			firstDigt=Random.Range(0,6);
 			
 			RandEnemy();
         }

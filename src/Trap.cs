@@ -144,15 +144,13 @@ public class Trap : LevelPrefab {
 				// Levels 71 to 79 reroll the band at random from 0 to 5 and pick again. Recursion
 				// ends because bands 0 to 5 never reroll. The saved level is unchanged, so a
 				// reroll to 4 still takes the Trap05 branch.
-				int RandomNum = Random.Range(0,6);
-				firstDigt = RandomNum;
+				firstDigt = Random.Range(0,6);
 				RandTrap();
 			}
 		}else if (firstDigt == 8){
 			if (level == 80){
 				// Level 80 rerolls the same way as levels 71 to 79.
-				int RandomNum = Random.Range(0,6);
-				firstDigt = RandomNum;
+				firstDigt = Random.Range(0,6);
 				RandTrap();
 			}else{
 				if ( SpawnTrapD09.Trap09.Length != 0 ){
