@@ -141,8 +141,8 @@ public class BossScriptVersion02 : EnemyObject {
                 FireTheGun = ChosenGun.Gun[WhichGun];
                 if (FireTheGun != null)
                 {
-                    ShootBoss ShSc = (ShootBoss)FireTheGun.GetComponent(typeof(ShootBoss));
-                    ShSc.StartShoting();
+                    ShootBoss ChosenGunScript = (ShootBoss)FireTheGun.GetComponent(typeof(ShootBoss));
+                    ChosenGunScript.StartShoting();
                     GunsLeftToFire--;
                 }
                 else

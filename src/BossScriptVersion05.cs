@@ -312,8 +312,8 @@ public class BossScriptVersion05 : EnemyObject
 			if (collision.gameObject.CompareTag("bullet"))
 			{	
 
-				WeaponDamage collisionTag = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
-				Health = Health - collisionTag.EnemyDamage;
+				WeaponDamage thisWeapon = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
+				Health = Health - thisWeapon.EnemyDamage;
 				HealthValue = Health / StartHealth;
 				HealthBar.Value = HealthValue;
 				HealthWrite.Text = Health.ToString();
@@ -330,8 +330,8 @@ public class BossScriptVersion05 : EnemyObject
 			if (collision.gameObject.CompareTag("Protector"))
 			{	
 
-				WeaponDamage collisionTag = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
-				Health = Health - collisionTag.EnemyDamage;
+				WeaponDamage thisWeapon = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
+				Health = Health - thisWeapon.EnemyDamage;
 				HealthValue = Health / StartHealth;
 				HealthBar.Value = HealthValue;
 				HealthWrite.Text = Health.ToString();

@@ -114,9 +114,9 @@ public class DevilControl : LevelPrefab
     void RandomPhase()
     {
         // Range is 0..3: values 0 and 1 pick stomps (half the time), 2 sweeps, 3 the head attack.
-        int RandomSelecter = Random.Range(0, 4);
+        int phase = Random.Range(0, 4);
 
-        if (RandomSelecter <= 1)
+        if (phase <= 1)
         {
             FootCount = 0;
             HandCount = 0;
@@ -128,7 +128,7 @@ public class DevilControl : LevelPrefab
             StartCoroutine(WaitOne());
             StartCoroutine(Wait14sec());
         }
-        else if (RandomSelecter == 2)
+        else if (phase == 2)
         {
             FootCount = 0;
             HandCount = 0;
@@ -141,7 +141,7 @@ public class DevilControl : LevelPrefab
             StartCoroutine(WaitTwo());
             StartCoroutine(Wait6sec());
         }
-        else if (RandomSelecter >= 3)
+        else if (phase >= 3)
         {
             if (ShouldChangeMusic)
             {

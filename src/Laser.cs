@@ -15,10 +15,10 @@ public class Laser : MonoBehaviour{
     }
 		
 	void Update(){
-        Vector3 left = transform.TransformDirection(Vector3.forward);
+        Vector3 forward = transform.TransformDirection(Vector3.forward);
         RaycastHit hit;
         // The ray reaches 110 units, but with no hit the beam is drawn only 100 units long.
-        if (Physics.Raycast(transform.position, left, out hit, 110f, wallLayer))
+        if (Physics.Raycast(transform.position, forward, out hit, 110f, wallLayer))
         {
             if (hit.transform.gameObject.CompareTag("wall") || hit.transform.gameObject.CompareTag("outerwall") || hit.transform.gameObject.CompareTag("Enemy"))
             {

@@ -17,7 +17,7 @@ public class Web : MonoBehaviour
 	private float startSpeedW = 35;
 	private float startSpeedR = 35;
 	public int Health;
-	float myColor;
+	float alpha;
 	int count;
  
 	void Start () 
@@ -29,8 +29,8 @@ public class Web : MonoBehaviour
 	IEnumerator Decay () 
 	{
 		yield return new WaitForSeconds(2);
-		myColor = renderer.material.color.a - .2f;
-		renderer.material.color = new Color(1, 1, 1, myColor);
+		alpha = renderer.material.color.a - .2f;
+		renderer.material.color = new Color(1, 1, 1, alpha);
 		count --;
 		// When the web dies with the player inside, speeds and the ladder flag are put back before
 		// it is destroyed; a player who has left keeps them.
