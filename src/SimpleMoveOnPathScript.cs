@@ -129,14 +129,14 @@ public class SimpleMoveOnPathScript : MonoBehaviour
 		mybossScript.CanTakeDammage = false;
 		if(!DoneMiddle)
 		{
-			Instantiate(WaitSpawn, (transform as Transform).position, Quaternion.identity);
+			Instantiate(WaitSpawn, transform.position, Quaternion.identity);
 		}
 		thisSprite.PlayAnim("stop");
 		if(GoingMiddle)
 		{
 			DoneMiddle = true;
 			thisSprite.PlayAnim("Hurt");
-			Instantiate(EnemySpawn, (transform as Transform).position, Quaternion.identity);
+			Instantiate(EnemySpawn, transform.position, Quaternion.identity);
 		}
 		// Counts a finished pass. When it reaches zero, the next pass takes a middle path.
 		TripsBeforeGoingMiddle = TripsBeforeGoingMiddle - 1;
@@ -144,7 +144,7 @@ public class SimpleMoveOnPathScript : MonoBehaviour
 		yield return new WaitForSeconds(WaitAndShoot);	
 		if(!DoneMiddle)
 		{
-			Instantiate(WaitSpawn, (transform as Transform).position, Quaternion.identity);
+			Instantiate(WaitSpawn, transform.position, Quaternion.identity);
 		}
 		if(TripsBeforeGoingMiddle > 0)
 		{

@@ -58,7 +58,7 @@ public class Web : MonoBehaviour
 	
 	void OnTriggerEnter(Collider other)
 	{
-		if((bool)other.gameObject.GetComponent(typeof(PlatformerController)))
+		if(other.gameObject.GetComponent(typeof(PlatformerController)))
 		{
 			myPlayer = other.gameObject.GetComponent(typeof(PlatformerController)) as PlatformerController;
             // setSpeed keeps the slow speed from being applied again while it is already active.
@@ -72,7 +72,7 @@ public class Web : MonoBehaviour
 	}
 	void OnTriggerStay(Collider other)
 	{
-		if((bool)other.gameObject.GetComponent(typeof(PlatformerController)))
+		if(other.gameObject.GetComponent(typeof(PlatformerController)))
 		{
 			myPlayer = other.gameObject.GetComponent(typeof(PlatformerController)) as PlatformerController;
             myPlayer.onLadder = true;
@@ -80,7 +80,7 @@ public class Web : MonoBehaviour
 	}
 	void OnTriggerExit(Collider other)
 	{
-		if((bool)other.gameObject.GetComponent(typeof(PlatformerController)))
+		if(other.gameObject.GetComponent(typeof(PlatformerController)))
 		{
 			myPlayer = other.gameObject.GetComponent(typeof(PlatformerController)) as PlatformerController;
 			myPlayer.movement.walkSpeed = startSpeedW;
