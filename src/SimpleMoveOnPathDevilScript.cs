@@ -156,7 +156,7 @@ public class SimpleMoveOnPathDevilScript : MonoBehaviour
 			Instantiate (EnemySpawn, transform.position, Quaternion.identity);	
 		}
 		TripsBeforeGoingMiddle = TripsBeforeGoingMiddle - 1;
-		// The float cast makes WaitAndShoot whole seconds.
+		// WaitAndShoot is an int, so the pause is a whole number of seconds.
 		yield return new WaitForSeconds (WaitAndShoot);
 		if (DoneMiddle == false)
 		{
