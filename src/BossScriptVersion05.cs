@@ -168,8 +168,8 @@ public class BossScriptVersion05 : EnemyObject
 		{
 			if (0 < GunsLeftToFire)
 			{
-				int IntChosen = Random.Range (0,ChosenGun.Gun.Length);
-				FireTheGun = ChosenGun.Gun[IntChosen];
+				int WhichGun = Random.Range (0,ChosenGun.Gun.Length);
+				FireTheGun = ChosenGun.Gun[WhichGun];
 				if (FireTheGun != null)
 				{
 					ShootBoss ChosenGunScript = (ShootBoss)FireTheGun.GetComponent(typeof(ShootBoss));
