@@ -28,7 +28,7 @@ public class BossScript : EnemyObject
 
 	PackedSprite thisSprite;
 	bool StopAll;
-	int number;
+	int minionsSpawned;
 	Color thisColor;
 	float timer;
 	float WaitTime = 0.1f;
@@ -49,9 +49,8 @@ public class BossScript : EnemyObject
 
 		HealthWrite.Text = Health.ToString();//set up health bar
 		StartHealth = Health;
-		// Copied into a float so the ratio is not integer division; the bar starts at 1.
-		float p = Health;
-		HealthValue = p / StartHealth;
+		// StartHealth is a float, so the ratio is not integer division; the bar starts at 1.
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
 
 		StartCoroutine(PauseWait(StartPauseWait));
@@ -158,8 +157,7 @@ public class BossScript : EnemyObject
 
 	void UpdateBar()
 	{
-		float k = Health;
-		HealthValue = k / StartHealth;
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
 		HealthWrite.Text = Health.ToString();
 	}
@@ -170,15 +168,15 @@ public class BossScript : EnemyObject
 	IEnumerator SpawnMinions(float timeMinions)
 	{
 		yield return new WaitForSeconds(timeMinions);
-		if (Minions > number)
+		if (Minions > minionsSpawned)
 		{
 			Instantiate(Spawn, transform.position, Quaternion.identity);
-			number++;
+			minionsSpawned++;
 			StartCoroutine(SpawnMinions(.5f));
 		}
 		else
 		{
-			number = 0;
+			minionsSpawned = 0;
 			StartCoroutine(SpawnMinions(SpawnTime));
 		}
 	}

@@ -35,7 +35,7 @@ public class BossScriptNoMovement : EnemyObject
     bool crashing = false;
 
     public int Minions = 0;
-    int number = 0;
+    int minionsSpawned = 0;
     public GameObject Spawn;
 
     int downForce = 5;
@@ -116,9 +116,8 @@ public class BossScriptNoMovement : EnemyObject
         // StartHealth is captured after Inspector Health, so the bar starts at 1.0; e.g. 2000
         // health then 1500 shows 0.75.
         StartHealth = Health;
-        // Copied into a float so the ratio is not integer division.
-        float HealthMine = Health;
-        HealthValue = HealthMine / StartHealth;
+        // StartHealth is a float, so the ratio is not integer division.
+        HealthValue = Health / StartHealth;
         HealthBar.Value = HealthValue;
 
         if (Zoom)
@@ -182,8 +181,7 @@ public class BossScriptNoMovement : EnemyObject
                 // Poison removes 1 health per fixed step during the tinted half of each cycle, not
                 // a set amount per second.
                 Health = Health - 1;
-                float HealthMine = Health;
-                HealthValue = HealthMine / StartHealth;
+                HealthValue = Health / StartHealth;
                 HealthBar.Value = HealthValue;
                 HealthWrite.Text = Health.ToString();
             }
@@ -249,8 +247,7 @@ public class BossScriptNoMovement : EnemyObject
                 }
                 // Read-increment-write of the persistent kill counter; a missing key reads as 0.
                 int myBosses = PlayerPrefs.GetInt("BossKilled");
-                int add = myBosses + 1;
-                PlayerPrefs.SetInt("BossKilled", add);
+                PlayerPrefs.SetInt("BossKilled", myBosses + 1);
                 // The destroy takes effect at the end of the frame; StopAll keeps the fixed steps
                 // left in it from repeating the drops.
                 StopAll = true;
@@ -273,7 +270,7 @@ public class BossScriptNoMovement : EnemyObject
         if (Spawn != null)
         {
             // Resetting the count lets each wait cycle spawn a fresh batch of Minions.
-            number = 0;
+            minionsSpawned = 0;
             StartCoroutine(SpawnMinions(0));
         }
         if (Gun != null)
@@ -330,11 +327,11 @@ public class BossScriptNoMovement : EnemyObject
         yield return new WaitForSeconds(timeMinions);
         // Each call spawns one minion and schedules the next 0.5 s later until Minions have
         // spawned.
-        if (Minions > number)
+        if (Minions > minionsSpawned)
         {
             Instantiate(Spawn, transform.position, Quaternion.identity);
             StartCoroutine(SpawnMinions(.5f));
-            number = number + 1;
+            minionsSpawned = minionsSpawned + 1;
         }
     }
 
@@ -378,8 +375,7 @@ public class BossScriptNoMovement : EnemyObject
             // Start.
             Health = Health - thisWeapon.EnemyDamage;
 
-            float HealthMine = Health;
-            HealthValue = HealthMine / StartHealth;
+            HealthValue = Health / StartHealth;
             HealthBar.Value = HealthValue;
             HealthWrite.Text = Health.ToString();
 
@@ -408,8 +404,7 @@ public class BossScriptNoMovement : EnemyObject
 
             Health = Health - thisWeapon.EnemyDamage;
 
-            float HealthMine = Health;
-            HealthValue = HealthMine / StartHealth;
+            HealthValue = Health / StartHealth;
             HealthBar.Value = HealthValue;
             HealthWrite.Text = Health.ToString();
 

@@ -23,7 +23,7 @@ public class BossScriptVersion02 : EnemyObject {
     public float TimeToWait;//time to wait
     public float CrashTime;//to fall to the ground
     public int Minions;
-    int number;
+    int minionsSpawned;
     public GameObject Spawn;//object to spawn
     public float RayDis;
     public bool Digger;
@@ -85,9 +85,8 @@ public class BossScriptVersion02 : EnemyObject {
 
 		HealthWrite.Text = Health.ToString();//set up health bar
         StartHealth = Health;//set up health bar
-		float p = Health;
 		// Health was just copied into StartHealth, so the bar always starts at 1.
-		HealthValue = p / StartHealth;
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
         if (ShakeOnMove)
         {
@@ -119,7 +118,7 @@ public class BossScriptVersion02 : EnemyObject {
         }
         else
         {
-            number = 0;//start spawning
+            minionsSpawned = 0;//start spawning
             StartCoroutine(SpawnMinions(1f));
         }
     }
@@ -142,8 +141,8 @@ public class BossScriptVersion02 : EnemyObject {
                 FireTheGun = ChosenGun.Gun[WhichGun];
                 if (FireTheGun != null)
                 {
-                    ShootBoss ShSc = (ShootBoss)FireTheGun.GetComponent(typeof(ShootBoss));
-                    ShSc.StartShoting();
+                    ShootBoss ChosenGunScript = (ShootBoss)FireTheGun.GetComponent(typeof(ShootBoss));
+                    ChosenGunScript.StartShoting();
                     GunsLeftToFire--;
                 }
                 else
@@ -154,7 +153,7 @@ public class BossScriptVersion02 : EnemyObject {
 
             else if (GunsLeftToFire == 0)
             {
-                number = 0;
+                minionsSpawned = 0;
                 StartCoroutine(SpawnMinions(1f));
             }
         }
@@ -166,9 +165,8 @@ public class BossScriptVersion02 : EnemyObject {
             }
             canTakeDamage = true;
             thisSprite.PlayAnim("Hurt");
-            // number counts minions spawned this wave; resetting it lets SpawnMinions run a full
-            // wave of Minions again.
-            number = 0;//resetthis boss so it spawn next time also
+            // Resetting the count lets SpawnMinions run a full wave of Minions again.
+            minionsSpawned = 0;//resetthis boss so it spawn next time also
             StartCoroutine(SpawnMinions(3f));
         }
     }
@@ -210,8 +208,7 @@ public class BossScriptVersion02 : EnemyObject {
 					// One damage per physics step in the first WaitTime of each cycle, so the loss
 					// per second depends on the fixed timestep.
 					Health--;//-1 dmg each time
-					float k = Health;
-					HealthValue = k / StartHealth;
+					HealthValue = Health / StartHealth;
 					HealthBar.Value = HealthValue;
 					HealthWrite.Text = Health.ToString();
 				}
@@ -250,8 +247,7 @@ public class BossScriptVersion02 : EnemyObject {
                     // Kill count is stored across sessions; a missing key reads as 0, so the first
                     // kill stores 1.
                     int BossCount = PlayerPrefs.GetInt("BossKilled");
-                    int Boss = BossCount + 1;
-                    PlayerPrefs.SetInt("BossKilled", Boss);
+                    PlayerPrefs.SetInt("BossKilled", BossCount + 1);
                     StopAll = true;//no more drops in the steps left before the destroy takes effect
                     Destroy(gameObject);//destroy this boss
                 }
@@ -260,17 +256,17 @@ public class BossScriptVersion02 : EnemyObject {
     }
 
     /// <summary>
-    /// Spawns one minion, then reschedules itself every 0.5 s until number reaches Minions, and
+    /// Spawns one minion, then reschedules itself every 0.5 s until minionsSpawned reaches Minions, and
     /// then starts the next gun round.
     /// </summary>
     IEnumerator SpawnMinions(float timeMinions)
     {
         yield return new WaitForSeconds(timeMinions);
-        if (Minions > number)
+        if (Minions > minionsSpawned)
         {
             Instantiate(Spawn, this.transform.position, Quaternion.identity);
             StartCoroutine(SpawnMinions(.5f));
-            number++;
+            minionsSpawned++;
         }
         else
         {
@@ -294,8 +290,7 @@ public class BossScriptVersion02 : EnemyObject {
                 // Damage is not clamped, so Health and the bar value can go below 0; FixedUpdate
                 // handles the death on its next step.
                 Health = Health - WD.EnemyDamage;
-                float n = Health;
-                HealthValue = n / StartHealth;
+                HealthValue = Health / StartHealth;
                 HealthBar.Value = HealthValue;
                 HealthWrite.Text = Health.ToString();
                 if (Health <= 0)
@@ -312,8 +307,7 @@ public class BossScriptVersion02 : EnemyObject {
                 WeaponDamage WD = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
 
                 Health = Health - WD.EnemyDamage;
-                float n = Health;
-                HealthValue = n / StartHealth;
+                HealthValue = Health / StartHealth;
                 HealthBar.Value = HealthValue;
                 HealthWrite.Text = Health.ToString();
                 if (Health <= 0)

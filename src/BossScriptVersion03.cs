@@ -28,7 +28,7 @@ public class BossScriptVersion03 : EnemyObject
 
 	PackedSprite thisSprite;
 	bool StopAll;
-	int number;
+	int minionsSpawned;
 
 	protected override void Start()
 	{
@@ -42,8 +42,7 @@ public class BossScriptVersion03 : EnemyObject
 
 		HealthWrite.Text = Health.ToString();//set up health bar
 		StartHealth = Health;
-		float p = Health;
-		HealthValue = p / StartHealth;
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
 
 		StartCoroutine(PauseWait(StartPauseWait));
@@ -117,15 +116,15 @@ public class BossScriptVersion03 : EnemyObject
 	IEnumerator SpawnMinions(float timeMinions)
 	{
 		yield return new WaitForSeconds(timeMinions);
-		if (Minions > number)
+		if (Minions > minionsSpawned)
 		{
 			Instantiate(Spawn, transform.position, Quaternion.identity);
-			number++;
+			minionsSpawned++;
 			StartCoroutine(SpawnMinions(.5f));
 		}
 		else
 		{
-			number = 0;
+			minionsSpawned = 0;
 			StartCoroutine(SpawnMinions(SpawnTime));
 		}
 	}
@@ -144,8 +143,7 @@ public class BossScriptVersion03 : EnemyObject
 				return;
 			}
 			Health = Health - WD.EnemyDamage;
-			float k = Health;
-			HealthValue = k / StartHealth;
+			HealthValue = Health / StartHealth;
 			HealthBar.Value = HealthValue;
 			HealthWrite.Text = Health.ToString();
 			if (Health <= 0)

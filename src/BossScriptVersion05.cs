@@ -26,7 +26,7 @@ public class BossScriptVersion05 : EnemyObject
 	public float TimeToWait;
 	public float CrashTime;
 	public int Minions;
-	private int number;
+	private int minionsSpawned;
 	public GameObject Spawn;
 	public float RayDis;
 	public bool Digger;
@@ -115,10 +115,9 @@ public class BossScriptVersion05 : EnemyObject
 		
 		HealthWrite.Text = Health.ToString();
 		StartHealth = Health;
-		float Value = Health;
-		// Health is copied to a float first so the ratio is not integer division; 250 of 1000
+		// StartHealth is a float, so the ratio is not integer division; 250 of 1000
 		// gives 0.25.
-		HealthValue = Value / StartHealth;
+		HealthValue = Health / StartHealth;
 		HealthBar.Value = HealthValue;
 		
 		
@@ -153,7 +152,7 @@ public class BossScriptVersion05 : EnemyObject
 		}
 		else
 		{
-			number = 0;
+			minionsSpawned = 0;
 			StartCoroutine (SpawnMinions (1));
 		}
 	}
@@ -169,8 +168,8 @@ public class BossScriptVersion05 : EnemyObject
 		{
 			if (0 < GunsLeftToFire)
 			{
-				int IntChosen = Random.Range (0,ChosenGun.Gun.Length);
-				FireTheGun = ChosenGun.Gun[IntChosen];
+				int WhichGun = Random.Range (0,ChosenGun.Gun.Length);
+				FireTheGun = ChosenGun.Gun[WhichGun];
 				if (FireTheGun != null)
 				{
 					ShootBoss ChosenGunScript = (ShootBoss)FireTheGun.GetComponent(typeof(ShootBoss));
@@ -184,7 +183,7 @@ public class BossScriptVersion05 : EnemyObject
 			}
 			else if (GunsLeftToFire == 0)
 			{
-				number = 0;
+				minionsSpawned = 0;
 				StartCoroutine (SpawnMinions (1));
 			}
 		}
@@ -196,7 +195,7 @@ public class BossScriptVersion05 : EnemyObject
 			}
 			canTakeDamage = true;
 			thisSprite.PlayAnim ("Hurt");
-			number = 0;
+			minionsSpawned = 0;
 			// With all guns dead, minion waves follow each other with a 3 second gap before the
 			// next round.
 			StartCoroutine (SpawnMinions (3));
@@ -233,8 +232,7 @@ public class BossScriptVersion05 : EnemyObject
 				if (timer < WaitTime){
 					renderer.material.color = Color.green;
 					Health = Health - 1;
-					float Value = Health;
-					HealthValue = Value / StartHealth;
+					HealthValue = Health / StartHealth;
 					HealthBar.Value = HealthValue;
 					HealthWrite.Text = Health.ToString();
 				}
@@ -270,8 +268,7 @@ public class BossScriptVersion05 : EnemyObject
 					Instantiate(DeathSpawn, transform.position, transform.rotation);
 					// GetInt returns 0 when the key is absent, so the first kill stores 1.
 					int myBossKilled = PlayerPrefs.GetInt("BossKilled");
-					int newBossKilled = myBossKilled + 1;
-					PlayerPrefs.SetInt ("BossKilled",newBossKilled);
+					PlayerPrefs.SetInt ("BossKilled",myBossKilled + 1);
 					// The destroy takes effect at the end of the frame; StopAll keeps the fixed
 					// steps left in it from repeating the drops.
 					StopAll = true;
@@ -283,17 +280,17 @@ public class BossScriptVersion05 : EnemyObject
 	}
 
 	/// <summary>
-	/// Spawns one minion every 0.5 s after the first delay until number reaches Minions, then
-	/// resets the gun count and starts a new round. Callers reset number to 0 first.
+	/// Spawns one minion every 0.5 s after the first delay until minionsSpawned reaches Minions, then
+	/// resets the gun count and starts a new round. Callers reset minionsSpawned to 0 first.
 	/// </summary>
 	private IEnumerator SpawnMinions (float timeMinions)
 	{
 		yield return new WaitForSeconds(timeMinions);
-		if (Minions > number)
+		if (Minions > minionsSpawned)
 		{
 			Instantiate(Spawn, transform.position, Quaternion.identity);
 			StartCoroutine (SpawnMinions (0.5f));
-			number ++;
+			minionsSpawned ++;
 		}
 		else
 		{
@@ -315,10 +312,9 @@ public class BossScriptVersion05 : EnemyObject
 			if (collision.gameObject.CompareTag("bullet"))
 			{	
 
-				WeaponDamage collisionTag = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
-				Health = Health - collisionTag.EnemyDamage;
-				float Value = Health;
-				HealthValue = Value / StartHealth;
+				WeaponDamage thisWeapon = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
+				Health = Health - thisWeapon.EnemyDamage;
+				HealthValue = Health / StartHealth;
 				HealthBar.Value = HealthValue;
 				HealthWrite.Text = Health.ToString();
 				if (Health <= 0)
@@ -334,10 +330,9 @@ public class BossScriptVersion05 : EnemyObject
 			if (collision.gameObject.CompareTag("Protector"))
 			{	
 
-				WeaponDamage collisionTag = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
-				Health = Health - collisionTag.EnemyDamage;
-				float Value = Health;
-				HealthValue = Value / StartHealth;
+				WeaponDamage thisWeapon = (WeaponDamage)collision.gameObject.GetComponent(typeof(WeaponDamage));
+				Health = Health - thisWeapon.EnemyDamage;
+				HealthValue = Health / StartHealth;
 				HealthBar.Value = HealthValue;
 				HealthWrite.Text = Health.ToString();
 				if (Health <= 0)

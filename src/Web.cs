@@ -17,7 +17,7 @@ public class Web : MonoBehaviour
 	private float startSpeedW = 35;
 	private float startSpeedR = 35;
 	public int Health;
-	float myColor;
+	float alpha;
 	int count;
  
 	void Start () 
@@ -29,8 +29,8 @@ public class Web : MonoBehaviour
 	IEnumerator Decay () 
 	{
 		yield return new WaitForSeconds(2);
-		myColor = renderer.material.color.a - .2f;
-		renderer.material.color = new Color(1, 1, 1, myColor);
+		alpha = renderer.material.color.a - .2f;
+		renderer.material.color = new Color(1, 1, 1, alpha);
 		count --;
 		// When the web dies with the player inside, speeds and the ladder flag are put back before
 		// it is destroyed; a player who has left keeps them.
@@ -58,7 +58,7 @@ public class Web : MonoBehaviour
 	
 	void OnTriggerEnter(Collider other)
 	{
-		if((bool)other.gameObject.GetComponent(typeof(PlatformerController)))
+		if(other.gameObject.GetComponent(typeof(PlatformerController)))
 		{
 			myPlayer = other.gameObject.GetComponent(typeof(PlatformerController)) as PlatformerController;
             // setSpeed keeps the slow speed from being applied again while it is already active.
@@ -72,7 +72,7 @@ public class Web : MonoBehaviour
 	}
 	void OnTriggerStay(Collider other)
 	{
-		if((bool)other.gameObject.GetComponent(typeof(PlatformerController)))
+		if(other.gameObject.GetComponent(typeof(PlatformerController)))
 		{
 			myPlayer = other.gameObject.GetComponent(typeof(PlatformerController)) as PlatformerController;
             myPlayer.onLadder = true;
@@ -80,7 +80,7 @@ public class Web : MonoBehaviour
 	}
 	void OnTriggerExit(Collider other)
 	{
-		if((bool)other.gameObject.GetComponent(typeof(PlatformerController)))
+		if(other.gameObject.GetComponent(typeof(PlatformerController)))
 		{
 			myPlayer = other.gameObject.GetComponent(typeof(PlatformerController)) as PlatformerController;
 			myPlayer.movement.walkSpeed = startSpeedW;
