@@ -8,7 +8,7 @@ public class EnemyWeaponDamage : EnemyObject{
 	
 	public bool Bounce;
 	public int NumberOfBounces;
-	private int ThisB;
+	private int bounceCount;
 	
 	public bool Rock;
 	public bool Earth;
@@ -54,9 +54,9 @@ public class EnemyWeaponDamage : EnemyObject{
 			}
 			if (other.gameObject.GetComponent(typeof(Player)) != null){
 				
-				Player playerDamage = (Player)other.gameObject.GetComponent(typeof(Player));
+				Player player = (Player)other.gameObject.GetComponent(typeof(Player));
 				
-				playerDamage.TakeHit();
+				player.TakeHit();
 				
 			}
 			if (other.gameObject.GetComponent(typeof(WeaponDamage)) != null){
@@ -88,8 +88,8 @@ public class EnemyWeaponDamage : EnemyObject{
 			
 			// A bouncing shot survives hitting the player and keeps flying.
 			if (other.gameObject.GetComponent(typeof(Player)) != null){
-				Player playerDamage = (Player)other.gameObject.GetComponent(typeof(Player));
-				playerDamage.TakeHit();
+				Player player = (Player)other.gameObject.GetComponent(typeof(Player));
+				player.TakeHit();
 			}else if (other.gameObject.GetComponent(typeof(WeaponDamage)) != null){
 				
 				if (Bang != null){
@@ -103,17 +103,17 @@ public class EnemyWeaponDamage : EnemyObject{
 				Destroy(gameObject);
 				
 			}else {
-				// ThisB starts at 0 and only counts non-player, non-weapon contacts. With
+				// bounceCount starts at 0 and only counts non-player, non-weapon contacts. With
 				// NumberOfBounces = 2, the shot survives three such contacts and dies on the
 				// fourth.
-				if (ThisB > NumberOfBounces){
+				if (bounceCount > NumberOfBounces){
 					Destroy(gameObject);
 					if (Bang != null){
 						// This bang always uses the shot's rotation, even when BangSprite is set.
 						Instantiate(Bang, transform.position, transform.rotation);
 					}
 				}else{
-					ThisB ++;
+					bounceCount ++;
 				}
 			}
 		}
