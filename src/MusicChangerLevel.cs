@@ -9,24 +9,30 @@ public class MusicChangerLevel : MonoBehaviour
 {    
 	private AudioController myAudioController;
 
-    public MusicEnum Music;	/// <summary>
-	/// The MusicEnum being played.
-	/// </summary>
-    public float FadeOutTime;			/// <summary>
-	/// The fade out time.
-	/// </summary>
-	public float FadeInTime;			/// <summary>
+    /// <summary>
+    /// The MusicEnum being played.
+    /// </summary>
+    public MusicEnum Music;
+    /// <summary>
+    /// The fade out time.
+    /// </summary>
+    public float FadeOutTime;
+	/// <summary>
 	/// The fade in time.
 	/// </summary>
-	public bool ShouldLoop = true;		/// <summary>
+	public float FadeInTime;
+	/// <summary>
 	/// Should loop?
 	/// </summary>
-	public bool ShouldChangePitch;		/// <summary>
+	public bool ShouldLoop = true;
+	/// <summary>
 	/// Should change pitch?
 	/// </summary>
-	public bool ShouldInitiallyPlay;	/// <summary>
+	public bool ShouldChangePitch;
+	/// <summary>
 	/// Should initially play?
 	/// </summary>
+	public bool ShouldInitiallyPlay;
 
     int level;
     int firstDigt;

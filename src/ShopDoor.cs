@@ -15,21 +15,26 @@ public class ShopDoor : LevelPrefab {
     public CameraScrolling Cam;
 	private AudioController myAudioController;
 
-    public MusicEnum Music;	/// <summary>
-	/// The MusicEnum being played.
-	/// </summary>
-    public float FadeOutTime;			/// <summary>
-	/// The fade out time.
-	/// </summary>
-	public float FadeInTime;			/// <summary>
+    /// <summary>
+    /// The MusicEnum being played.
+    /// </summary>
+    public MusicEnum Music;
+    /// <summary>
+    /// The fade out time.
+    /// </summary>
+    public float FadeOutTime;
+	/// <summary>
 	/// The fade in time.
 	/// </summary>
-	public bool ShouldLoop = true;		/// <summary>
+	public float FadeInTime;
+	/// <summary>
 	/// Should loop?
 	/// </summary>
-	public bool ShouldChangePitch;		/// <summary>
+	public bool ShouldLoop = true;
+	/// <summary>
 	/// Should change pitch?
 	/// </summary>
+	public bool ShouldChangePitch;
 	public bool ShouldInitiallyPlay;
     public bool Closed;
     int thisLevel;
